@@ -1,0 +1,897 @@
+namespace DalveRa
+{
+    using ERP.Plugins;
+    using System;
+    using System.Data;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using UILibrary.DataGridViewEx;
+    using UILibrary.SkinForm;
+    using UILibrary.WinControls;
+
+    public partial class COPI16 : VistaSkinForm
+    {
+        /// <summary>
+        /// Doubles every single quote so the value can sit inside a '...' SQL literal, for example
+        /// O'Neil becomes O''Neil. Null becomes an empty literal. It is only meant for values
+        /// placed between quotes; numbers built into the SQL text get no escaping here.
+        /// </summary>
+        private static string EscapeSqlLiteral(string value)
+        {
+            return (value == null) ? "" : value.Replace("'", "''");
+        }
+
+        private void ChangePrices()
+        {
+            double num;
+            string str = (this.textBox2.Tag == null) ? "100" : this.textBox2.Tag.ToString();
+            if (str == "")
+            {
+                str = "100";
+            }
+            // The tag holds a percentage; a missing or empty tag means 100, so prices stay as they
+            // are. For example, a tag of "85" gives 0.85, and a list price of 20.00 becomes 17.00.
+            num = double.Parse(str, System.Globalization.NumberStyles.Number) / 100.0;
+            int num2 = this.dataGridViewEx2.Rows.Count;
+            if (this.dataGridViewEx2.AllowUserToAddRows)
+            {
+                // The placeholder new row has no values, and ToString on its cells would throw, so
+                // it is left out.
+                num2--;
+            }
+            if (num2 > 0)
+            {
+                this.dataGridViewEx2.SetCurrentCell(0, 1);
+            }
+            for (int i = 0; i < num2; i++)
+            {
+                string str2 = (this.dataGridViewEx2[0, i].Tag == null) ? "" : this.dataGridViewEx2[0, i].Tag.ToString();
+                // Column 9 holds the unit's list price, so each reprice starts from it rather than
+                // from column 6. Calling this again with a new rate replaces the old discount
+                // instead of stacking on it.
+                string s = this.dataGridViewEx2.Rows[i].Cells[9].Value.ToString();
+                if (s == "")
+                {
+                    s = "0";
+                }
+
+                // Gift rows are always priced and totalled at 0.00, whatever their list price.
+                if (str2 == "GIFT")
+                {
+                    s = "0.00";
+                }
+                string str4 = string.Format("{0:f2}", double.Parse(s, System.Globalization.NumberStyles.Number) * num);
+                this.dataGridViewEx2.Rows[i].Cells[6].Value = str4;
+                string str5 = this.dataGridViewEx2.Rows[i].Cells[4].Value.ToString();
+                if (str5 == "")
+                {
+                    str5 = "0";
+                }
+                // Line amount is quantity times list price times rate. For example, 3 × 20.00 ×
+                // 0.85 gives 51.00. The quantity must parse as a whole number or the parse throws.
+                this.dataGridViewEx2.Rows[i].Cells[7].Value = string.Format("{0:f2}", (((double)int.Parse(str5, System.Globalization.NumberStyles.Number)) * double.Parse(s, System.Globalization.NumberStyles.Number)) * num);
+            }
+            this.ShowTotalInfo();
+        }
+
+        private void SetGiftMode()
+        {
+            int num = this.dataGridViewEx2.Rows.Count;
+            for (int i = 0; i < num; i++)
+            {
+                string str = (this.dataGridViewEx2[0, i].Tag == null) ? "" : this.dataGridViewEx2[0, i].Tag.ToString();
+                if (str == "GIFT")
+                {
+                    this.dataGridViewEx2.SetIsGiftRow(i, 6, true, Color.FromArgb(234, 234, 234));
+                }
+            }
+            num = this.dataGridViewEx3.Rows.Count;
+            for (int j = 0; j < num; j++)
+            {
+                string str2 = (this.dataGridViewEx3[0, j].Tag == null) ? "" : this.dataGridViewEx3[0, j].Tag.ToString();
+                if (str2 == "GIFT")
+                {
+                    this.dataGridViewEx3.SetIsGiftRow(j, 6, true, Color.FromArgb(234, 234, 234));
+                }
+            }
+        }
+
+        private void SelectCustom()
+        {
+            string text = this.textBox1.Text;
+            IPluginReturn rtn = this.m_context.evExcutePluginEx("CopPlugin", "SPL01", 1, text, "", "", "", "", "", "", "");
+            if ((rtn != null) && rtn.ResultOK)
+            {
+                string strCus = rtn.ResultString1;
+                // An empty result means the picker was closed without a choice, so the current
+                // customer is kept.
+                if (!(strCus == ""))
+                {
+                    this.GetCustomInfo(strCus);
+                }
+            }
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            this.SelectCustom();
+        }
+
+        private void dataGridViewEx2_CellLeave(object sender, DataGridViewCellEventArgs e)
+        {
+        }
+
+        private void dataGridViewEx1_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Enter steps through the header fields, then through grid columns 0, 3, 4, 6 and 8, then
+        /// to column 0 of the next row. It stays put on the last row.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            try
+            {
+                if (keyData == Keys.Return)
+                {
+                    if (this.textBox0.Focused)
+                    {
+                        this.textBox1.Focus();
+                    }
+                    else if (this.textBox1.Focused)
+                    {
+                        // While textBox2 is empty, Enter in the customer field opens the customer
+                        // picker instead of moving on.
+                        if (this.textBox2.Text == "")
+                        {
+                            this.SelectCustom();
+                        }
+                        else
+                        {
+                            this.comboBoxEx2.Focus();
+                        }
+                    }
+                    else if (this.comboBoxEx2.Focused)
+                    {
+                        this.textBox3.Focus();
+                    }
+                    else if (this.textBox3.Focused)
+                    {
+                        // The grid only takes part in Enter handling while this flag is set: by
+                        // reaching it from textBox3, or by the mouse being over it.
+                        this.m_dataGridViewFocused = true;
+                        this.dataGridViewEx2.Focus();
+                    }
+                    else if (this.m_dataGridViewFocused && (this.dataGridViewEx2.CurrentRow != null) && (this.dataGridViewEx2.CurrentCell != null))
+                    {
+                        int currentRowIndex = this.dataGridViewEx2.CurrentRow.Index;
+                        int columnIndex = this.dataGridViewEx2.CurrentCell.ColumnIndex;
+                        if (currentRowIndex >= 0)
+                        {
+                            if (columnIndex == 0)
+                            {
+                                if ((this.dataGridViewEx2[1, currentRowIndex].Value != null) && !(this.dataGridViewEx2[1, currentRowIndex].Value.ToString() == ""))
+                                {
+                                    this.dataGridViewEx2.CurrentCell = this.dataGridViewEx2.Rows[currentRowIndex].Cells[3];
+                                }
+                                else
+                                {
+                                    // Column 0 with no name in column 1 opens the item picker for
+                                    // that row.
+                                    this.DataGridViewEditButton_Click(currentRowIndex, this.dataGridViewEx2[0, currentRowIndex].Value.ToString(), null);
+                                }
+                            }
+                            else if (columnIndex == 3)
+                            {
+                                this.dataGridViewEx2.CurrentCell = this.dataGridViewEx2.Rows[currentRowIndex].Cells[4];
+                            }
+                            else if (columnIndex == 4)
+                            {
+                                this.dataGridViewEx2.CurrentCell = this.dataGridViewEx2.Rows[currentRowIndex].Cells[6];
+                            }
+                            else if (columnIndex == 6)
+                            {
+                                this.dataGridViewEx2.CurrentCell = this.dataGridViewEx2.Rows[currentRowIndex].Cells[8];
+                            }
+                            else if ((columnIndex == 8) && (currentRowIndex < (this.dataGridViewEx2.RowCount - 1)))
+                            {
+                                this.dataGridViewEx2.CurrentCell = this.dataGridViewEx2.Rows[currentRowIndex + 1].Cells[0];
+                            }
+                        }
+                    }
+                    // Enter is consumed here so the grid and form do not also act on it. After an
+                    // exception the key falls through to the default handling.
+                    return true;
+                }
+            }
+            catch
+            {
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        private void dataGridViewEx2_MouseLeave(object sender, EventArgs e)
+        {
+            this.m_dataGridViewFocused = false;
+        }
+
+        private void dataGridViewEx2_MouseEnter(object sender, EventArgs e)
+        {
+            this.m_dataGridViewFocused = true;
+        }
+
+        /// <summary>
+        /// Customer details reload on every text change, not only on a completed code.
+        /// </summary>
+        private void textBox1_TextChanged(object sender, EventArgs e)
+        {
+            this.GetCustomInfo(this.textBox1.Text);
+        }
+        /// <summary>
+        /// Returns an empty string when the user is not found.
+        /// </summary>
+        private string GetPersionName(string Id)
+        {
+            string cmdText = string.Format("select MD002 from ADMI03 where MD001='{0}'", EscapeSqlLiteral(Id));
+            DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(cmdText);
+            string str3 = "";
+            if ((dataSet != null) && (dataSet.Tables[0].Rows.Count > 0))
+            {
+                str3 = dataSet.Tables[0].Rows[0][0].ToString();
+                dataSet.Dispose();
+                dataSet = null;
+            }
+            return str3;
+        }
+
+        /// <summary>
+        /// Points rate from SystemInfo, first column of the INTEGRAL row. It returns 0 when there
+        /// is no context, no row, or an error. A 0 rate means no points.
+        /// </summary>
+        private int GetIntegral()
+        {
+            string sql = "select N_0001,N_0002 from SystemInfo where S_CLASS='INTEGRAL'";
+            int num = 0;
+            if (this.m_context == null)
+            {
+                return 0;
+            }
+            if (sql != "")
+            {
+                try
+                {
+                    DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql);
+                    if (dataSet == null)
+                    {
+                        return 0;
+                    }
+                    int num2 = dataSet.Tables[0].Rows.Count;
+                    if (num2 > 0)
+                    {
+                        string s = dataSet.Tables[0].Rows[0][0].ToString();
+                        if (s == "")
+                        {
+                            s = "0";
+                        }
+                        num = int.Parse(s, System.Globalization.NumberStyles.Number);
+                    }
+                    dataSet.Dispose();
+                    dataSet = null;
+                }
+                catch (Exception exception)
+                {
+                    this.m_context.MessageBoxEx(exception.ToString(), "", "0");
+                }
+            }
+            return num;
+        }
+
+        /// <summary>
+        /// Returns 1 when every line and the points step went through, 0 otherwise, including on
+        /// any exception. All writes use the caller's transaction so a 0 can be rolled back.
+        /// </summary>
+        private int VerifyData(string strID, int TransID, bool bAdd)
+        {
+            int num = 0;
+            try
+            {
+                string sql = string.Format("select TM003,MB002,MB003,TM004,TM005,TM006,TM007,TM008,TM010,MB013,TM011,TM012,TM013,MB005,MB006,MB007,MB008,TM023 FROM COPI17 LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001 where TM001='{0}' order by TM002 asc", EscapeSqlLiteral(strID));
+                DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql, TransID);
+                if (dataSet == null)
+                {
+                    return 0;
+                }
+                int num2 = dataSet.Tables[0].Rows.Count;
+                int num3 = 0;
+                int num4 = 0;
+                int num5 = 0;
+                double num6 = 0.0;
+                double num7 = 0.0;
+                string str2 = "";
+                string str3 = string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+                string str4 = "";
+                string str5 = "";
+                int num8 = 0;
+                while (num8 < num2)
+                {
+                    str4 = dataSet.Tables[0].Rows[num8][0].ToString();
+                    string str6 = dataSet.Tables[0].Rows[num8][1].ToString();
+                    string str7 = dataSet.Tables[0].Rows[num8][2].ToString();
+                    string str8 = dataSet.Tables[0].Rows[num8][3].ToString();
+                    string s = dataSet.Tables[0].Rows[num8][4].ToString();
+                    string str10 = dataSet.Tables[0].Rows[num8][5].ToString();
+                    string str11 = dataSet.Tables[0].Rows[num8][6].ToString();
+                    string str12 = dataSet.Tables[0].Rows[num8][7].ToString();
+                    string str13 = dataSet.Tables[0].Rows[num8][8].ToString();
+                    string str14 = dataSet.Tables[0].Rows[num8][9].ToString();
+                    string str15 = dataSet.Tables[0].Rows[num8][10].ToString();
+                    string str16 = dataSet.Tables[0].Rows[num8][11].ToString();
+                    string str17 = dataSet.Tables[0].Rows[num8][12].ToString();
+                    string str18 = dataSet.Tables[0].Rows[num8][13].ToString();
+                    string str19 = dataSet.Tables[0].Rows[num8][14].ToString();
+                    string str20 = dataSet.Tables[0].Rows[num8][15].ToString();
+                    string str21 = dataSet.Tables[0].Rows[num8][0x10].ToString();
+                    string str22 = dataSet.Tables[0].Rows[num8][0x11].ToString();
+                    str2 = str8;
+                    // MB006 and MB008 are parsed for every line. An item with no INVI15 row yields
+                    // empty text, which throws; the catch below then returns 0 and the caller
+                    // rolls back.
+                    num3 = int.Parse(str19, System.Globalization.NumberStyles.Number);
+                    num4 = int.Parse(s, System.Globalization.NumberStyles.Number);
+                    num5 = int.Parse(str21, System.Globalization.NumberStyles.Number);
+                    num6 = double.Parse(str11, System.Globalization.NumberStyles.Number);
+                    if (str12 == "")
+                    {
+                        str12 = "0";
+                    }
+                    // TM008 amounts of all lines are summed for the points below. An empty amount
+                    // counts as 0.
+                    num7 += double.Parse(str12, System.Globalization.NumberStyles.Number);
+                    // A line entered in unit MB005 of an item with MB006 = "1" is converted to
+                    // unit MB007 before stock is touched. For example, 3 at factor MB008 = 12
+                    // moves 36 on the MB007 stock row. Other lines keep their own unit.
+                    if ((str18 == str8) && (str19 == "1"))
+                    {
+                        num4 *= num5;
+                        str2 = str20;
+                    }
+                    else
+                    {
+                        num6 *= num5;
+                    }
+                    string str23 = "";
+                    if (bAdd)
+                    {
+                        // bAdd is false on approval, which takes stock out, and true on unapprove
+                        // or void, which puts it back. The two branches must stay exact mirrors so
+                        // a reversal restores the same quantities and amounts.
+                        str23 = string.Format("update INVI99 set MC003=MC003+{0},MC004=MC004+{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'", new object[] { num4, str12, str3, EscapeSqlLiteral(str4), EscapeSqlLiteral(str13), EscapeSqlLiteral(str2) });
+                    }
+                    else
+                    {
+                        str23 = string.Format("update INVI99 set MC003=MC003-{0},MC004=MC004-{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'", new object[] { num4, str12, str3, EscapeSqlLiteral(str4), EscapeSqlLiteral(str13), EscapeSqlLiteral(str2) });
+                    }
+                    // Each line must match an existing stock row for item, warehouse and unit.
+                    // Otherwise the whole order fails and is rolled back.
+                    if (this.m_context.m_IDataBase.ExecuteNonquery(str23, TransID) <= 0)
+                    {
+                        return 0;
+                    }
+                    // Only lines tied to a sales order number and line are checked. That sales
+                    // order must exist and be approved (TC008 = 'Y'), or the whole operation
+                    // stops.
+                    if ((str16 != "") && (str17 != ""))
+                    {
+                        string str24 = string.Format("select count(TC008) from COPI07 where TC001='{0}' and TC008='Y'", EscapeSqlLiteral(str16));
+                        int recordCount = this.m_context.m_IDataBase.GetRecordCount(str24, TransID);
+                        if (recordCount <= 0)
+                        {
+                            this.m_context.MessageBoxEx("更新已出数量失败,销售订单不存在或者未审核,销售订单号为:" + str16, "", "0");
+                            return 0;
+                        }
+                        if (!bAdd)
+                        {
+                            // Shipped quantity TD006 moves opposite to stock: approval raises it
+                            // and reversal lowers it, by the same converted quantity.
+                            str23 = string.Format("update COPI08 set TD006=TD006+{0} where TD001='{1}' and TD002={2}", num4, EscapeSqlLiteral(str16), long.Parse(str17, System.Globalization.NumberStyles.Number));
+                        }
+                        else
+                        {
+                            str23 = string.Format("update COPI08 set TD006=TD006-{0} where TD001='{1}' and TD002={2}", num4, EscapeSqlLiteral(str16), long.Parse(str17, System.Globalization.NumberStyles.Number));
+                        }
+                        if (this.m_context.m_IDataBase.ExecuteNonquery(str23, TransID) <= 0)
+                        {
+                            this.m_context.MessageBoxEx("更新已出数量失败,销售订单号:" + str16 + "-" + str17, "", "0");
+                            return 0;
+                        }
+                    }
+                    if (bAdd)
+                    {
+                        // MB022 is set from TM023 only when stock goes back in.
+                        string str25 = string.Format("UPDATE INVI15 set MB022='{0}' where MB001='{1}'", EscapeSqlLiteral(str22), EscapeSqlLiteral(str4));
+                        if (this.m_context.m_IDataBase.ExecuteNonquery(str25, TransID) <= 0)
+                        {
+                        }
+                    }
+                    num8++;
+                }
+                int num9 = 0;
+                if (this.m_IntegralPerRMB != 0)
+                {
+                    // Points are whole units of the summed amounts divided by the rate, truncated.
+                    // For example, a total of 1234.56 at 100 per point gives 12. A rate of 0 or a
+                    // total under one rate gives none.
+                    num9 = ((int)num7) / this.m_IntegralPerRMB;
+                }
+                if (num9 > 0)
+                {
+                    string str26 = "";
+                    if (!bAdd)
+                    {
+                        // Approval adds the points and stamps the date; reversal removes the same
+                        // count. Only customers with MA015 = 1 are changed, and the customer is
+                        // the one in textBox1 at the time.
+                        str26 = string.Format("UPDATE COPI01 set MA013=MA013+{0},MA014='{1}' where MA001='{2}' AND MA015=1", num9, string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day), EscapeSqlLiteral(this.textBox1.Text));
+                    }
+                    else
+                    {
+                        str26 = string.Format("UPDATE COPI01 set MA013=MA013-{0} where MA001='{1}'  AND MA015=1 ", num9, EscapeSqlLiteral(this.textBox1.Text));
+                    }
+                    if (this.m_context.m_IDataBase.ExecuteNonquery(str26, TransID) <= 0)
+                    {
+                    }
+                }
+                dataSet.Dispose();
+                dataSet = null;
+                num = 1;
+            }
+            catch
+            {
+            }
+            return num;
+        }
+
+        /// <summary>
+        /// Returns 1 at the first line with TM006 above 0 and 2 at the first line with TM018 = "Y".
+        /// It returns 0 when neither holds or no data comes back. Verity treats 1 as "returned" and
+        /// 2 as "paid".
+        /// </summary>
+        private int IsHadCopGoodsReturn(string strID)
+        {
+            string sql = string.Format("select TM006,TM018 FROM COPI17 where TM001='{0}'", EscapeSqlLiteral(strID));
+            DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql);
+            if (dataSet == null)
+            {
+                return 0;
+            }
+            int num = 0;
+            for (int i = 0; i < dataSet.Tables[0].Rows.Count; i++)
+            {
+                string s = dataSet.Tables[0].Rows[i][0].ToString();
+                string str3 = dataSet.Tables[0].Rows[i][1].ToString();
+                try
+                {
+                    // An unparsable TM006 counts as no return.
+                    num = int.Parse(s, System.Globalization.NumberStyles.Number);
+                }
+                catch
+                {
+                }
+                if (num > 0)
+                {
+                    return 1;
+                }
+                if (str3 == "Y")
+                {
+                    return 2;
+                }
+            }
+            return 0;
+        }
+
+        private void Verity(string strID, int type)
+        {
+            if (!(strID == ""))
+            {
+                // Needs a current row in dataGridViewEx1, and that row must be the order strID,
+                // since its columns 8 to 10 are rewritten after commit.
+                int currentRowIndex = this.dataGridViewEx1.CurrentRow.Index;
+                string str = "";
+                string str2 = "";
+                if (type == 0)
+                {
+                    str2 = "Y";
+                    str = str2;
+                }
+                else if (type == 1)
+                {
+                    str2 = "N";
+                    str = str2;
+                }
+                else if (type == 2)
+                {
+                    str2 = "V";
+                    // For a void, TL015 keeps the status held before voiding, taken from grid
+                    // column 8. TL008 becomes "V".
+                    str = this.dataGridViewEx1[8, currentRowIndex].Value.ToString();
+                }
+                string str3 = string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+                // Unapproving is refused, before any transaction starts, once any line shows a
+                // return or payment.
+                if (type == 1)
+                {
+                    switch (this.IsHadCopGoodsReturn(strID))
+                    {
+                        case 1:
+                            this.m_context.MessageBoxEx("该订单已经存在退货,不能撤销审核", "", "0");
+                            return;
+
+                        case 2:
+                            this.m_context.MessageBoxEx("该订单已经付款,不能撤销审核", "", "0");
+                            return;
+                    }
+                }
+                // The points rate is read before the transaction begins because GetIntegral reads
+                // outside it.
+                this.m_IntegralPerRMB = this.GetIntegral();
+                if (type == 0)
+                {
+                    this.m_context.evExcutePluginEx("InvPlugin", "APTI99", 1, "", "", "", "", "", "", "", "");
+                }
+                int transID = this.m_context.m_IDataBase.TransBegin();
+                int num3 = 1;
+                if (type == 0)
+                {
+                    num3 = this.VerifyData(strID, transID, false);
+                }
+                else if (type == 1)
+                {
+                    num3 = this.VerifyData(strID, transID, true);
+                }
+                else if ((type == 2) && (this.dataGridViewEx1[8, currentRowIndex].Value.ToString() == "Y"))
+                {
+                    num3 = this.VerifyData(strID, transID, true);
+                }
+                string sql = string.Format("UPDATE COPI16 set TL008='{0}',TL010='{1}',TL011='{2}',TL015='{3}' where TL001='{4}'", new object[] { str2, EscapeSqlLiteral(this.m_context.ErpUserID), str3, EscapeSqlLiteral(str), EscapeSqlLiteral(strID) });
+                // The status update must hit a row and VerifyData must succeed. Only then is the
+                // transaction committed and the screen updated.
+                if ((num3 > 0) && (this.m_context.m_IDataBase.ExecuteNonquery(sql, transID) > 0))
+                {
+                    sql = string.Format("update COPI08 set TD011='Y' where TD001='{0}' AND TD005<=TD006", EscapeSqlLiteral(strID));
+                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
+                    sql = string.Format("update COPI08 set TD011='N' where TD001='{0}' AND TD005>TD006", EscapeSqlLiteral(strID));
+                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
+                    this.m_context.m_IDataBase.TransCommit(transID);
+                    this.ShowVerifyInfo(str2);
+                    this.textBox4.Text = this.GetPersionName(this.m_context.ErpUserID);
+                    this.textBox5.Text = str3;
+                    this.dataGridViewEx1[8, currentRowIndex].Value = str2;
+                    this.dataGridViewEx1[9, currentRowIndex].Value = this.textBox4.Text;
+                    this.dataGridViewEx1[10, currentRowIndex].Value = str3;
+                    if (type == 0)
+                    {
+                        base.SetToolTip(this.toolStrip1, "单据审核后将不能进行修改和删除.\r\n如果需要修改必须先撤销审核!\r\n\r\n审核单据后相应入库的商品库存将会增加.", "审核成功!", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
+                    }
+                    else if (type == 1)
+                    {
+                        base.SetToolTip(this.toolStrip1, "单据撤销审核后相应入库的商品库存将会减少.", "撤销审核成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
+                    }
+                    else if (type == 2)
+                    {
+                        sql = string.Format("update COPI010 set TD024='Y' where TD001='{0}'", EscapeSqlLiteral(strID));
+                        this.m_context.m_IDataBase.ExecuteNonquery(sql);
+                        base.SetToolTip(this.toolStrip1, "单据作废后将永久不能使用,如果是误操作请和客服联系!\r\n\r\n作废单据后,如作废之前单据已经审核,则相应的商品库存将会减少.", "已作废成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
+                    }
+                }
+                else
+                {
+                    // Any failure rolls back every stock, shipped-quantity and points change made
+                    // above.
+                    this.m_context.m_IDataBase.TransRollback(transID);
+                    this.m_context.MessageBoxEx("操作失败!\r\n" + this.m_context.m_IDataBase.GetLastError(), "", "0");
+                }
+            }
+        }
+
+        private void btnVerify_Click(object sender, EventArgs e)
+        {
+            // Each action needs an order number in textBox0 and the matching permission.
+            if (!(this.textBox0.Text == ""))
+            {
+                if (!this.q_table.enable_verify)
+                {
+                    this.m_context.MessageBoxEx("您没有审核的权限!", "", "0");
+                }
+                else
+                {
+                    this.Verity(this.textBox0.Text, 0);
+                }
+            }
+        }
+
+        private void btnVerifyCancel_Click(object sender, EventArgs e)
+        {
+            if (!(this.textBox0.Text == ""))
+            {
+                if (!this.q_table.enable_verifyCancel)
+                {
+                    this.m_context.MessageBoxEx("您没有撤销审核的权限!", "", "0");
+                }
+                else
+                {
+                    this.Verity(this.textBox0.Text, 1);
+                }
+            }
+        }
+
+        private void btnFreeze_Click(object sender, EventArgs e)
+        {
+            if (!(this.textBox0.Text == ""))
+            {
+                if (!this.q_table.enable_freeze)
+                {
+                    this.m_context.MessageBoxEx("您没有作废的权限!", "", "0");
+                }
+                else
+                {
+                    // Voiding needs an explicit Yes, since it cannot be undone from this screen.
+                    string text = string.Format("作废是个很严肃的问题,订单作废后将无法恢复!\r\n\r\n你确定要作废订单( {0} )吗?", this.textBox0.Text);
+                    if (this.m_context.MessageBoxEx(text, "警告!", "2") == DialogResult.Yes)
+                    {
+                        this.Verity(this.textBox0.Text, 2);
+                    }
+                }
+            }
+        }
+
+        private void btnPrint_Click(object sender, EventArgs e)
+        {
+            if (!this.q_table.enable_print)
+            {
+                this.m_context.MessageBoxEx("您没有打印输出的权限!", "", "0");
+            }
+        }
+
+        private void picVerify_MouseEnter(object sender, EventArgs e)
+        {
+        }
+
+        private void picVerify_MouseLeave(object sender, EventArgs e)
+        {
+        }
+
+        private void picVerify_Click(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Net quantity already delivered for one sales order line, in MB007 units. Lines of voided
+        /// delivery orders are excluded. For example, 2 at factor 12 plus 5 gives 29, and minus 3
+        /// in TM006 gives 26.
+        /// </summary>
+        private int InCop10Number(string strCopID, string index)
+        {
+            int num = 0;
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = 0;
+            string sql = string.Format("select TM005,TM006,TM004,MB005,MB006,MB007,MB008 FROM (COPI17 LEFT JOIN COPI16 ON COPI17.TM001 = COPI16.TL001) LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001  where TM012='{0}' and TM013={1} AND TL008<>'V'", EscapeSqlLiteral(strCopID), long.Parse(index, System.Globalization.NumberStyles.Number));
+            DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql);
+            if ((dataSet != null) && (dataSet.Tables[0].Rows.Count > 0))
+            {
+                for (int i = 0; i < dataSet.Tables[0].Rows.Count; i++)
+                {
+                    string s = dataSet.Tables[0].Rows[i][0].ToString();
+                    string str3 = dataSet.Tables[0].Rows[i][1].ToString();
+                    string str4 = dataSet.Tables[0].Rows[i][2].ToString();
+                    string str5 = dataSet.Tables[0].Rows[i][3].ToString();
+                    string str6 = dataSet.Tables[0].Rows[i][4].ToString();
+                    string str7 = dataSet.Tables[0].Rows[i][5].ToString();
+                    string str8 = dataSet.Tables[0].Rows[i][6].ToString();
+                    num3 = 0;
+                    try
+                    {
+                        if (s == "")
+                        {
+                            s = "0";
+                        }
+                        num3 = int.Parse(s, System.Globalization.NumberStyles.Number);
+                    }
+                    catch
+                    {
+                    }
+                    // Same conversion rule as VerifyData: unit MB005 with MB006 = "1" is
+                    // multiplied by MB008. Empty or unparsable quantities count as 0.
+                    if ((str6 == "1") && (str4 == str5))
+                    {
+                        if (str8 == "")
+                        {
+                            str8 = "0";
+                        }
+                        num4 = int.Parse(str8, System.Globalization.NumberStyles.Number);
+                        num3 *= num4;
+                    }
+                    num += num3;
+                    num3 = 0;
+                    try
+                    {
+                        if (str3 == "")
+                        {
+                            str3 = "0";
+                        }
+                        num3 = int.Parse(str3, System.Globalization.NumberStyles.Number);
+                    }
+                    catch
+                    {
+                    }
+                    num2 += num3;
+                }
+                dataSet.Dispose();
+                dataSet = null;
+            }
+            return (num - num2);
+        }
+
+        /// <summary>
+        /// Replaces the grid with what is still open on the sales order. Ordered quantity,
+        /// converted to MB007 units, minus InCop10Number gives the open quantity. Lines with
+        /// nothing open are left out.
+        /// </summary>
+        private void AddFromCopid(string strCopID)
+        {
+            try
+            {
+                int num6;
+                string sql = string.Format("select TD001,TD002,TD003,MB002,MB003,TD004,TD005,TD006,TD007,TD008,TD009,TD010,MB005,MB006,MB007,MB008,MB013,TD012 FROM COPI08 LEFT JOIN INVI15 ON COPI08.TD003 = INVI15.MB001 where TD001='{0}' order by TD002 asc", EscapeSqlLiteral(strCopID));
+                DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql);
+                if (dataSet == null)
+                {
+                    return;
+                }
+                int num2 = dataSet.Tables[0].Rows.Count;
+                int num3 = 0;
+                this.dataGridViewEx2.Rows.Clear();
+                this.dataGridViewEx2.EnabledAutoSizeMode(false);
+                for (int i = 0; i < num2; i++)
+                {
+                    string str2 = dataSet.Tables[0].Rows[i][0].ToString();
+                    string str3 = dataSet.Tables[0].Rows[i][1].ToString();
+                    string str4 = dataSet.Tables[0].Rows[i][2].ToString();
+                    string str5 = dataSet.Tables[0].Rows[i][3].ToString();
+                    string str6 = dataSet.Tables[0].Rows[i][4].ToString();
+                    string str7 = dataSet.Tables[0].Rows[i][5].ToString();
+                    string str8 = dataSet.Tables[0].Rows[i][6].ToString();
+                    string str9 = dataSet.Tables[0].Rows[i][7].ToString();
+                    string str10 = dataSet.Tables[0].Rows[i][8].ToString();
+                    string str11 = dataSet.Tables[0].Rows[i][9].ToString();
+                    string str12 = dataSet.Tables[0].Rows[i][10].ToString();
+                    string str13 = dataSet.Tables[0].Rows[i][11].ToString();
+                    string str14 = dataSet.Tables[0].Rows[i][12].ToString();
+                    string str15 = dataSet.Tables[0].Rows[i][13].ToString();
+                    string str16 = dataSet.Tables[0].Rows[i][14].ToString();
+                    string str17 = dataSet.Tables[0].Rows[i][15].ToString();
+                    string str18 = dataSet.Tables[0].Rows[i][0x10].ToString();
+                    string str19 = dataSet.Tables[0].Rows[i][0x11].ToString();
+                    try
+                    {
+                        num3 = int.Parse(str8, System.Globalization.NumberStyles.Number);
+                    }
+                    catch
+                    {
+                    }
+                    int num4 = 1;
+                    int num5 = 0;
+                    if ((str15 == "1") && (str7 == str14))
+                    {
+                        if (str17 == "")
+                        {
+                            str17 = "0";
+                        }
+                        num4 = int.Parse(str17, System.Globalization.NumberStyles.Number);
+                        num3 *= num4;
+                    }
+                    // For example, 5 ordered at factor 12 gives 60; with 26 delivered, 34 remain
+                    // open.
+                    num3 -= this.InCop10Number(str2, str3);
+                    string utilFlage = str7;
+                    string str21 = str10;
+                    num6 = num3;
+                    if (num3 > 0)
+                    {
+                        if (str15 == "1")
+                        {
+                            // A remainder that divides evenly by the factor is shown in the
+                            // ordered unit; 36 at 12 shows as 3. Otherwise it is shown in MB007
+                            // units, so 34 stays 34.
+                            if ((num6 % num4) != 0)
+                            {
+                                utilFlage = str16;
+                                if (str7 != str16)
+                                {
+                                    // When the quantity drops to MB007 units, the price follows.
+                                    // For example, 24.00 at factor 12 becomes 2.00, so amount =
+                                    // quantity × price still holds.
+                                    str21 = string.Format("{0:f2}", (double)(double.Parse(str10, System.Globalization.NumberStyles.Number) / ((double)num4)));
+                                }
+                            }
+                            else
+                            {
+                                num6 = num3 / num4;
+                            }
+                        }
+                        int rowIndex = this.dataGridViewEx2.Rows.Add();
+                        this.dataGridViewEx2[0, rowIndex].Value = str4;
+                        // This tag marks gift rows ("GIFT"), which ChangePrices and SetGiftMode
+                        // rely on.
+                        this.dataGridViewEx2[0, rowIndex].Tag = str19;
+                        this.dataGridViewEx2[1, rowIndex].Value = str5;
+                        this.dataGridViewEx2[2, rowIndex].Value = str6;
+                        this.dataGridViewEx2[4, rowIndex].Value = num6;
+                        this.dataGridViewEx2[5, rowIndex].Value = "0";
+                        this.dataGridViewEx2[6, rowIndex].Value = str21;
+                        this.dataGridViewEx2[7, rowIndex].Value = string.Format("{0:f2}", num6 * double.Parse(str21, System.Globalization.NumberStyles.Number));
+                        this.dataGridViewEx2[10, rowIndex].Value = "";
+                        this.dataGridViewEx2[11, rowIndex].Value = str2;
+                        this.dataGridViewEx2[12, rowIndex].Value = str3;
+                        DataGridViewRow row = this.dataGridViewEx2.Rows[rowIndex];
+                        ((DataGridViewComboBoxCell)row.Cells[3]).Items.Clear();
+                        ((DataGridViewComboBoxCell)row.Cells[3]).Items.Add(str14);
+                        if (str15 == "1")
+                        {
+                            ((DataGridViewComboBoxCell)row.Cells[3]).Items.Add(str16);
+                            // Cell 3's tag holds the conversion factor for the row's units, and
+                            // "1" for items without a second unit.
+                            this.dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = str17;
+                        }
+                        else
+                        {
+                            this.dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = "1";
+                        }
+                        int columnIndex = 9;
+                        string str22 = utilFlage;
+                        // The unit is selected only if it is one of the listed units. Otherwise
+                        // the combo is left empty.
+                        for (num5 = 0; num5 < ((DataGridViewComboBoxCell)row.Cells[3]).Items.Count; num5++)
+                        {
+                            if (str22 == ((DataGridViewComboBoxCell)row.Cells[3]).Items[num5].ToString())
+                            {
+                                this.dataGridViewEx2.Rows[rowIndex].Cells[3].Value = str22;
+                            }
+                        }
+                        this.dataGridViewEx2[columnIndex, rowIndex].Tag = str18;
+                        this.dataGridViewEx2[columnIndex, rowIndex].Value = str18;
+                        // Column 9 is the list price per chosen unit. When shown in MB007 units it
+                        // is MB013 divided by the factor, for example 24.00 / 12 = 2.00.
+                        // ChangePrices reprices from this column.
+                        if ((str16 == str22) && (str15 == "1"))
+                        {
+                            string s = str18;
+                            string str24 = str17;
+                            double num8 = double.Parse(s, System.Globalization.NumberStyles.Number);
+                            int num9 = int.Parse(str24, System.Globalization.NumberStyles.Number);
+                            this.dataGridViewEx2[columnIndex, rowIndex].Value = string.Format("{0:f2}", num8 / num9);
+                        }
+                        int num10 = 8;
+                        this.LoadCK(rowIndex, num10);
+                        string str25 = str13;
+                        for (num5 = 0; num5 < ((DataGridViewComboBoxCell)row.Cells[num10]).Items.Count; num5++)
+                        {
+                            if (str25 == ((DataGridViewComboBoxCell)row.Cells[num10]).Items[num5].ToString())
+                            {
+                                this.dataGridViewEx2.Rows[rowIndex].Cells[num10].Value = str25;
+                            }
+                        }
+                    }
+                }
+            }
+            catch
+            {
+            }
+            // Runs even after a failure in the loop, so auto-size is always switched back on. Gift
+            // rows are greyed after all rows exist.
+            this.SetGiftMode();
+            this.dataGridViewEx2.EnabledAutoSizeMode(true);
+        }
+    }
+}
