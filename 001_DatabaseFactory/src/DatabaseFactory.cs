@@ -47,7 +47,7 @@ namespace _DatabaseFactory
                     break;
                 case 1:
                     m_objectType = "_DatabaseFactory.MsSql, _DatabaseFactory";
-                    m_connectString = String.Format("database={0};data source={1};uid={2};pwd={3};Connect Timeout={4};Pooling=true;connection reset=false", m_databaseName, m_serverName, m_userName, m_userPassword, m_Timeout);
+                    m_connectString = String.Format("database={0};data source={1};uid={2};pwd={3};Connect Timeout={4};Pooling=true", m_databaseName, m_serverName, m_userName, m_userPassword, m_Timeout);
                     break;
                 case 4:
                     m_objectType = "_DatabaseFactory.Oracle, _DatabaseFactory";
