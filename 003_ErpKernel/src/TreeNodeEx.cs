@@ -83,6 +83,11 @@ namespace ErpKernel
             get { return _FormIndex; }
             set { _FormIndex = value; }
         }
+
+        /// <summary>
+        /// 权限设置(ADMI01)中该菜单的细分权限,以';'分隔的ADMI00.MJ002
+        /// </summary>
+        public string strQX { get; set; }
     }
 
 }
