@@ -504,9 +504,9 @@ namespace ERP.Plugins
             //第1步:先确认INVI99 中有没有这个产品信息,如果没有,立即添加.
 
             //第3步,增加INVI99的信息
-            string strSql = string.Format("Select MC001 FROM INVI99 where MC001='{0}' AND MC002='{1}'", SqlText(strProductID), SqlText(strCKName));
+            string strSql = string.Format("Select count(MC001) FROM INVI99 where MC001='{0}' AND MC002='{1}'", SqlText(strProductID), SqlText(strCKName));
             if
-            (m_context.m_IDataBase.ExecuteNonquery(strSql, iTransID) <= 0)
+            (m_context.m_IDataBase.GetRecordCount(strSql, iTransID) <= 0)
             {        //表示库中没有的时候添加默认都为Zero的.
                 strSql = string.Format("insert into INVI99(MC001,MC002,MC003,MC004,MC005) VALUES('{0}','{1}',0,0,'{2}')", SqlText(strProductID), SqlText(strCKName), SqlText(strMinUnitsName));
                 m_context.m_IDataBase.ExecuteNonquery(strSql, iTransID);
@@ -627,7 +627,7 @@ namespace ERP.Plugins
 
             //银货调拨
             strSql = string.Format("SElECT IB002,IB008,SUM(IB005) AS SIB005,0 AS SIB006   From  (INVI94 LEFT JOIN INVI93 ON INVI94.IB001=IA001)   LEFT JOIN INVI15 ON INVI94.IB002=INVI15.MB001  WHERE  IA005='Y' AND IB002='{0}' GROUP BY IB002,IB008,MB005,MB006,MB007,MB008", SqlText(strID));
-            ds2 = m_context.m_IDataBase.GetDataSet(strSql);
+            ds2 = m_context.m_IDataBase.GetDataSet(strSql, iTransID);
 
             if (ds2 != null && ds2.Tables[0].Rows.Count > 0)
             {

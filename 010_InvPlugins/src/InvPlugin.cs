@@ -368,6 +368,18 @@ namespace InvPlugins
                         m_invi99.AddProcductToInvi99WithAllCK();
                     }
                     break;
+                // 重新计算库存: MB027/MB028 of every product from its verified documents.
+                case "INVICALC":
+                    {
+                        System.Data.DataSet ds = context.m_IDataBase.GetDataSet("select MB001 from INVI15");
+                        if (ds == null) break;
+                        int totalNumber = 0;
+                        double totalMoneys = 0;
+                        foreach (System.Data.DataRow row in ds.Tables[0].Rows)
+                            context.m_pGlobalFuntions.ReCalcProductPrices(-1, row[0].ToString(), ref totalNumber, ref totalMoneys);
+                        ret.ResultOK = true;
+                    }
+                    break;
                 // A new picker is made per call. When TransString2 is exactly "ONLYONE", only one
                 // item can be selected.
                 case "SPT01":

@@ -176,9 +176,9 @@ namespace InvPlugins
             this.label7 = new Label();
             this.vistaButton1 = new VistaButton();
             this.vistaButton2 = new VistaButton();
-            this.pictureBoxMax.BeginInit();
-            this.pictureBoxMin.BeginInit();
-            this.pictureBoxClose.BeginInit();
+            ((ISupportInitialize) this.pictureBoxMax).BeginInit();
+            ((ISupportInitialize) this.pictureBoxMin).BeginInit();
+            ((ISupportInitialize) this.pictureBoxClose).BeginInit();
             this.tabControlEx1.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
@@ -490,9 +490,9 @@ namespace InvPlugins
             base.Controls.SetChildIndex(this.tabControlEx1, 0);
             base.Controls.SetChildIndex(this.vistaButton1, 0);
             base.Controls.SetChildIndex(this.vistaButton2, 0);
-            this.pictureBoxMax.EndInit();
-            this.pictureBoxMin.EndInit();
-            this.pictureBoxClose.EndInit();
+            ((ISupportInitialize) this.pictureBoxMax).EndInit();
+            ((ISupportInitialize) this.pictureBoxMin).EndInit();
+            ((ISupportInitialize) this.pictureBoxClose).EndInit();
             this.tabControlEx1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.tabPage1.PerformLayout();
@@ -719,8 +719,8 @@ namespace InvPlugins
             str = str.Replace("$默认仓库", "MB018");
             str = str.Replace("$库存预警", "MB019");
             str = str.Replace("$上次盘点日", "MB020");
-            str = str.Replace("$最近盘点日", "MB021");
-            str = str.Replace("$最近入库日", "MB022");
+            str = str.Replace("$最近入库日", "MB021");
+            str = str.Replace("$最近出库日", "MB022");
             return str.Replace("$已停用", "MB023");
         }
     }

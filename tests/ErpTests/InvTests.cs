@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using ErpKernel;
+using ERP.Plugins;
+using InvPlugins;
+using Xunit;
+
+namespace ErpTests
+{
+    [Collection("erp")]
+    public class InvTests
+    {
+        private readonly ErpFixture fixture;
+
+        public InvTests(ErpFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static void Sql(MainFrame frame, params string[] statements)
+        {
+            foreach (string s in statements)
+                Assert.True(frame.m_context.m_IDataBase.ExecuteNonquery(s) > 0, s + "\n" + frame.m_context.m_IDataBase.GetLastError());
+        }
+
+        private static List<string> Rows(MainFrame frame, string sql)
+        {
+            DataSet ds = frame.m_context.m_IDataBase.GetDataSet(sql);
+            Assert.True(ds != null, frame.m_context.m_IDataBase.GetLastError());
+            List<string> rows = new List<string>();
+            foreach (DataRow row in ds.Tables[0].Rows)
+                rows.Add(string.Join("|", Array.ConvertAll(row.ItemArray, v => v.ToString())));
+            return rows;
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static void Click(Control form, string button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<Control>(form, button), new object[] { EventArgs.Empty });
+        }
+
+        private static List<string> Cells(Control form, string grid, params int[] columns)
+        {
+            List<string> rows = new List<string>();
+            foreach (DataGridViewRow row in Find<DataGridView>(form, grid).Rows)
+                rows.Add(string.Join("|", Array.ConvertAll(columns, c => Convert.ToString(row.Cells[c].Value))));
+            return rows;
+        }
+
+        /// <summary>Runs act on the first visible form of type T once the modal loop that shows it is idle.</summary>
+        private static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            EventHandler handler = null;
+            handler = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is T && f.Visible)
+                    {
+                        Application.Idle -= handler;
+                        act((T)f);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += handler;
+        }
+
+        // Products, with P2 sold by the box (箱) of 12 bottles (瓶), and a warehouse.
+        private MainFrame NewFrame(bool bUpgrade)
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006) values('P1','螺丝','个',0)",
+                "insert into INVI15(MB001,MB002,MB005,MB006,MB007,MB008) values('P2','啤酒','箱',1,'瓶',12)",
+                "insert into INVI12(MR001,MR003) values('W1',1)");
+            if (bUpgrade)
+                frame.UpdateDatabase();     // version 2: INVI17 units and INVI94.IB008, as at start-up
+            return frame;
+        }
+
+        [Fact]
+        public void ProductPickerReturnsTheCodesPickedAmongTheMatchingProducts()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005) values('A01','苹果','个')",
+                "insert into INVI15(MB001,MB002,MB005) values('A02','香蕉','个')",
+                "insert into INVI15(MB001,MB002,MB005) values('A04','橙子','个')",
+                "insert into INVI15(MB001,MB002,MB005,MB023) values('A03','停用','个',1)",
+                "insert into INVI15(MB001,MB002,MB005) values('B01','梨','个')");
+            List<string> listed = null;
+            WhenShown<frmSelectProduct>(f =>
+            {
+                listed = Cells(f, "dataGridViewEx1", 0);
+                DataGridView grid = Find<DataGridView>(f, "dataGridViewEx1");
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                grid.Rows[0].Selected = true;
+                Click(f, "vistaButton1");
+            });
+            // As PURI09/PURI14/PURI16 call it: the text typed in the cell, then split on ';'.
+            IPluginReturn ret = frame.ExecutePlugin("InvPlugin", "SPT01", 1, "A0", "", "", "", "", "", "", "");
+
+            Assert.Equal(new[] { "A01", "A02", "A04" }, listed);
+            Assert.True(ret.ResultOK);
+            Assert.Equal(new[] { "A01", "A04" }, ret.ResultString1.Split(';'));
+            Assert.Equal("苹果;橙子", ret.ResultString2);
+        }
+
+        [Fact]
+        public void StockRowsAreAddedOncePerProductAndWarehouseInTheSmallestUnit()
+        {
+            MainFrame frame = NewFrame(false);
+            Sql(frame, "insert into INVI12(MR001,MR003) values('W2',2)",
+                "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('P1','W1',5,0,'个')");
+
+            frame.ExecutePlugin("InvPlugin", "APTI99");
+            frame.ExecutePlugin("InvPlugin", "APTI99");
+
+            Assert.Equal(new[] { "P1|W1|5|个", "P1|W2|0|个", "P2|W1|0|瓶", "P2|W2|0|瓶" },
+                Rows(frame, "select MC001,MC002,MC003,MC005 from INVI99 order by MC001,MC002"));
+        }
+
+        [Fact]
+        public void RecalculateStockTotalsEveryVerifiedDocumentInTheSmallestUnit()
+        {
+            MainFrame frame = NewFrame(true);
+            Sql(frame, "insert into PURI09(TG001,TG008) values('G1','Y')",
+                "insert into PURI10(TH001,TH003,TH004,TH005,TH008) values('G1','P2','箱',2,240)",
+                "insert into PURI10(TH001,TH003,TH004,TH005,TH008) values('G1','P1','个',10,50)",
+                "insert into PURI09(TG001,TG008) values('G2','N')",
+                "insert into PURI10(TH001,TH003,TH004,TH005,TH008) values('G2','P1','个',100,500)",
+                "insert into PURI11(TI001,TI008) values('R1','Y')",
+                "insert into PURI12(TJ001,TJ003,TJ004,TJ005,TJ007) values('R1','P1','个',1,5)",
+                "insert into INVI89(IA001,IA005) values('L1','Y')",
+                "insert into INVI90(IB001,IB002,IB003,IB004) values('L1','P2','瓶',3)",
+                "insert into INVI91(IA001,IA005) values('S1','Y')",
+                "insert into INVI92(IB001,IB002,IB003,IB004) values('S1','P1','个',2)",
+                "insert into INVI93(IA001,IA005) values('C1','Y')",
+                "insert into INVI94(IB001,IB002,IB003,IB005,IB008) values('C1','P2','瓶',-1,'瓶')");
+
+            Assert.True(frame.ExecutePlugin("InvPlugin", "INVICALC").ResultOK);
+
+            // P1: 10 bought - 1 returned + 2 surplus; P2: 2 boxes (24) - 3 lost - 1 short at stocktaking.
+            Assert.Equal(new[] { "P1|11|45", "P2|20|240" }, Rows(frame, "select MB001,MB027,MB028 from INVI15 order by MB001"));
+        }
+
+        [Fact]
+        public void StockDocumentQueryShowsThatDocumentAndItsLines()
+        {
+            MainFrame frame = NewFrame(false);
+            Sql(frame, "insert into INVI91(IA001,IA002,IA004,IA005) values('S1','2024-05-01','W1','N')",
+                "insert into INVI91(IA001,IA002,IA004,IA005) values('S2','2024-05-02','W1','N')",
+                "insert into INVI92(IB001,IB002,IB003,IB004,IB005) values('S1','P2','瓶',5,1)",
+                "insert into INVI92(IB001,IB002,IB003,IB004,IB005) values('S1','P1','个',2,0)",
+                "insert into INVI92(IB001,IB002,IB003,IB004,IB005) values('S2','P1','个',9,0)");
+            List<string> heads = null, lines = null;
+            WhenShown<INVI91>(f =>
+            {
+                heads = Cells(f, "dataGridViewEx1", 0, 2, 4);
+                lines = Cells(f, "dataGridViewEx2", 0, 1, 3, 4);
+                f.Close();
+            });
+
+            frame.ExecutePlugin("InvPlugin", "INVI91_QUERY", 1, "S1");
+
+            Assert.Equal(new[] { "S1|W1|N" }, heads);
+            Assert.Equal(new[] { "P1|螺丝|个|2", "P2|啤酒|瓶|5" }, lines);
+        }
+
+        // Verifying runs in a transaction: the stock row that exists is updated, not doubled
+        // (GlobalFunction.AddProcductToInvi99), and the stocktaking line itself counts in MB027
+        // (ReCalcProductPrices reads INVI94 inside the transaction).
+        [Fact]
+        public void VerifyingAStocktakingMovesTheStockRowAndRecalculatesTheProduct()
+        {
+            MainFrame frame = NewFrame(true);
+            Sql(frame, "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('P2','W1',30,0,'瓶')",
+                "insert into PURI09(TG001,TG008) values('G1','Y')",
+                "insert into PURI10(TH001,TH003,TH004,TH005,TH008) values('G1','P2','箱',2,240)",
+                "insert into INVI93(IA001,IA002,IA004,IA005) values('C1','2024-05-01','W1','N')",
+                "insert into INVI94(IB001,IB002,IB003,IB004,IB005,IB006,IB007,IB008) values('C1','P2','瓶',30,-4,0,26,'瓶')");
+            frame.ExecutePlugin("InvPlugin", "INVI93");
+            Form form = null;
+            foreach (Form f in Application.OpenForms)
+                if (f is INVI93 && f.Visible) form = f;
+            DataGridView list = Find<DataGridView>(form, "dataGridViewEx1");
+            list.CurrentCell = list[0, 0];
+
+            Click(form, "vistaButton4");
+            form.Close();
+
+            Assert.Equal(new[] { "Y|admin" }, Rows(frame, "select IA005,IA008 from INVI93"));
+            Assert.Equal(new[] { "26|瓶" }, Rows(frame, "select MC003,MC005 from INVI99 where MC001='P2' and MC002='W1'"));
+            Assert.Equal(new[] { "20" }, Rows(frame, "select MB027 from INVI15 where MB001='P2'"));
+        }
+    }
+}
