@@ -54,7 +54,7 @@ namespace ErpKernel
             { "库存管理", "付款方式", "InvPlugin", "CMSI08" },
             { "库存管理", "部门", "InvPlugin", "CMSI04" },
             { "现金管理", "收支项目", "ActPlugin", "ACTI01" },
-            { "现金管理", "收入单", "ActPlugin", "ACTI02" },
+            { "现金管理", "资金帐户", "ActPlugin", "ACTI02" },
             { "现金管理", "支出单", "ActPlugin", "ACTI03" },
             { "现金管理", "转账单", "ActPlugin", "ACTI04" },
             { "现金管理", "期初余额", "ActPlugin", "ACTI97" },

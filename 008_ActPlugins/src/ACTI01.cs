@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using ERP.Tools;
 using ERP.Plugins;
 using System.Resources;
 using UILibrary;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using UILibrary.Win32;
 
-using MDALib;
 using ERP.Plugins ;
 using ActPlugins;
 
@@ -59,6 +58,7 @@ namespace ActPlugins
             ACTI01 frmActi01;
             ACTI02 frmActi02;
             ACTI100Q frmActi100Q;
+            ACTI08 frmActi08;
             switch (context.FormIndex)
             {
                 case "ACTI04":
@@ -189,6 +189,13 @@ namespace ActPlugins
                     // dialog loads.
                     frmActi100Q.LoadData(context.TransString1, context.TransString2);
                     frmActi100Q.ShowDialog();
+                    break;
+                case "ACTI08":
+                    frmActi08 = new ActPlugins.ACTI08(context);
+                    frmActi08.LoadData();
+                    frmActi08.ShowDialog();
+                    result.ResultOK = frmActi08.DialogResult == DialogResult.Yes ? true : false;
+                    result.ResultString1 = frmActi08.m_TextSelect;
                     break;
                 case "CALCPRICE":
 
