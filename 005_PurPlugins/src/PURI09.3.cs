@@ -245,7 +245,7 @@ namespace PurPlugins
                 excel.WriteString(i, 9, v);
                 v = label8.Text;
                 excel.WriteString(i, 10, v);
-                v = this.textBox9.Text;
+                v = this.textBox7.Text;
                 excel.WriteString(i, 11, v);
             }
             excel.EndWrite();

@@ -420,7 +420,7 @@ namespace PurPlugins
                         if (ds.Tables[0].Rows[j][3].ToString() == "1" && ds.Tables[0].Rows[j][1].ToString() == ds.Tables[0].Rows[j][2].ToString())//下个大单位
                         {
                             ds.Tables[0].Rows[j][1] = ds.Tables[0].Rows[j][4].ToString();//单位换成库存单位
-                            ds.Tables[0].Rows[j][10] = int.Parse(ds.Tables[0].Rows[j][10].ToString(), System.Globalization.NumberStyles.Number) + int.Parse(ds.Tables[0].Rows[j][10].ToString(), System.Globalization.NumberStyles.Number);//数量
+                            ds.Tables[0].Rows[j][10] = int.Parse(ds.Tables[0].Rows[j][10].ToString(), System.Globalization.NumberStyles.Number) * int.Parse(ds.Tables[0].Rows[j][5].ToString(), System.Globalization.NumberStyles.Number);//数量
                         }
                     }
                 }

@@ -153,8 +153,6 @@ namespace PurPlugins
             string strOPrice = dataGridViewEx2.Rows[iRowIndex].Cells[iOrginalPriceColIndex].Value == null ? "0" :
                 dataGridViewEx2.Rows[iRowIndex].Cells[iOrginalPriceColIndex].Value.ToString();
 
-            strOPrice = "0";
-
             string strPrice = string.Format("{0:f2}", double.Parse(strOPrice,
             System.Globalization.NumberStyles.Number));
 
@@ -470,7 +468,7 @@ namespace PurPlugins
 
                 value = label8.Text;
                 myM.WriteString(i, 10, value);
-                value = textBox9.Text;
+                value = textBox7.Text;
                 myM.WriteString(i, 11, value);
 
             }

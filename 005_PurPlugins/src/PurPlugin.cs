@@ -196,7 +196,12 @@ namespace PurPlugins
 						frmPuri11 = new PURI11(context);
 					}
 					frmPuri11.m_context = context;
-					// PURI11_QUERY shares the cached PURI11 instance with the "PURI11" case.
+					// PURI11_QUERY shares the cached PURI11 instance with the "PURI11" case; a
+					// visible instance is hidden first, as ShowDialog cannot open a visible form.
+					if (frmPuri11.Visible)
+					{
+						frmPuri11.Visible = false;
+					}
 					frmPuri11.QueryPur(context.TransString1);
 					frmPuri11.ShowDialog();
 					break;

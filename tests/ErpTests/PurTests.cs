@@ -1,0 +1,380 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using ERP.Plugins;
+using ErpKernel;
+using PurPlugins;
+using Xunit;
+
+namespace ErpTests
+{
+    /// <summary>
+    /// Purchasing: receipts (PURI09), returns (PURI11), quotations (PURI14), templates (PURI16) and
+    /// the plan (PURI09G). PURI09 is opened as PurPlugin opens it once its licence check has passed
+    /// (new PURI09, LoadData, shown): the check itself fails closed here.
+    /// </summary>
+    [Collection("erp")]
+    public class PurTests : IDisposable
+    {
+        private readonly ErpFixture fixture;
+        private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        [DllImport("__Internal")]
+        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        static PurTests()
+        {
+            // Printing reads Report\ beside the started exe: start "from" bin/ErpKernel.exe.
+            mono_runtime_set_main_args(1, new string[] { Path.Combine(ErpFixture.RepoRoot, "bin", "ErpKernel.exe") });
+        }
+
+        public PurTests(ErpFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        // The purchasing windows only hide when closed: hide what a test left open.
+        public void Dispose()
+        {
+            foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                if (f.GetType().Namespace == "PurPlugins") f.Hide();
+        }
+
+        private static T F<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, All).GetValue(o);
+        }
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            Type t = o.GetType();
+            while (t.GetMethod(method, All) == null) t = t.BaseType;
+            return t.GetMethod(method, All).Invoke(o, args);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            Call(o, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>Runs act on the next shown form of type T (a modal dialog included), once.</summary>
+        private static void OnShown<T>(Action<T> act) where T : Form
+        {
+            EventHandler h = null;
+            h = delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is T && f.Visible)
+                    {
+                        Application.Idle -= h;
+                        act((T)f);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += h;
+        }
+
+        /// <summary>Runs act answering every message box with answer; returns their texts.</summary>
+        private static List<string> Answer(DialogResult answer, Action act)
+        {
+            List<string> texts = new List<string>();
+            EventHandler h = delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is CmsPlugins.MessageBoxEx && f.Visible && f.DialogResult == DialogResult.None)
+                    {
+                        texts.Add(F<Label>(f, "label1").Text);
+                        f.DialogResult = answer;
+                        return;
+                    }
+                }
+            };
+            Application.Idle += h;
+            try
+            {
+                act();
+            }
+            finally
+            {
+                Application.Idle -= h;
+            }
+            return texts;
+        }
+
+        private static void Sql(MainFrame frame, params string[] sqls)
+        {
+            foreach (string sql in sqls)
+                Assert.True(frame.m_context.m_IDataBase.ExecuteNonquery(sql) > 0, sql + frame.m_context.m_IDataBase.GetLastError());
+        }
+
+        private static string Value(MainFrame frame, string sql)
+        {
+            DataSet ds = frame.m_context.m_IDataBase.GetDataSet(sql);
+            Assert.True(ds != null, sql + frame.m_context.m_IDataBase.GetLastError());
+            return ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0][0].ToString();
+        }
+
+        private static T Cached<T>(MainFrame frame, string field) where T : class
+        {
+            foreach (IPlugin plugin in frame.m_plugins)
+                if (plugin.Name == "PurPlugin")
+                    return F<T>(plugin, field);
+            return null;
+        }
+
+        // A supplier, a product sold by the box of 12 (箱) or singly (个) at 24 a box, a warehouse
+        // and its empty stock row in the small unit.
+        private static MainFrame NewFrame(ErpFixture fixture)
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Sql(frame, "insert into PURI01(MA001,MA002,MA003) values('S01','华南','华南五金厂')",
+                "insert into INVI15(MB001,MB002,MB003,MB005,MB006,MB007,MB008,MB013,MB016,MB018) values('A01','螺丝','M3','箱',1,'个',12,30,24,'主仓')",
+                "insert into INVI12(MR001,MR003) values('主仓',1)",
+                "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('A01','主仓',0,0,'个')");
+            return frame;
+        }
+
+        private static string Stock(MainFrame frame)
+        {
+            return Value(frame, "select MC003 from INVI99 where MC001='A01'");
+        }
+
+        /// <summary>Sets a line's quantity as the quantity editor does.</summary>
+        private static void SetQty(Form form, int row, string qty, string callback)
+        {
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            grid[4, row].Value = qty;
+            Call(form, callback, row, qty, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Opens PURI09, adds receipt no with the supplier picked from SPL01 and qty boxes of A01
+        /// typed into a new line, saves it and leaves the edit, as a user does.
+        /// </summary>
+        private static PURI09 NewReceipt(MainFrame frame, string no, string qty)
+        {
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            Click(form, "btnAdd_Click");
+            F<TextBox>(form, "textBox0").Text = no;
+            OnShown<frmSelectSupplier>(f => Click(f, "vistaButton2_Click"));
+            Click(form, "button1_Click");
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            int row = grid.Rows.Add();
+            form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
+            SetQty(form, row, qty, "DataGridViewNumEdit4_TextChanged");
+            Assert.Empty(Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Click(form, "btnCancel_Click");
+            return form;
+        }
+
+        [Fact]
+        public void ReceiptIsSavedAndItsVerifyRaisesTheStockItsCancelLowersIt()
+        {
+            MainFrame frame = NewFrame(fixture);
+            PURI09 form = NewReceipt(frame, "JH001", "2");
+            Assert.Equal("S01", Value(frame, "select TG002 from PURI09 where TG001='JH001'"));
+            Assert.Equal("48", Value(frame, "select TH008 from PURI10 where TH001='JH001' AND TH003='A01' AND TH004='箱' AND TH010='主仓'"));
+            Assert.Equal("JH001", F<TextBox>(form, "textBox0").Text);
+
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH001'"));
+            Assert.Equal("24", Stock(frame));
+            Assert.Equal("24", Value(frame, "select MB017 from INVI15 where MB001='A01'"));
+
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click")));
+            Assert.Equal("N", Value(frame, "select TG008 from PURI09 where TG001='JH001'"));
+            Assert.Equal("0", Stock(frame));
+        }
+
+        [Fact]
+        public void VerifiedReceiptIsVoidedWithItsStockTakenBack()
+        {
+            MainFrame frame = NewFrame(fixture);
+            PURI09 form = NewReceipt(frame, "JH002", "1");
+            Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            Assert.Single(Answer(DialogResult.Yes, () => Click(form, "btnFreeze_Click")));
+            Assert.Equal("V", Value(frame, "select TG008 from PURI09 where TG001='JH002'"));
+            Assert.Equal("Y", Value(frame, "select TG015 from PURI09 where TG001='JH002'"));
+            Assert.Equal("0", Stock(frame));
+        }
+
+        [Fact]
+        public void PaidReceiptIsBookedAndItsVerifyCancelIsRefused()
+        {
+            MainFrame frame = NewFrame(fixture);
+            PURI09 form = NewReceipt(frame, "JH003", "1");
+            Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            OnShown<frmPayment02>(f => Click(f, "vistaButton1_Click"));
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnPayment_Click")));
+            Assert.Equal("Y", Value(frame, "select TG012 from PURI09 where TG001='JH003'"));
+            Assert.Equal("24", Value(frame, "select TG017 from PURI09 where TG001='JH003'"));
+            Assert.Equal("24", Value(frame, "select MI009 from ACTI100 where MI004='100' AND MI007='JH003' AND MI022='S01'"));
+            Assert.Equal("Y", Value(frame, "select TH018 from PURI10 where TH001='JH003'"));
+
+            List<string> msgs = Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click"));
+            Assert.Contains("已经存在付款", Assert.Single(msgs));
+            Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH003'"));
+            Assert.Equal("12", Stock(frame));
+        }
+
+        [Fact]
+        public void VerifyIsRefusedWithoutTheVerifyRight()
+        {
+            MainFrame frame = NewFrame(fixture);
+            NewReceipt(frame, "JH004", "1").Close();
+            Sql(frame, "insert into ADMI03(MD001,MD002,MD003) values('u1','张三','1')",
+                "insert into ADMI02(MF001,MF002,MF003,MF005) values('u1','PURI09',0,1)",
+                "insert into ADMI02(MF001,MF002,MF003,MF004,MF005) values('u1','PURI09',1,'VERIFY',0)");
+            frame.m_strErpUserID = frame.m_context.ErpUserID = "u1";
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            Assert.Equal("JH004", F<TextBox>(form, "textBox0").Text);
+            Assert.Equal("您没有审核的权限!", Assert.Single(Answer(DialogResult.No, () => Click(form, "btnVerify_Click"))));
+            Assert.Equal("N", Value(frame, "select TG008 from PURI09 where TG001='JH004'"));
+        }
+
+        [Fact]
+        public void LicenceCheckFailsClosed()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Assert.False(new PURI09(frame.m_context).CheckDllMD5(false));
+        }
+
+        [Fact]
+        public void ReceiptIsExportedPrintedAndQueriedByNumber()
+        {
+            MainFrame frame = NewFrame(fixture);
+            PURI09 form = NewReceipt(frame, "JH005", "3");
+            File.Delete("c:\\123.xls");
+            Answer(DialogResult.No, () => Click(form, "mbtnToExcel2003_Click"));
+            string xls = File.ReadAllText("c:\\123.xls");
+            Assert.Contains("JH005", xls);
+            Assert.Matches("合计金额</Data>\\s*</Cell>\\s*<Cell>\\s*<Data ss:Type=\"String\">72.00<", xls);
+
+            form.Hide();
+            string shown = null;
+            OnShown<PURI09>(f => { shown = F<TextBox>(f, "textBox0").Text + F<DataGridView>(f, "dataGridViewEx1").RowCount; f.Close(); });
+            frame.ExecutePlugin("PurPlugin", "PURI09_QUERY", 1, "JH005");
+            Assert.Equal("JH0051", shown);
+
+            string printed = Path.Combine(Application.StartupPath, "Printer", "puri09_A4.txt");
+            File.Delete(printed);
+            Click(form, "btnPrint_Click");
+            Assert.Contains(File.ReadAllLines(printed), l => l.StartsWith("JH005"));
+        }
+
+        [Fact]
+        public void ReceiptFromAnOrderDeliversTheOrderLines()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into PURI07(TC001,TC002,TC004,TC008) values('CG1','S01','2024-01-01','Y')",
+                "insert into PURI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD010,TD011) values('CG1',1,'A01','箱',2,0,20,'主仓','N')");
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            OnShown<frmSelectVerifyPur>(f => Click(f, "vistaButton2_Click"));
+            Click(form, "btnAddFromPur_Click");
+            F<TextBox>(form, "textBox0").Text = "JH008";
+            Assert.Empty(Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Click(form, "btnCancel_Click");
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("24", Value(frame, "select TD006 from PURI08 where TD001='CG1'"));
+            Assert.Equal("Y", Value(frame, "select TD011 from PURI08 where TD001='CG1'"));
+            Assert.Equal("40", Value(frame, "select TH008 from PURI10 where TH001='JH008' AND TH012='CG1' AND TH013=1"));
+        }
+
+        [Fact]
+        public void TemplateFillsANewReceipt()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into PURI16(TL001,TL002,TL006,TL007,TL008) values('MB1','S01','系统管理员','月初','N')",
+                "insert into PURI17(TM001,TM002,TM003,TM004,TM005,TM007,TM008,TM010) values('MB1',1,'A01','个',30,2,60,'主仓')");
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            OnShown<PURI16>(f => Click(f, "vistaButton1_Click"));
+            Click(form, "btnAddFromTempl_Click");
+            F<TextBox>(form, "textBox0").Text = "JH006";
+            Assert.Empty(Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Assert.Equal("系统管理员", Value(frame, "select TG006 from PURI09 where TG001='JH006' AND TG002='S01'"));
+            Assert.Equal("60", Value(frame, "select TH008 from PURI10 where TH001='JH006' AND TH004='个' AND TH005=30"));
+        }
+
+        [Fact]
+        public void ReturnFromAReceiptTakesStockOutAndIsBoundedByTheReceipt()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Answer(DialogResult.No, () => Click(NewReceipt(frame, "JH007", "2"), "btnVerify_Click"));
+            frame.ExecutePlugin("PurPlugin", "PURI11");
+            PURI11 form = Cached<PURI11>(frame, "frmPuri11");
+            OnShown<frmSelectVerifyPurIn>(f => Click(f, "vistaButton2_Click"));
+            Click(form, "btnAddFromPur_Click");
+            F<TextBox>(form, "textBox0").Text = "TH001";
+            SetQty(form, 0, "3", "DataGridViewNumEdit_TextChanged");
+            Assert.Contains("可退数量 2", Assert.Single(Answer(DialogResult.No, () => Click(form, "btnOK_Click"))));
+            SetQty(form, 0, "1", "DataGridViewNumEdit_TextChanged");
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
+            Assert.Equal("24", Value(frame, "select TJ007 from PURI12 where TJ001='TH001' AND TJ011='JH007'"));
+
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("Y", Value(frame, "select TI008 from PURI11 where TI001='TH001'"));
+            Assert.Equal("12", Stock(frame));
+            Assert.Equal("1", Value(frame, "select TH006 from PURI10 where TH001='JH007'"));
+
+            // A receipt with a return can no longer be taken back.
+            PURI09 receipt = new PURI09(frame.m_context);
+            receipt.Show();
+            receipt.LoadData("JH007");
+            Assert.Contains("已经存在退货", Assert.Single(Answer(DialogResult.No, () => Click(receipt, "btnVerifyCancel_Click"))));
+        }
+
+        [Fact]
+        public void QuotationIsSavedAndVerified()
+        {
+            MainFrame frame = NewFrame(fixture);
+            frame.ExecutePlugin("PurPlugin", "PURI14");
+            PURI14 form = Cached<PURI14>(frame, "frmPuri14");
+            Click(form, "btnAdd_Click");
+            F<TextBox>(form, "textBox0").Text = "BJ001";
+            F<TextBox>(form, "textBox1").Text = "S01";
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            int row = grid.Rows.Add();
+            form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
+            grid[4, row].Value = "23.5";
+            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
+            Click(form, "btnCancel_Click");
+            Assert.Equal("23.5", Value(frame, "select TB004 from PURI15 where TB001='BJ001' AND TB002='A01'"));
+            Click(form, "btnVerify_Click");
+            Assert.Equal("Y", Value(frame, "select TA005 from PURI14 where TA001='BJ001' AND TA002='S01'"));
+        }
+
+        [Fact]
+        public void PlanCountsBoxesSoldAsSingleUnits()
+        {
+            MainFrame frame = NewFrame(fixture);
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Sql(frame, "insert into COPI09(TG001,TG004,TG008) values('XS1','" + today + "','Y')",
+                "insert into COPI10(TH001,TH002,TH003,TH004,TH005) values('XS1',1,'A01','箱',2)",
+                "update INVI99 set MC003=5");
+            frame.ExecutePlugin("PurPlugin", "PURI09G");
+            PURI09G form = Cached<PURI09G>(frame, "frmPuri09G");
+            F<RadioButton>(form, "radioButton1").Checked = true;
+            Click(form, "vistaButton3_Click");
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx1");
+            Assert.Equal(1, grid.RowCount);
+            Assert.Equal("A01", grid[0, 0].Value.ToString());
+            Assert.Equal("2 箱 ", grid[3, 0].Value.ToString());
+            Assert.Equal("19", grid[6, 0].Value.ToString());
+        }
+    }
+}
