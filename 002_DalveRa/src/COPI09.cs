@@ -628,7 +628,7 @@ namespace DalveRa
                     m_ew.WriteString(row, 9, str);
                     str = label8.Text;
                     m_ew.WriteString(row, 10, str);
-                    str = textBox9.Text;
+                    str = textBox7.Text;
                     m_ew.WriteString(row, 11, str);
                 }
                 m_ew.EndWrite();

@@ -558,9 +558,9 @@ namespace DalveRa
                 // transaction committed and the screen updated.
                 if ((num3 > 0) && (this.m_context.m_IDataBase.ExecuteNonquery(sql, transID) > 0))
                 {
-                    sql = string.Format("update COPI08 set TD011='Y' where TD001='{0}' AND TD005<=TD006", EscapeSqlLiteral(strID));
+                    sql = string.Format("update COPI08 set TD011='Y' where TD001 in (select TM012 from COPI17 where TM001='{0}') AND TD005<=TD006", EscapeSqlLiteral(strID));
                     this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
-                    sql = string.Format("update COPI08 set TD011='N' where TD001='{0}' AND TD005>TD006", EscapeSqlLiteral(strID));
+                    sql = string.Format("update COPI08 set TD011='N' where TD001 in (select TM012 from COPI17 where TM001='{0}') AND TD005>TD006", EscapeSqlLiteral(strID));
                     this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
                     this.m_context.m_IDataBase.TransCommit(transID);
                     this.ShowVerifyInfo(str2);
@@ -571,17 +571,17 @@ namespace DalveRa
                     this.dataGridViewEx1[10, currentRowIndex].Value = str3;
                     if (type == 0)
                     {
-                        base.SetToolTip(this.toolStrip1, "单据审核后将不能进行修改和删除.\r\n如果需要修改必须先撤销审核!\r\n\r\n审核单据后相应入库的商品库存将会增加.", "审核成功!", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
+                        base.SetToolTip(this.toolStrip1, "单据审核后将不能进行修改和删除.\r\n如果需要修改必须先撤销审核!\r\n\r\n审核单据后相应出库的商品库存将会减少.", "审核成功!", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
                     }
                     else if (type == 1)
                     {
-                        base.SetToolTip(this.toolStrip1, "单据撤销审核后相应入库的商品库存将会减少.", "撤销审核成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
+                        base.SetToolTip(this.toolStrip1, "单据撤销审核后相应出库的商品库存将会增加.", "撤销审核成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
                     }
                     else if (type == 2)
                     {
                         sql = string.Format("update COPI010 set TD024='Y' where TD001='{0}'", EscapeSqlLiteral(strID));
                         this.m_context.m_IDataBase.ExecuteNonquery(sql);
-                        base.SetToolTip(this.toolStrip1, "单据作废后将永久不能使用,如果是误操作请和客服联系!\r\n\r\n作废单据后,如作废之前单据已经审核,则相应的商品库存将会减少.", "已作废成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
+                        base.SetToolTip(this.toolStrip1, "单据作废后将永久不能使用,如果是误操作请和客服联系!\r\n\r\n作废单据后,如作废之前单据已经审核,则相应的商品库存将会增加.", "已作废成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
                     }
                 }
                 else

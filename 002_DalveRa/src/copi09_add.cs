@@ -436,10 +436,10 @@ namespace DalveRa
             if (nRet > 0 && m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID) > 0)
             {
                 //若所有行已经出够货则关闭无法修改.
-                strSQL = string.Format("update COPI08 set TD011='Y' where TD001='{0}' AND TD005<=TD006", SqlEscape(strID));
+                strSQL = string.Format("update COPI08 set TD011='Y' where TD001 in (select TH012 from COPI10 where TH001='{0}') AND TD005<=TD006", SqlEscape(strID));
                 m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID);
 
-                strSQL = string.Format("update COPI08 set TD011='N' where TD001='{0}' AND TD005>TD006", SqlEscape(strID));
+                strSQL = string.Format("update COPI08 set TD011='N' where TD001 in (select TH012 from COPI10 where TH001='{0}') AND TD005>TD006", SqlEscape(strID));
                 m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID);
                 
                 // The grid and detail fields are changed only after the commit, so the screen
@@ -461,7 +461,7 @@ namespace DalveRa
                 if (type == 0)
                 {
                     this.SetToolTip(this.toolStrip1,
-                        "单据审核后将不能进行修改和删除.\r\n如果需要修改必须先撤销审核!\r\n\r\n审核单据后相应入库的商品库存将会增加.",
+                        "单据审核后将不能进行修改和删除.\r\n如果需要修改必须先撤销审核!\r\n\r\n审核单据后相应出库的商品库存将会减少.",
                         "审核成功!", UILibrary.BalloonToolTip.BalloonAlignment.BottomRight);
 
                     this.ShowToolTip(8000, true);
@@ -469,7 +469,7 @@ namespace DalveRa
                 else if (type == 1)
                 {
                     this.SetToolTip(this.toolStrip1,
-                        "单据撤销审核后相应入库的商品库存将会减少.",
+                        "单据撤销审核后相应出库的商品库存将会增加.",
                         "撤销审核成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomRight);
 
                     this.ShowToolTip(8000, true);
@@ -483,7 +483,7 @@ namespace DalveRa
                     m_context.m_IDataBase.ExecuteNonquery(strSQL);
 
                     this.SetToolTip(this.toolStrip1,
-                        "单据作废后将永久不能使用,如果是误操作请和客服联系!\r\n\r\n作废单据后,如作废之前单据已经审核,则相应的商品库存将会减少.",
+                        "单据作废后将永久不能使用,如果是误操作请和客服联系!\r\n\r\n作废单据后,如作废之前单据已经审核,则相应的商品库存将会增加.",
                         "已作废成功!    ", UILibrary.BalloonToolTip.BalloonAlignment.BottomRight);
 
                     this.ShowToolTip(8000, true);

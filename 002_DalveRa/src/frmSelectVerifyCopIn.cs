@@ -137,7 +137,7 @@ namespace DalveRa
 
 					// Same conversion rule as in IsCanShowCop; both sides must use it or the
 					// comparison mixes units.
-					if (mb007 == "1" && tj006 == mb005)
+					if (mb006 == "1" && tj006 == mb005)
 					{
 						if (mb008str == "")
 							mb008str = "0";
@@ -199,9 +199,9 @@ namespace DalveRa
 					catch
 					{ }
 
-					// Converts only when MB007 is "1" and the line's TH004 equals MB005: 3 with
+					// Converts only when MB006 is "1" and the line's TH004 equals MB005: 3 with
 					// MB008 of 12 gives 36, matching the scale InCop12Number sums in.
-					if (mb007 == "1" && th004 == mb005)
+					if (mb006 == "1" && th004 == mb005)
 					{
 						if (mb008 == "")
 							mb008 = "0";
