@@ -406,6 +406,34 @@ namespace PrintPlugins
             m_bInitOK = true;
         }
 
+        //载入报表模板,记录由ReportFetchRecord填入
+        private void PrintFiled(string strReportTempName)
+        {
+            m_strReportTemplPath = strReportTempName;
+            Report = new GridppReport();
+            Report.LoadFromFile(strReportTempName);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecord);
+            SetReportParameter("CompanyName", m_strCompanyName);
+            SetReportParameter("CompanyAddr", m_strCompanyAddr);
+            SetReportParameter("CompanyContact", m_strCompanyContactPersion);
+            SetReportParameter("CompanyTel", m_strCompanyTel);
+            SetReportParameter("CompanyFax", m_strCompanyFax);
+            SetReportParameter("Title1", m_strTitle1);
+            SetReportParameter("Title2", m_strTitle2);
+            SetReportParameter("Foot1", m_strFoot1);
+            SetReportParameter("Foot2", m_strFoot2);
+            axGRPrintViewer1.Stop();
+            axGRPrintViewer1.Report = Report;
+            axGRPrintViewer1.Start();
+        }
+
+        private void SetReportParameter(string strName, string strValue)
+        {
+            IGRParameter parameter = Report.ParameterByName(strName);
+            if (parameter != null)
+                parameter.AsString = strValue;
+        }
+
         private void COPI01_PRINT(string strCopID)
         {
             m_strID = SqlEscape(strCopID);

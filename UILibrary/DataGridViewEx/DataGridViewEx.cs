@@ -81,6 +81,16 @@ namespace UILibrary.DataGridViewEx
             CurrentCell = cell;
         }
 
+        // Under Mono a check box cell being edited writes the value it had when the edit began
+        // back when the edit ends, so a value set from code takes the edit along.
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            DataGridViewCell cell = CurrentCell;
+            if (IsCurrentCellInEditMode && cell is IDataGridViewEditingCell && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex && cell.Value is bool)
+                ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = cell.Value;
+            base.OnCellValueChanged(e);
+        }
+
         public void SetRowsColor(int rowIndex, Color color)
         {
             if (rowIndex >= 0 && rowIndex < Rows.Count)

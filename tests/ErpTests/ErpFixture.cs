@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using ErpKernel;
 using Xunit;
 
@@ -22,8 +23,14 @@ namespace ErpTests
         private readonly Process m_server;
         private readonly string m_dataDir;
 
+        [DllImport("__Internal")]
+        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
         public ErpFixture()
         {
+            // Forms find their files (Report\*.grf, Printer\) under Application.StartupPath, the folder of
+            // the started exe; the test host starts from the SDK's folder, so start "from" bin/ErpKernel.exe.
+            mono_runtime_set_main_args(1, new string[] { Path.Combine(RepoRoot, "bin", "ErpKernel.exe") });
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
