@@ -4,8 +4,6 @@ using System.Data;
 
 using ERP.Plugins;
 using UILibrary.SkinForm;
-using ERP.InterfaceFactory;
-using ERP.DBFactory;
 
 namespace CmsPlugins
 {

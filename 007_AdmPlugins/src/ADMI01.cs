@@ -8,6 +8,7 @@ using System.Windows.Forms.VisualStyles;
 
 using ERP.Plugins;
 using UILibrary.SkinForm;
+using ErpKernel;
 
 
 

@@ -29,8 +29,10 @@ namespace ErpTests
         public ErpFixture()
         {
             // Forms find their files (Report\*.grf, Printer\) under Application.StartupPath, the folder of
-            // the started exe; the test host starts from the SDK's folder, so start "from" bin/ErpKernel.exe.
+            // the started exe; the test host starts from the SDK's folder, so start "from" bin/ErpKernel.exe,
+            // in bin/ as the README's start command does.
             mono_runtime_set_main_args(1, new string[] { Path.Combine(RepoRoot, "bin", "ErpKernel.exe") });
+            Environment.CurrentDirectory = Path.Combine(RepoRoot, "bin");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
