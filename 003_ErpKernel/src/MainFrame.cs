@@ -64,7 +64,6 @@ namespace ErpKernel
             { "现金管理", "收支汇总", "ActPlugin", "ACTQ02" },
             { "现金管理", "成本计算", "ActPlugin", "CALCPRICE" },
             { "系统设置", "编码原则", "CmsPlugin", "CODING" },
-            { "系统设置", "初始化编码", "CmsPlugin", "INITCODE" },
             { "系统设置", "会员等级", "CmsPlugin", "CMSI03" },
             { "系统设置", "系统设置", "CmsPlugin", "SET_ALL" },
             { "系统设置", "CMSI10", "CmsPlugin", "CMSI10" },
