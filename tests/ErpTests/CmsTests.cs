@@ -168,8 +168,6 @@ namespace ErpTests
         public void MemberLevelEditRefusesADuplicateNameThenSavesAndSelects()
         {
             MainFrame frame = fixture.NewMainFrame();
-            frame.m_context.m_IDataBase.ExecuteNonquery("INSERT INTO CMSI03 (MK001, MK002, MK003, MK004) VALUES ('普通会员', 100, '', 0)");
-            frame.m_context.m_IDataBase.ExecuteNonquery("INSERT INTO CMSI03 (MK001, MK002, MK003, MK004) VALUES ('黄金会员', 95, '', 1)");
             int iLevel = 0, iInfo = 0;
             string strMessage = null, strReopened = null;
             IPluginReturn ret = null;
@@ -179,7 +177,7 @@ namespace ErpTests
                     return delegate
                     {
                         DataGridView grid = DialogDriver.Field<DataGridView>(f, "dataGridViewEx1");
-                        grid.CurrentCell = grid[0, grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == (iLevel == 0 ? "黄金会员" : "白金会员")).Index];
+                        grid.CurrentCell = grid[0, grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == (iLevel == 0 ? "黄金会员" : "金卡会员")).Index];
                         DialogDriver.Click(f, iLevel++ == 0 ? "修改" : "选择");
                     };
                 if (f is frmCKInfo)
@@ -191,7 +189,7 @@ namespace ErpTests
                         else
                         {
                             strReopened = name.Text;
-                            name.Text = "白金会员";
+                            name.Text = "金卡会员";
                             DialogDriver.Field<TextBox>(f, "numTextBox1").Text = "90";
                         }
                         DialogDriver.Click(f, iInfo > 2 ? "取消" : "确定");
@@ -211,11 +209,11 @@ namespace ErpTests
             Assert.Equal("黄金会员", strReopened);
             Assert.True(ret.ResultOK);
             Assert.True(ret.ResultDataChanged);
-            Assert.Equal("白金会员", ret.ResultString1);
+            Assert.Equal("金卡会员", ret.ResultString1);
             Assert.Equal("90", ret.ResultString2);
-            Assert.Equal("90", DialogDriver.Scalar(frame, "select MK002 from CMSI03 where MK001='白金会员'"));
+            Assert.Equal("90", DialogDriver.Scalar(frame, "select MK002 from CMSI03 where MK001='金卡会员'"));
             Assert.Null(DialogDriver.Scalar(frame, "select MK001 from CMSI03 where MK001='黄金会员'"));
-            Assert.Equal("2", DialogDriver.Scalar(frame, "select count(*) from CMSI03"));
+            Assert.Equal("4", DialogDriver.Scalar(frame, "select count(*) from CMSI03"));
         }
 
         [Fact]
