@@ -10,22 +10,14 @@ using Xunit;
 namespace ErpTests
 {
     [Collection("erp")]
-    public class ActTests : IDisposable
+    public class ActTests
     {
-        private static readonly System.Collections.Generic.List<EventHandler> pending = new System.Collections.Generic.List<EventHandler>();
         private readonly ErpFixture fixture;
         private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         public ActTests(ErpFixture fixture)
         {
             this.fixture = fixture;
-        }
-
-        public void Dispose()
-        {
-            foreach (EventHandler h in pending)
-                Application.Idle -= h;
-            pending.Clear();
         }
 
         private static T F<T>(object o, string name)
@@ -38,27 +30,6 @@ namespace ErpTests
             o.GetType().GetMethod(handler, All).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 
-        /// <summary>Runs act on the next shown form of type T (a modal dialog included), once.</summary>
-        private static void OnShown<T>(Action<T> act) where T : Form
-        {
-            EventHandler h = null;
-            h = delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T && f.Visible)
-                    {
-                        Application.Idle -= h;
-                        pending.Remove(h);
-                        act((T)f);
-                        return;
-                    }
-                }
-            };
-            pending.Add(h);
-            Application.Idle += h;
-        }
-
         /// <summary>The window ActPlugin keeps in field for this main frame.</summary>
         private static T Cached<T>(MainFrame frame, string field) where T : class
         {
@@ -66,11 +37,6 @@ namespace ErpTests
                 if (plugin.Name == "ActPlugin")
                     return F<T>(plugin, field);
             return null;
-        }
-
-        private static void AnswerYes()
-        {
-            OnShown<CmsPlugins.MessageBoxEx>(m => m.DialogResult = DialogResult.Yes);
         }
 
         private static void Sql(MainFrame frame, params string[] sqls)
@@ -113,7 +79,7 @@ namespace ErpTests
 
         private static void NewCategory(string name, string note)
         {
-            OnShown<frmAddActi>(d =>
+            DialogDriver.On<frmAddActi>(d =>
             {
                 F<TextBox>(d, "textBox1").Text = name;
                 F<TextBox>(d, "textBox2").Text = note;
@@ -126,7 +92,7 @@ namespace ErpTests
         public void CategoriesAddEditDeleteAndSelect()
         {
             MainFrame frame = fixture.NewMainFrame();
-            OnShown<ACTI01>(f =>
+            DialogDriver.On<ACTI01>(f =>
             {
                 DataGridView grid = F<DataGridView>(f, "dataGridViewEx1");
                 NewCategory("工资", "月薪");
@@ -137,7 +103,7 @@ namespace ErpTests
                 NewCategory("存款利息", "活期");
                 Click(f, "vistaButton2_Click");
                 SelectRow(grid, 1, "工资");
-                AnswerYes();
+                DialogDriver.Message(DialogResult.Yes);
                 Click(f, "vistaButton3_Click");
                 SelectRow(grid, 1, "存款利息");
                 Click(f, "vistaButton4_Click");
@@ -160,7 +126,7 @@ namespace ErpTests
         {
             MainFrame frame = fixture.NewMainFrame();
             bool refused = false;
-            OnShown<ACTI02>(f =>
+            DialogDriver.On<ACTI02>(f =>
             {
                 F<TextBox>(f, "textBox1").Text = "现金";
                 Click(f, "vistaButton1_Click");
@@ -168,7 +134,7 @@ namespace ErpTests
                 F<TextBox>(f, "textBox1").Text = "工商银行";
                 Click(f, "vistaButton1_Click");
                 F<TextBox>(f, "textBox1").Text = "现金";
-                OnShown<CmsPlugins.MessageBoxEx>(m => { refused = true; m.Close(); });
+                DialogDriver.On<CmsPlugins.MessageBoxEx>(m => { refused = true; m.Close(); });
                 Click(f, "vistaButton1_Click");
                 f.Close();
             });
@@ -299,13 +265,13 @@ namespace ErpTests
             F<TextBox>(f, "textBox0").Text = "ZZ1";
             F<TextBox>(f, "numTextBox1").Text = "5";
             bool refused = false;
-            OnShown<CmsPlugins.MessageBoxEx>(m => { refused = F<Label>(m, "label1").Text.Contains("已经存在"); m.Close(); });
+            DialogDriver.On<CmsPlugins.MessageBoxEx>(m => { refused = F<Label>(m, "label1").Text.Contains("已经存在"); m.Close(); });
             Click(f, "vistaButton2_Click");
             Assert.True(refused);
             Assert.Equal(2, Rows(frame, "select MI001 from ACTI100 where MI007='ZZ1'").Rows.Count);
 
             SelectRow(F<DataGridView>(f, "dataGridViewEx1"), 0, "ZZ1");
-            AnswerYes();
+            DialogDriver.Message(DialogResult.Yes);
             Click(f, "vistaButton3_Click");
             Assert.Equal(2, Rows(frame, "select MI001 from ACTI100 where MI007='ZZ1' AND MI011='V'").Rows.Count);
             f.Close();
@@ -325,7 +291,7 @@ namespace ErpTests
             int r = grid[11, 0].Value.ToString() == "SZ2" ? 0 : 1;
             int shown = -1;
             bool modal = false;
-            OnShown<ACTI98>(v => { shown = F<DataGridView>(v, "dataGridViewEx1").Rows.Count; modal = v.Modal; v.Close(); });
+            DialogDriver.On<ACTI98>(v => { shown = F<DataGridView>(v, "dataGridViewEx1").Rows.Count; modal = v.Modal; v.Close(); });
             ledger.GetType().GetMethod("dataGridViewEx1_CellMouseDoubleClick", All).Invoke(ledger,
                 new object[] { null, new DataGridViewCellMouseEventArgs(3, r, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
             Assert.Equal(1, shown);
@@ -345,7 +311,7 @@ namespace ErpTests
             Ledger(frame, "现金", "101", "", "CG1", 5, 0, "Y");
             int count = 0;
             string total = "", title = "";
-            OnShown<ACTI100Q>(q =>
+            DialogDriver.On<ACTI100Q>(q =>
             {
                 count = F<DataGridView>(q, "dataGridViewEx1").Rows.Count;
                 total = F<TextBox>(q, "textBoxEx1").Text;
@@ -366,12 +332,12 @@ namespace ErpTests
             frame.UpdateDatabase();
             Sql(frame, "Insert into ADMI03(MD001,MD002,MD003,MD008) Values('u2','王五','456',0)");
             string from = "", user = "";
-            OnShown<ACTI08>(d =>
+            DialogDriver.On<ACTI08>(d =>
             {
                 from = F<TextBox>(d, "textBox1").Text;
                 F<ComboBox>(d, "comboBox1").SelectedItem = "u2";
                 F<TextBox>(d, "numTextBox1").Text = "500";
-                OnShown<LoginForm>(l =>
+                DialogDriver.On<LoginForm>(l =>
                 {
                     user = F<TextBox>(l, "textUser").Text;
                     F<TextBox>(l, "textPassword").Text = "456";
@@ -399,9 +365,9 @@ namespace ErpTests
             MainFrame frame = fixture.NewMainFrame();
             frame.UpdateDatabase();
             bool open = false;
-            OnShown<ACTI08>(d =>
+            DialogDriver.On<ACTI08>(d =>
             {
-                OnShown<CmsPlugins.MessageBoxEx>(m => m.Close());
+                DialogDriver.On<CmsPlugins.MessageBoxEx>(m => m.Close());
                 Click(d, "vistaButton1_Click");
                 open = d.Visible;
                 Click(d, "vistaButton2_Click");

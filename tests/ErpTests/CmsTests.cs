@@ -1,7 +1,5 @@
 using System;
-using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CmsPlugins;
 using ERP.Plugins;
@@ -11,93 +9,6 @@ using Xunit;
 
 namespace ErpTests
 {
-    /// <summary>
-    /// Drives the modal windows a plugin opens: while a test blocks in ShowDialog, a timer hands the
-    /// topmost visible window to the test's step, which answers it as a user would.
-    /// </summary>
-    internal static class DialogDriver
-    {
-        /// <summary>
-        /// Runs body; a step that fails closes the modal windows, and its error is thrown after body.
-        /// </summary>
-        public static void Run(Func<Form, Action> step, Action body)
-        {
-            Exception error = null;
-            bool busy = false;
-            using (Timer timer = new Timer())
-            {
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    Action act = busy || top == null ? null : step(top);
-                    if (act == null)
-                        return;
-                    busy = true;
-                    top.BeginInvoke((Action)delegate
-                    {
-                        busy = false;
-                        try
-                        {
-                            act();
-                        }
-                        catch (Exception ex)
-                        {
-                            error = error ?? ex;
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                                f.Close();
-                        }
-                    });
-                };
-                timer.Start();
-                body();
-            }
-            if (error != null)
-                throw new Exception("dialog step failed", error);
-        }
-
-        public static void Click(Control parent, string strText)
-        {
-            Control button = All(parent).First(c => c is VistaButton && ((VistaButton)c).ButtonText == strText && c.Visible);
-            Call(button, "OnClick", EventArgs.Empty);
-        }
-
-        public static System.Collections.Generic.IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control child in All(c))
-                    yield return child;
-            }
-        }
-
-        public static T Field<T>(object o, string strName)
-        {
-            return (T)o.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        public static void Call(object o, string strName, params object[] args)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(strName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (m != null)
-                {
-                    m.Invoke(o, args);
-                    return;
-                }
-            }
-            throw new MissingMethodException(strName);
-        }
-
-        public static string Scalar(MainFrame frame, string strSql)
-        {
-            DataSet ds = frame.m_context.m_IDataBase.GetDataSet(strSql);
-            return ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0][0].ToString();
-        }
-    }
-
     [Collection("erp")]
     public class CmsTests
     {

@@ -44,33 +44,6 @@ namespace ErpTests
             o.GetType().GetMethod(handler, All).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 
-        /// <summary>Runs act on the next modal dialog of type T, once.</summary>
-        private static void OnShown<T>(Action<T> act) where T : Form
-        {
-            EventHandler h = null;
-            h = delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T && f.Visible && f.Modal)
-                    {
-                        Application.Idle -= h;
-                        act((T)f);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += h;
-        }
-
-        /// <summary>Answers the next message box with r and returns a holder for its text.</summary>
-        private static string[] Message(DialogResult r)
-        {
-            string[] text = new string[1];
-            OnShown<CmsPlugins.MessageBoxEx>(m => { text[0] = F<Label>(m, "label1").Text; m.DialogResult = r; });
-            return text;
-        }
-
         private static void Sql(MainFrame frame, params string[] sqls)
         {
             foreach (string sql in sqls)
@@ -117,7 +90,7 @@ namespace ErpTests
         {
             frame.ExecutePlugin("CopPlugin", "COPI09");
             COPI09 f = Cached<COPI09>(frame, "frmCopi09");
-            OnShown<frmSelectVerifyCop>(d => Click(d, "vistaButton2_Click"));
+            DialogDriver.On<frmSelectVerifyCop>(d => Click(d, "vistaButton2_Click"));
             Click(f, "btnAddFromCop_Click");
             F<TextBox>(f, "textBox0").Text = "XS001";
             Click(f, "btnOK_Click");
@@ -162,7 +135,7 @@ namespace ErpTests
                 "insert into COPI17(TM001,TM002,TM003,TM004,TM005,TM007,TM008,TM010) values('MB1',1,'B01','箱',2,100,200,'总仓')");
             frame.ExecutePlugin("CopPlugin", "COPI09");
             COPI09 f = Cached<COPI09>(frame, "frmCopi09");
-            OnShown<COPI16>(d => Click(d, "vistaButton1_Click"));
+            DialogDriver.On<COPI16>(d => Click(d, "vistaButton1_Click"));
             Click(f, "btnAddFromTempl_Click");
             string strID = F<TextBox>(f, "textBox0").Text;
             Assert.NotEqual("", strID);
@@ -190,7 +163,7 @@ namespace ErpTests
             Assert.Equal("0|0", Value(frame, "select MA013,MA012 from COPI01 where MA001='C01'"));
 
             Click(f, "btnVerify_Click");
-            Message(DialogResult.Yes);
+            DialogDriver.Message(DialogResult.Yes);
             Click(f, "btnFreeze_Click");
             Assert.Equal("V|Y", Value(frame, "select TG008,TG015 from COPI09 where TG001='XS001'"));
             Assert.Equal("50", Stock(frame, "A01"));
@@ -204,14 +177,14 @@ namespace ErpTests
         {
             MainFrame frame = NewShop();
             COPI09 f = NoteFromOrder(frame, true);
-            OnShown<frmPayment>(d => Click(d, "vistaButton1_Click"));
+            DialogDriver.On<frmPayment>(d => Click(d, "vistaButton1_Click"));
             Click(f, "btnPayment_Click");
             Assert.Equal("100|Y|Y", Value(frame, "select TG017,TG012,TH018 from COPI09 LEFT JOIN COPI10 ON TG001=TH001 where TG001='XS001'"));
             Assert.Equal("200|现金|100|C01|Y", Value(frame, "select MI004,MI003,MI008,MI022,MI011 from ACTI100 where MI007='XS001'"));
             Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[12, 0].Value);
             Assert.False(F<ToolStripButton>(f, "btnPayment").Enabled);
 
-            string[] msg = Message(DialogResult.OK);
+            string[] msg = DialogDriver.Message(DialogResult.OK);
             Click(f, "btnVerifyCancel_Click");
             Assert.Contains("已经存在收款", msg[0]);
             Assert.Equal("Y", Value(frame, "select TG008 from COPI09 where TG001='XS001'"));
@@ -225,7 +198,7 @@ namespace ErpTests
             COPI09 f = NoteFromOrder(frame, true);
             string xls = @"c:\123.xls";
             File.Delete(xls);
-            Message(DialogResult.No);
+            DialogDriver.Message(DialogResult.No);
             Click(f, "mbtnToExcel2003_Click");
             string text = File.ReadAllText(xls);
             Assert.Contains("XS001", text);
@@ -249,7 +222,7 @@ namespace ErpTests
             f.Close();
             Sql(frame, "insert into COPI09(TG001,TG002,TG004,TG008) values('XS002','C01','2024-02-02','N')");
             string shown = null;
-            OnShown<COPI09>(q =>
+            DialogDriver.On<COPI09>(q =>
             {
                 shown = F<TextBox>(q, "textBox0").Text + "|" + F<DataGridView>(q, "dataGridViewEx1").RowCount + "|" + F<ToolStripButton>(q, "btnVerify").Enabled + "|" + F<ToolStripButton>(q, "btnPrint").Enabled;
                 q.Close();
@@ -266,7 +239,7 @@ namespace ErpTests
             MainFrame frame = NewShop();
             Sql(frame, "insert into COPI01(MA001,MA002,MA023) values('C02','张四',1)");
             int rows = -1;
-            OnShown<frmSelectCustom>(d => { rows = F<DataGridView>(d, "dataGridViewEx1").RowCount; Click(d, "vistaButton2_Click"); });
+            DialogDriver.On<frmSelectCustom>(d => { rows = F<DataGridView>(d, "dataGridViewEx1").RowCount; Click(d, "vistaButton2_Click"); });
             IPluginReturn ret = frame.ExecutePlugin("CopPlugin", "SPL01", 1, "张");
             Assert.Equal(1, rows);
             Assert.True(ret.ResultOK);
@@ -280,7 +253,7 @@ namespace ErpTests
             MainFrame frame = NewShop();
             CopForm page = new CopForm(frame);
             bool bSetting = false;
-            OnShown<COPI20>(d => { bSetting = true; d.Close(); });
+            DialogDriver.On<COPI20>(d => { bSetting = true; d.Close(); });
             Click(page, "vistaButton13_Click");
             Assert.True(bSetting);
             string[,] buttons = { { "vistaButton2_Click", "frmCopi01" }, { "vistaButton3_Click", "frmCopi14" }, { "vistaButton14_Click", "frmCopi07" },
@@ -302,14 +275,14 @@ namespace ErpTests
         {
             MainFrame frame = NewShop();
             Sql(frame, "insert into COPI09(TG001,TG003,TG008) values('OLD','" + DateTime.Now.AddDays(-55).ToString("yyyy-MM-dd") + "','N')");
-            string[] msg = Message(DialogResult.OK);
+            string[] msg = DialogDriver.Message(DialogResult.OK);
             frame.ExecutePlugin("CopPlugin", "COPI09");
             Assert.Contains("即将结束", msg[0]);
             COPI09 f = Cached<COPI09>(frame, "frmCopi09");
             Assert.True(f.Visible);
             f.Close();
             Sql(frame, "update COPI09 set TG003='" + DateTime.Now.AddDays(-61).ToString("yyyy-MM-dd") + "'");
-            msg = Message(DialogResult.OK);
+            msg = DialogDriver.Message(DialogResult.OK);
             frame.ExecutePlugin("CopPlugin", "COPI09");
             Assert.Contains("试用期已过", msg[0]);
             Assert.False(f.Visible);
@@ -324,13 +297,13 @@ namespace ErpTests
             COPI09 note = NoteFromOrder(frame, true);
             frame.ExecutePlugin("CopPlugin", "COPI11");
             COPI11 f = Cached<COPI11>(frame, "frmCopi11");
-            OnShown<frmSelectVerifyCopIn>(d => Click(d, "vistaButton2_Click"));
+            DialogDriver.On<frmSelectVerifyCopIn>(d => Click(d, "vistaButton2_Click"));
             Click(f, "btnAdd_Click");
             DataGridView lines = F<DataGridView>(f, "dataGridViewEx2");
             Assert.Equal("A01|5|5|XS001", string.Join("|", lines[0, 0].Value, lines[4, 0].Value, lines[5, 0].Value, lines[10, 0].Value));
             F<TextBox>(f, "textBox0").Text = "TH1";
             lines[4, 0].Value = "6";
-            string[] msg = Message(DialogResult.OK);
+            string[] msg = DialogDriver.Message(DialogResult.OK);
             Click(f, "btnOK_Click");
             Assert.Contains("不能超过出库数量", msg[0]);
             lines[4, 0].Value = "2";
@@ -340,7 +313,7 @@ namespace ErpTests
             Assert.Equal("47", Stock(frame, "A01"));
             Assert.Equal("2", Value(frame, "select TH006 from COPI10 where TH001='XS001'"));
 
-            msg = Message(DialogResult.OK);
+            msg = DialogDriver.Message(DialogResult.OK);
             Click(note, "btnVerifyCancel_Click");
             Assert.Contains("已经存在退货", msg[0]);
             Click(f, "btnVerifyCancel_Click");
@@ -387,7 +360,7 @@ namespace ErpTests
             Click(f, "btnVerify_Click");
             Assert.Equal("Y", Value(frame, "select TC008 from COPI07 where TC001='SO2'"));
             Sql(frame, "update COPI08 set TD006=1 where TD001='SO2'");
-            string[] msg = Message(DialogResult.OK);
+            string[] msg = DialogDriver.Message(DialogResult.OK);
             Click(f, "btnVerifyCancel_Click");
             Assert.Contains("已经出库", msg[0]);
             Assert.Equal("Y", Value(frame, "select TC008 from COPI07 where TC001='SO2'"));
@@ -435,7 +408,7 @@ namespace ErpTests
             Click(f, "btnOK_Click");
             Assert.Equal("李雷|金卡|1|0", Value(frame, "select MA002,MA010,MA015,MA023 from COPI01 where MA001='C09'"));
             Assert.Equal(2, F<DataGridView>(f, "dataGridViewEx1").RowCount);
-            Message(DialogResult.Yes);
+            DialogDriver.Message(DialogResult.Yes);
             Click(f, "btnDelete_Click");
             Assert.Equal("1", Value(frame, "select MA023 from COPI01 where MA001='C09'"));
             Assert.Equal(1, F<DataGridView>(f, "dataGridViewEx1").RowCount);
@@ -474,7 +447,7 @@ namespace ErpTests
         {
             MainFrame frame = NewShop();
             Sql(frame, "update COPI01 set MA013=500");
-            OnShown<COPI20>(d => { F<TextBox>(d, "numTextBox2").Text = "100"; Click(d, "vistaButton1_Click"); });
+            DialogDriver.On<COPI20>(d => { F<TextBox>(d, "numTextBox2").Text = "100"; Click(d, "vistaButton1_Click"); });
             Assert.True(frame.ExecutePlugin("CopPlugin", "COPI20").ResultOK);
             Assert.Equal("10|100", Value(frame, "select N_0001,N_0002 from SystemInfo where S_CLASS='INTEGRAL'"));
 
@@ -483,12 +456,12 @@ namespace ErpTests
             F<TextBox>(f, "textBox1").Text = "C01";
             Assert.Equal("500", F<TextBox>(f, "textBox3").Text);
             F<TextBox>(f, "numTextBox1").Text = "200";
-            string[] msg = Message(DialogResult.OK);
+            string[] msg = DialogDriver.Message(DialogResult.OK);
             Click(f, "vistaButton1_Click");
             Assert.Contains("2.00", msg[0]);
             Assert.Equal("300", Value(frame, "select MA013 from COPI01 where MA001='C01'"));
             F<TextBox>(f, "numTextBox1").Text = "400";
-            msg = Message(DialogResult.OK);
+            msg = DialogDriver.Message(DialogResult.OK);
             Click(f, "vistaButton1_Click");
             Assert.Contains("积分不足", msg[0]);
         }

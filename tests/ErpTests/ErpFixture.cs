@@ -95,6 +95,7 @@ namespace ErpTests
     }
 
     [CollectionDefinition("erp")]
+    [DriveDialogs]
     public class ErpCollection : ICollectionFixture<ErpFixture>
     {
     }

@@ -54,25 +54,6 @@ namespace ErpTests
             return rows;
         }
 
-        /// <summary>Runs act on the first visible form of type T once the modal loop that shows it is idle.</summary>
-        private static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            EventHandler handler = null;
-            handler = (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T && f.Visible)
-                    {
-                        Application.Idle -= handler;
-                        act((T)f);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += handler;
-        }
-
         // Products, with P2 sold by the box (箱) of 12 bottles (瓶), and a warehouse.
         private MainFrame NewFrame(bool bUpgrade)
         {
@@ -95,7 +76,7 @@ namespace ErpTests
                 "insert into INVI15(MB001,MB002,MB005,MB023) values('A03','停用','个',1)",
                 "insert into INVI15(MB001,MB002,MB005) values('B01','梨','个')");
             List<string> listed = null;
-            WhenShown<frmSelectProduct>(f =>
+            DialogDriver.On<frmSelectProduct>(f =>
             {
                 listed = Cells(f, "dataGridViewEx1", 0);
                 DataGridView grid = Find<DataGridView>(f, "dataGridViewEx1");
@@ -161,7 +142,7 @@ namespace ErpTests
                 "insert into INVI92(IB001,IB002,IB003,IB004,IB005) values('S1','P1','个',2,0)",
                 "insert into INVI92(IB001,IB002,IB003,IB004,IB005) values('S2','P1','个',9,0)");
             List<string> heads = null, lines = null;
-            WhenShown<INVI91>(f =>
+            DialogDriver.On<INVI91>(f =>
             {
                 heads = Cells(f, "dataGridViewEx1", 0, 2, 4);
                 lines = Cells(f, "dataGridViewEx2", 0, 1, 3, 4);

@@ -69,19 +69,12 @@ namespace ErpTests
             db.ExecuteNonquery("insert into PURI14(TA001,TA002,TA005) values('Q001','S01','N')");
             db.ExecuteNonquery("insert into PURI15(TB001,TB002,TB003,TB004) values('Q001','A01','箱',12)");
             int shown = -1;
-            EventHandler onIdle = null;
-            onIdle = (s, e) =>
+            DialogDriver.On<PrintPlugins.frmPrintPreview>(preview =>
             {
-                Form preview = null;
-                foreach (Form f in Application.OpenForms)
-                    if (f.Text == "打印预览" && f.Visible) preview = f;
-                if (preview == null) return;
-                Application.Idle -= onIdle;
                 shown = ((DataGridView)preview.Controls.Find("axGRPrintViewer1", true)[0].Controls[0]).Rows.Count;
                 Control print = preview.Controls.Find("vistaButton1", true)[0];
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(print, new object[] { EventArgs.Empty });
-            };
-            Application.Idle += onIdle;
+            });
 
             string[] lines = Printed("puri14_A4", () => frame.ExecutePlugin("PrintPlugin", "PRINT_PREVIEW", 0, "PURI14", "Q001", "0"));
 

@@ -18,7 +18,7 @@ namespace ErpTests
     /// (new PURI09, LoadData, shown): the check itself fails closed here.
     /// </summary>
     [Collection("erp")]
-    public class PurTests : IDisposable
+    public class PurTests
     {
         private readonly ErpFixture fixture;
         private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -37,13 +37,6 @@ namespace ErpTests
             this.fixture = fixture;
         }
 
-        // The purchasing windows only hide when closed: hide what a test left open.
-        public void Dispose()
-        {
-            foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
-                if (f.GetType().Namespace == "PurPlugins") f.Hide();
-        }
-
         private static T F<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, All).GetValue(o);
@@ -59,53 +52,6 @@ namespace ErpTests
         private static void Click(object o, string handler)
         {
             Call(o, handler, null, EventArgs.Empty);
-        }
-
-        /// <summary>Runs act on the next shown form of type T (a modal dialog included), once.</summary>
-        private static void OnShown<T>(Action<T> act) where T : Form
-        {
-            EventHandler h = null;
-            h = delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T && f.Visible)
-                    {
-                        Application.Idle -= h;
-                        act((T)f);
-                        return;
-                    }
-                }
-            };
-            Application.Idle += h;
-        }
-
-        /// <summary>Runs act answering every message box with answer; returns their texts.</summary>
-        private static List<string> Answer(DialogResult answer, Action act)
-        {
-            List<string> texts = new List<string>();
-            EventHandler h = delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is CmsPlugins.MessageBoxEx && f.Visible && f.DialogResult == DialogResult.None)
-                    {
-                        texts.Add(F<Label>(f, "label1").Text);
-                        f.DialogResult = answer;
-                        return;
-                    }
-                }
-            };
-            Application.Idle += h;
-            try
-            {
-                act();
-            }
-            finally
-            {
-                Application.Idle -= h;
-            }
-            return texts;
         }
 
         private static void Sql(MainFrame frame, params string[] sqls)
@@ -165,13 +111,13 @@ namespace ErpTests
             form.LoadData("");
             Click(form, "btnAdd_Click");
             F<TextBox>(form, "textBox0").Text = no;
-            OnShown<frmSelectSupplier>(f => Click(f, "vistaButton2_Click"));
+            DialogDriver.On<frmSelectSupplier>(f => Click(f, "vistaButton2_Click"));
             Click(form, "button1_Click");
             DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
             int row = grid.Rows.Add();
             form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
             SetQty(form, row, qty, "DataGridViewNumEdit4_TextChanged");
-            Assert.Empty(Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Click(form, "btnCancel_Click");
             return form;
         }
@@ -185,12 +131,12 @@ namespace ErpTests
             Assert.Equal("48", Value(frame, "select TH008 from PURI10 where TH001='JH001' AND TH003='A01' AND TH004='箱' AND TH010='主仓'"));
             Assert.Equal("JH001", F<TextBox>(form, "textBox0").Text);
 
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
             Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH001'"));
             Assert.Equal("24", Stock(frame));
             Assert.Equal("24", Value(frame, "select MB017 from INVI15 where MB001='A01'"));
 
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click")));
             Assert.Equal("N", Value(frame, "select TG008 from PURI09 where TG001='JH001'"));
             Assert.Equal("0", Stock(frame));
         }
@@ -200,8 +146,8 @@ namespace ErpTests
         {
             MainFrame frame = NewFrame(fixture);
             PURI09 form = NewReceipt(frame, "JH002", "1");
-            Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
-            Assert.Single(Answer(DialogResult.Yes, () => Click(form, "btnFreeze_Click")));
+            DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            Assert.Single(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnFreeze_Click")));
             Assert.Equal("V", Value(frame, "select TG008 from PURI09 where TG001='JH002'"));
             Assert.Equal("Y", Value(frame, "select TG015 from PURI09 where TG001='JH002'"));
             Assert.Equal("0", Stock(frame));
@@ -212,15 +158,15 @@ namespace ErpTests
         {
             MainFrame frame = NewFrame(fixture);
             PURI09 form = NewReceipt(frame, "JH003", "1");
-            Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
-            OnShown<frmPayment02>(f => Click(f, "vistaButton1_Click"));
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnPayment_Click")));
+            DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            DialogDriver.On<frmPayment02>(f => Click(f, "vistaButton1_Click"));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnPayment_Click")));
             Assert.Equal("Y", Value(frame, "select TG012 from PURI09 where TG001='JH003'"));
             Assert.Equal("24", Value(frame, "select TG017 from PURI09 where TG001='JH003'"));
             Assert.Equal("24", Value(frame, "select MI009 from ACTI100 where MI004='100' AND MI007='JH003' AND MI022='S01'"));
             Assert.Equal("Y", Value(frame, "select TH018 from PURI10 where TH001='JH003'"));
 
-            List<string> msgs = Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click"));
+            List<string> msgs = DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click"));
             Assert.Contains("已经存在付款", Assert.Single(msgs));
             Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH003'"));
             Assert.Equal("12", Stock(frame));
@@ -239,7 +185,7 @@ namespace ErpTests
             form.Show();
             form.LoadData("");
             Assert.Equal("JH004", F<TextBox>(form, "textBox0").Text);
-            Assert.Equal("您没有审核的权限!", Assert.Single(Answer(DialogResult.No, () => Click(form, "btnVerify_Click"))));
+            Assert.Equal("您没有审核的权限!", Assert.Single(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click"))));
             Assert.Equal("N", Value(frame, "select TG008 from PURI09 where TG001='JH004'"));
         }
 
@@ -256,14 +202,14 @@ namespace ErpTests
             MainFrame frame = NewFrame(fixture);
             PURI09 form = NewReceipt(frame, "JH005", "3");
             File.Delete("c:\\123.xls");
-            Answer(DialogResult.No, () => Click(form, "mbtnToExcel2003_Click"));
+            DialogDriver.Answer(DialogResult.No, () => Click(form, "mbtnToExcel2003_Click"));
             string xls = File.ReadAllText("c:\\123.xls");
             Assert.Contains("JH005", xls);
             Assert.Matches("合计金额</Data>\\s*</Cell>\\s*<Cell>\\s*<Data ss:Type=\"String\">72.00<", xls);
 
             form.Hide();
             string shown = null;
-            OnShown<PURI09>(f => { shown = F<TextBox>(f, "textBox0").Text + F<DataGridView>(f, "dataGridViewEx1").RowCount; f.Close(); });
+            DialogDriver.On<PURI09>(f => { shown = F<TextBox>(f, "textBox0").Text + F<DataGridView>(f, "dataGridViewEx1").RowCount; f.Close(); });
             frame.ExecutePlugin("PurPlugin", "PURI09_QUERY", 1, "JH005");
             Assert.Equal("JH0051", shown);
 
@@ -282,12 +228,12 @@ namespace ErpTests
             PURI09 form = new PURI09(frame.m_context);
             form.Show();
             form.LoadData("");
-            OnShown<frmSelectVerifyPur>(f => Click(f, "vistaButton2_Click"));
+            DialogDriver.On<frmSelectVerifyPur>(f => Click(f, "vistaButton2_Click"));
             Click(form, "btnAddFromPur_Click");
             F<TextBox>(form, "textBox0").Text = "JH008";
-            Assert.Empty(Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Click(form, "btnCancel_Click");
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
             Assert.Equal("24", Value(frame, "select TD006 from PURI08 where TD001='CG1'"));
             Assert.Equal("Y", Value(frame, "select TD011 from PURI08 where TD001='CG1'"));
             Assert.Equal("40", Value(frame, "select TH008 from PURI10 where TH001='JH008' AND TH012='CG1' AND TH013=1"));
@@ -302,10 +248,10 @@ namespace ErpTests
             PURI09 form = new PURI09(frame.m_context);
             form.Show();
             form.LoadData("");
-            OnShown<PURI16>(f => Click(f, "vistaButton1_Click"));
+            DialogDriver.On<PURI16>(f => Click(f, "vistaButton1_Click"));
             Click(form, "btnAddFromTempl_Click");
             F<TextBox>(form, "textBox0").Text = "JH006";
-            Assert.Empty(Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Assert.Equal("系统管理员", Value(frame, "select TG006 from PURI09 where TG001='JH006' AND TG002='S01'"));
             Assert.Equal("60", Value(frame, "select TH008 from PURI10 where TH001='JH006' AND TH004='个' AND TH005=30"));
         }
@@ -314,19 +260,19 @@ namespace ErpTests
         public void ReturnFromAReceiptTakesStockOutAndIsBoundedByTheReceipt()
         {
             MainFrame frame = NewFrame(fixture);
-            Answer(DialogResult.No, () => Click(NewReceipt(frame, "JH007", "2"), "btnVerify_Click"));
+            DialogDriver.Answer(DialogResult.No, () => Click(NewReceipt(frame, "JH007", "2"), "btnVerify_Click"));
             frame.ExecutePlugin("PurPlugin", "PURI11");
             PURI11 form = Cached<PURI11>(frame, "frmPuri11");
-            OnShown<frmSelectVerifyPurIn>(f => Click(f, "vistaButton2_Click"));
+            DialogDriver.On<frmSelectVerifyPurIn>(f => Click(f, "vistaButton2_Click"));
             Click(form, "btnAddFromPur_Click");
             F<TextBox>(form, "textBox0").Text = "TH001";
             SetQty(form, 0, "3", "DataGridViewNumEdit_TextChanged");
-            Assert.Contains("可退数量 2", Assert.Single(Answer(DialogResult.No, () => Click(form, "btnOK_Click"))));
+            Assert.Contains("可退数量 2", Assert.Single(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnOK_Click"))));
             SetQty(form, 0, "1", "DataGridViewNumEdit_TextChanged");
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
             Assert.Equal("24", Value(frame, "select TJ007 from PURI12 where TJ001='TH001' AND TJ011='JH007'"));
 
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
             Assert.Equal("Y", Value(frame, "select TI008 from PURI11 where TI001='TH001'"));
             Assert.Equal("12", Stock(frame));
             Assert.Equal("1", Value(frame, "select TH006 from PURI10 where TH001='JH007'"));
@@ -335,7 +281,7 @@ namespace ErpTests
             PURI09 receipt = new PURI09(frame.m_context);
             receipt.Show();
             receipt.LoadData("JH007");
-            Assert.Contains("已经存在退货", Assert.Single(Answer(DialogResult.No, () => Click(receipt, "btnVerifyCancel_Click"))));
+            Assert.Contains("已经存在退货", Assert.Single(DialogDriver.Answer(DialogResult.No, () => Click(receipt, "btnVerifyCancel_Click"))));
         }
 
         [Fact]
@@ -351,7 +297,7 @@ namespace ErpTests
             int row = grid.Rows.Add();
             form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
             grid[4, row].Value = "23.5";
-            Assert.Empty(Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
             Click(form, "btnCancel_Click");
             Assert.Equal("23.5", Value(frame, "select TB004 from PURI15 where TB001='BJ001' AND TB002='A01'"));
             Click(form, "btnVerify_Click");
