@@ -420,6 +420,56 @@ namespace _DatabaseFactory
 
 
 
+        private SqlCommand NewCommand(string SQL, int TransID, object[] values)
+        {
+            SqlCommand cmd = new SqlCommand(SQL, m_conn);
+            cmd.Transaction = GetTransaction(TransID);
+            for (int i = 0; i < values.Length; i++)
+                cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+            return cmd;
+        }
+
+        public override DataSet GetDataSet(string SQLStatement, int TransID, params object[] values)
+        {
+            DataSet dsReturn = new DataSet();
+            try
+            {
+                new SqlDataAdapter(NewCommand(SQLStatement, TransID, values)).Fill(dsReturn);
+            }
+            catch (System.Exception ex)
+            {
+                m_strLastError = ex.ToString();
+                dsReturn = null;
+            }
+            return dsReturn;
+        }
+
+        public override int ExecuteNonquery(string SQL, int TransID, params object[] values)
+        {
+            try
+            {
+                return NewCommand(SQL, TransID, values).ExecuteNonQuery();
+            }
+            catch (System.Exception ex)
+            {
+                m_strLastError = ex.ToString();
+                return -1;
+            }
+        }
+
+        public override int GetRecordCount(string SQL, int TransID, params object[] values)
+        {
+            try
+            {
+                return Convert.ToInt32(NewCommand(SQL, TransID, values).ExecuteScalar());
+            }
+            catch (System.Exception ex)
+            {
+                m_strLastError = ex.ToString();
+                return 0;
+            }
+        }
+
         private SqlConnection m_conn = null;
         private string m_ConnectionString = "";
         private string m_strLastError = "";
@@ -529,6 +579,18 @@ namespace _DatabaseFactory
         public DataSet GetDataSet2(string SQLStatement, string strBindTableName)
         {
             return null;
+        }
+        public override DataSet GetDataSet(string SqlStatement, int TransID, params object[] values)
+        {
+            return null;
+        }
+        public override int ExecuteNonquery(string SQL, int TransID, params object[] values)
+        {
+            return 0;
+        }
+        public override int GetRecordCount(string SQL, int TransID, params object[] values)
+        {
+            return 0;
         }
 
 

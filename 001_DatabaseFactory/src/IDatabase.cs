@@ -53,6 +53,16 @@ namespace _DatabaseFactory
         public abstract int UpdateDataSet(string strSql, System.Data.DataSet ds, int TransID );
 
         public abstract int LogonSystem(string strID, string strPassword);
+
+        /// <summary>
+        /// The same three calls with values: values[i] goes in as the parameter @pi of the
+        /// statement (null as DBNull), never into its text. TransID 0 runs outside any transaction.
+        /// </summary>
+        public abstract DataSet GetDataSet(string SqlStatement, int TransID, params object[] values);
+
+        public abstract int ExecuteNonquery(string SQL, int TransID, params object[] values);
+
+        public abstract int GetRecordCount(string SQL, int TransID, params object[] values);
     }
 
     /// <summary>
@@ -459,6 +469,59 @@ namespace _DatabaseFactory
 
 	
 	
+        /// <summary>
+        /// OLE DB binds by position, so each @pi must stand once, in order.
+        /// </summary>
+        private OleDbCommand NewCommand(string SQL, int TransID, object[] values)
+        {
+            OleDbCommand cmd = new OleDbCommand(SQL, m_conn);
+            cmd.Transaction = GetTransaction(TransID);
+            for (int i = 0; i < values.Length; i++)
+                cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+            return cmd;
+        }
+
+        public override DataSet GetDataSet(string SqlStatement, int TransID, params object[] values)
+        {
+            DataSet ds = new DataSet();
+            try
+            {
+                new OleDbDataAdapter(NewCommand(SqlStatement, TransID, values)).Fill(ds);
+            }
+            catch (Exception err)
+            {
+                m_strLastError = err.ToString();
+                ds = null;
+            }
+            return ds;
+        }
+
+        public override int ExecuteNonquery(string SQL, int TransID, params object[] values)
+        {
+            try
+            {
+                return NewCommand(SQL, TransID, values).ExecuteNonQuery();
+            }
+            catch (Exception err)
+            {
+                m_strLastError = err.ToString();
+                return -1;
+            }
+        }
+
+        public override int GetRecordCount(string SQL, int TransID, params object[] values)
+        {
+            try
+            {
+                return Convert.ToInt32(NewCommand(SQL, TransID, values).ExecuteScalar());
+            }
+            catch (Exception err)
+            {
+                m_strLastError = err.ToString();
+                return 0;
+            }
+        }
+
         private OleDbConnection m_conn = null;
         private string m_ConnectionString = "";
         private string m_strLastError = "";
