@@ -81,13 +81,15 @@ namespace UILibrary.DataGridViewEx
             CurrentCell = cell;
         }
 
-        // Under Mono a check box cell being edited writes the value it had when the edit began
-        // back when the edit ends, so a value set from code takes the edit along.
+        // Under Mono a cell being edited writes the value its editor holds back when the edit
+        // ends, so a value set from code takes the edit (check box or text editor) along.
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             DataGridViewCell cell = CurrentCell;
             if (IsCurrentCellInEditMode && cell is IDataGridViewEditingCell && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex && cell.Value is bool)
                 ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = cell.Value;
+            else if (IsCurrentCellInEditMode && EditingControl is TextBox && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex && EditingControl.Text != Convert.ToString(cell.FormattedValue))
+                RefreshEdit();
             base.OnCellValueChanged(e);
         }
 
