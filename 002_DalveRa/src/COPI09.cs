@@ -225,6 +225,7 @@ namespace DalveRa
             dataGridViewEx2.EnabledAutoSizeMode(true);
             // Gift display is applied after all rows exist and auto-size is back on.
             SetGiftMode();
+            ShowTotalInfo();
 
         }
         private void btnAddFromTempl_Click(object sender, EventArgs e)

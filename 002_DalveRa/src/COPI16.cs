@@ -49,7 +49,7 @@ namespace DalveRa
                 // Column 9 holds the unit's list price, so each reprice starts from it rather than
                 // from column 6. Calling this again with a new rate replaces the old discount
                 // instead of stacking on it.
-                string s = this.dataGridViewEx2.Rows[i].Cells[9].Value.ToString();
+                string s = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[9].Value);
                 if (s == "")
                 {
                     s = "0";

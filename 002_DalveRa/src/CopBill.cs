@@ -83,7 +83,7 @@ namespace DalveRa
         }
 
         /// <summary>
-        /// Line count, total quantity (column 4) and total amount (column 7).
+        /// Line count, total quantity (column 4, as typed in a cell being edited) and total amount (column 7).
         /// </summary>
         internal static void ShowTotalInfo(DataGridView grid, TextBox rows, TextBox qty, TextBox money)
         {
@@ -94,7 +94,7 @@ namespace DalveRa
             {
                 int n = 0;
                 double d = 0;
-                int.TryParse(CellText(grid, 4, i), NumberStyles.Number, CultureInfo.CurrentCulture, out n);
+                int.TryParse(Convert.ToString(grid[4, i].EditedFormattedValue).Trim(), NumberStyles.Number, CultureInfo.CurrentCulture, out n);
                 double.TryParse(CellText(grid, 7, i), NumberStyles.Number, CultureInfo.CurrentCulture, out d);
                 nQty += n;
                 dMoney += d;
@@ -127,6 +127,8 @@ namespace DalveRa
             IPluginReturn ret = context.evExcutePluginEx("InvPlugin", "SPT01", 1, strText, "", "", "", "", "", "", "");
             if (ret == null || !ret.ResultOK || string.IsNullOrEmpty(ret.ResultString1))
                 return;
+            // Under Mono the new line reads back empty until its edit ends.
+            if (rowIndex == grid.NewRowIndex) grid.EndEdit();
             int ii = 0;
             foreach (string strID in ret.ResultString1.Split(';'))
             {
@@ -156,6 +158,7 @@ namespace DalveRa
             DataRow dr = ds.Tables[0].Rows[0];
             if (dr[1].ToString() == CellText(grid, 1, rowIndex))
                 return false;
+            if (rowIndex == grid.NewRowIndex) grid.EndEdit();
             DataGridViewRow row = grid.Rows[rowIndex];
             row.Cells[0].Value = dr[0].ToString();
             row.Cells[1].Value = dr[1].ToString();

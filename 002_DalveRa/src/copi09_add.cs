@@ -955,6 +955,8 @@ namespace DalveRa
             dataGridViewEx2.EnabledAutoSizeMode(true);
 
             SetGiftMode();
+
+            ShowTotalInfo();
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace PurPlugins
 
 		public void DataGridViewNumEdit4_TextChanged(int rowIndex,string strTextValue,EventArgs e)
 		{
-			string strPrice=dataGridViewEx2[6,rowIndex].Value.ToString();
+			string strPrice=Convert.ToString(dataGridViewEx2[6,rowIndex].Value);
 			string strNum=strTextValue;
 			string strMoney="";
 			try
@@ -39,9 +39,9 @@ namespace PurPlugins
 		public void DataGridViewNumEdit6_TextChanged(int rowIndex,string strTextValue,EventArgs e)
 		{
 			string strPrice=strTextValue;
-			string strNum=dataGridViewEx2[4,rowIndex].Value.ToString();
+			string strNum=Convert.ToString(dataGridViewEx2[4,rowIndex].Value);
  
-			string strCostPrice=dataGridViewEx2[9,rowIndex].Value.ToString();
+			string strCostPrice=Convert.ToString(dataGridViewEx2[9,rowIndex].Value);
 	
 			string strMoney="";
 			double price=0;
@@ -84,6 +84,7 @@ namespace PurPlugins
 						// Several IDs separated by ';' may come back. The first fills the current
 						// row and each further ID gets a new row.
 						string [] strTemp=strMJID.Split(';');
+						dataGridViewEx2.EndEdit();
 						int ii=0;
 						foreach(string strID in strTemp)
 						{
@@ -134,6 +135,7 @@ namespace PurPlugins
 				ds=null;
                 //填充商品信息到列表中
 				bRet=true;
+				if(rowIndex==dataGridViewEx2.NewRowIndex) dataGridViewEx2.EndEdit();
 				dataGridViewEx2[0,rowIndex].Value=MB001;
 			}
 			// If the name cell already holds the found name, the row is left as it is. This also
@@ -149,8 +151,7 @@ namespace PurPlugins
 			dataGridViewEx2[1,rowIndex].Value=Mb002;
 			dataGridViewEx2[2,rowIndex].Value=MB003;
 			
-			// Cell 4 must not be null here. Callers set it to "0" before the lookup.
-			string strNum=dataGridViewEx2[4,rowIndex].Value.ToString();
+			string strNum=Convert.ToString(dataGridViewEx2[4,rowIndex].Value);
 			if(strNum=="") strNum="0";
 
             if (MB029 == "") MB029 = "0"; 

@@ -247,7 +247,7 @@ namespace PurPlugins
             {
                 try
                 {
-                    iCount += int.Parse(dataGridViewEx2[4, i].Value.ToString(), System.Globalization.NumberStyles.Number);
+                    iCount += int.Parse(dataGridViewEx2[4, i].EditedFormattedValue.ToString(), System.Globalization.NumberStyles.Number);
                 }
                 catch { }
                 try
