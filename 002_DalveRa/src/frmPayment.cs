@@ -116,6 +116,8 @@ namespace DalveRa
             string strDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             string strAccount = comboBox1.Text;
             bool bPayAll = m_dbPayed + dbMoney >= m_dbTotal - 0.001;
+            // 经办人 is read before the transaction, on the connection it would otherwise share.
+            string strName = GetPersionName(m_context.ErpUserID);
             int id = m_context.m_IDataBase.TransBegin();
             int iSID = 1;
             DataSet ds = m_context.m_IDataBase.GetDataSet("select MAX(SID) from ACTI100", id);
@@ -128,7 +130,7 @@ namespace DalveRa
             string sql = string.Format(CultureInfo.InvariantCulture, "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
                 "Values('{0}','{1}','{2}','200','销售收款','{3}',{4},0,'{5}','Y','{6}','{7}',{8},'{9}',{10})",
                 SqlText(strNo == "" ? textBox1.Text : strNo), strDate, SqlText(strAccount), SqlText(textBox1.Text), dbMoney,
-                SqlText(GetPersionName(m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(textBox5.Text), dbBalance, SqlText(m_strCustomID), iSID);
+                SqlText(strName), SqlText(m_context.ErpUserID), SqlText(textBox5.Text), dbBalance, SqlText(m_strCustomID), iSID);
             bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
             sql = string.Format(CultureInfo.InvariantCulture, "update COPI09 set TG017=TG017+{0},TG012='{1}' where TG001='{2}'", dbMoney, bPayAll ? "Y" : "N", SqlText(textBox1.Text));
             bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;

@@ -117,6 +117,8 @@ namespace PurPlugins
                 strIndex = ret.ResultString2;
             }
             bool bPayAll = m_dbPayed + dbMoney >= m_dbTotal - 0.001;
+            // 经办人 is read before the transaction, on the connection it would otherwise share.
+            string strName = GetPersionName(m_context.ErpUserID);
             int id = m_context.m_IDataBase.TransBegin();
             int iSID = 1;
             DataSet ds = m_context.m_IDataBase.GetDataSet("select MAX(SID) from ACTI100", id);
@@ -131,7 +133,7 @@ namespace PurPlugins
                 "Values('{0}','{1}','{2}','{3}','{4}','{5}',{6},{7},'{8}','Y','{9}','{10}',{11},'{12}',{13})",
                 SqlText(strNo == "" ? textBox1.Text : strNo), DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), SqlText(strAccount), m_strType,
                 m_strType == "100" ? "采购付款" : "采购退款", SqlText(textBox1.Text), m_strType == "100" ? 0 : dbMoney, m_strType == "100" ? dbMoney : 0,
-                SqlText(GetPersionName(m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(strMemo), dbBalance, SqlText(m_strSupplierID), iSID);
+                SqlText(strName), SqlText(m_context.ErpUserID), SqlText(strMemo), dbBalance, SqlText(m_strSupplierID), iSID);
             bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
             sql = string.Format(CultureInfo.InvariantCulture, "update {0} set {1}017={1}017+{2},{1}012='{3}' where {1}001='{4}'", HeadTable, Prefix, dbMoney, bPayAll ? "Y" : "N", SqlText(textBox1.Text));
             bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
