@@ -124,6 +124,55 @@ namespace ErpTests
             Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[8, 0].Value);
         }
 
+        // Job: a note of two lines picked with "..." in the new line; the totals follow each
+        // quantity typed.
+        [Fact]
+        public void NoteOfTwoPickedLinesIsSavedWithBoth()
+        {
+            MainFrame frame = NewShop();
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            Click(f, "btnAdd_Click");
+            F<TextBox>(f, "textBox0").Text = "XS009";
+            F<TextBox>(f, "textBox1").Text = "C01";
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+            DialogDriver.On<InvPlugins.frmSelectProduct>(d =>
+            {
+                DataGridView list = F<DataGridView>(d, "dataGridViewEx1");
+                list.Rows[0].Selected = true;
+                list.Rows[1].Selected = true;
+                Click(d, "vistaButton1_Click");
+            });
+            PurTests.Edit(grid, 0, grid.NewRowIndex).GetType().GetMethod("OnButtonClick", All).Invoke(grid.EditingControl, new object[] { EventArgs.Empty });
+            PurTests.Edit(grid, 4, 0).Text = "3";
+            Assert.Equal("3|67.50", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            PurTests.Edit(grid, 4, 1).Text = "1";
+            Assert.Equal("4|175.50", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            Click(f, "btnOK_Click");
+            Assert.Equal("A01 3,B01 1", Value(frame, "select group_concat(TH003||' '||cast(TH005 as int)) from (select TH003,TH005 from COPI10 where TH001='XS009' order by TH002)"));
+        }
+
+        // Job: a note from a two-line sales order while the first line's 品号 is being edited:
+        // both codes are saved and the note verifies; the totals show the order.
+        [Fact]
+        public void NoteFromTwoLineOrderInEditIsSavedAndVerified()
+        {
+            MainFrame frame = NewShop();
+            Sql(frame, "insert into COPI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011) values('SO1',2,'B01','箱',1,0,100,100,'总仓','N')");
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+            Click(f, "btnAdd_Click");
+            PurTests.Edit(grid, 0, grid.NewRowIndex);
+            DialogDriver.On<frmSelectVerifyCop>(d => Click(d, "vistaButton2_Click"));
+            Click(f, "btnAddFromCop_Click");
+            Assert.Equal("6|200.00", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            F<TextBox>(f, "textBox0").Text = "XS001";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            Assert.Equal("A01,B01|Y", Value(frame, "select group_concat(TH003)||'|'||max(TG008) from COPI10 join COPI09 on TG001=TH001 where TH001='XS001'"));
+        }
+
         // Job: 从出库单模版生成 — the template chosen in COPI16 gives the customer, salesperson and
         // lines; the number comes from the numbering rule; two boxes take 24 bottles out of stock.
         [Fact]
@@ -180,7 +229,7 @@ namespace ErpTests
             DialogDriver.On<frmPayment>(d => Click(d, "vistaButton1_Click"));
             Click(f, "btnPayment_Click");
             Assert.Equal("100|Y|Y", Value(frame, "select TG017,TG012,TH018 from COPI09 LEFT JOIN COPI10 ON TG001=TH001 where TG001='XS001'"));
-            Assert.Equal("200|现金|100|C01|Y", Value(frame, "select MI004,MI003,MI008,MI022,MI011 from ACTI100 where MI007='XS001'"));
+            Assert.Equal("200|现金|100|C01|Y|系统管理员", Value(frame, "select MI004,MI003,MI008,MI022,MI011,MI010 from ACTI100 where MI007='XS001'"));
             Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[12, 0].Value);
             Assert.False(F<ToolStripButton>(f, "btnPayment").Enabled);
 

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ERP.Plugins;
 using ErpKernel;
+using InvPlugins;
 using PurPlugins;
 using Xunit;
 
@@ -122,6 +123,53 @@ namespace ErpTests
             return form;
         }
 
+        /// <summary>Puts cell (col, row) in edit as a click does (EditOnEnter) and returns its editor.</summary>
+        internal static Control Edit(DataGridView grid, int col, int row)
+        {
+            grid.CurrentCell = grid[col, row];
+            if (!grid.IsCurrentCellInEditMode) grid.BeginEdit(true);
+            return grid.EditingControl;
+        }
+
+        // Job: a receipt with two lines typed into the new line and two picked with "...", saved
+        // and verified; the totals follow each quantity typed.
+        [Fact]
+        public void ReceiptLinesTypedAndPickedInTheNewLineAreSavedAndVerified()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006,MB016,MB018) values('A02','螺母','个',0,2,'主仓')");
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            Click(form, "btnAdd_Click");
+            F<TextBox>(form, "textBox0").Text = "JH010";
+            F<TextBox>(form, "textBox1").Text = "S01";
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            foreach (string code in new[] { "A01", "A02" })
+            {
+                int row = grid.NewRowIndex;
+                Edit(grid, 0, row).Text = code;
+                Edit(grid, 4, row).Text = "2";
+            }
+            Assert.Equal("4", F<TextBox>(form, "textBox6").Text);
+            DialogDriver.On<frmSelectProduct>(f =>
+            {
+                DataGridView list = F<DataGridView>(f, "dataGridViewEx1");
+                list.Rows[0].Selected = true;
+                list.Rows[1].Selected = true;
+                Click(f, "vistaButton1_Click");
+            });
+            Call(Edit(grid, 0, grid.NewRowIndex), "OnButtonClick", EventArgs.Empty);
+            Edit(grid, 4, 2).Text = "1";
+            Edit(grid, 4, 3).Text = "1";
+            Assert.Equal("6", F<TextBox>(form, "textBox6").Text);
+            Assert.Equal(new List<string>(), DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Assert.Equal("A01,A02,A01,A02", Value(frame, "select group_concat(TH003) from (select TH003 from PURI10 where TH001='JH010' order by TH002)"));
+            Click(form, "btnCancel_Click");
+            DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH010'"));
+        }
+
         [Fact]
         public void ReceiptIsSavedAndItsVerifyRaisesTheStockItsCancelLowersIt()
         {
@@ -164,6 +212,7 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG012 from PURI09 where TG001='JH003'"));
             Assert.Equal("24", Value(frame, "select TG017 from PURI09 where TG001='JH003'"));
             Assert.Equal("24", Value(frame, "select MI009 from ACTI100 where MI004='100' AND MI007='JH003' AND MI022='S01'"));
+            Assert.Equal("系统管理员", Value(frame, "select MI010 from ACTI100 where MI007='JH003'"));
             Assert.Equal("Y", Value(frame, "select TH018 from PURI10 where TH001='JH003'"));
 
             List<string> msgs = DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click"));
