@@ -62,7 +62,7 @@ namespace DalveRa
                 }
                 string str4 = string.Format("{0:f2}", double.Parse(s, System.Globalization.NumberStyles.Number) * num);
                 this.dataGridViewEx2.Rows[i].Cells[6].Value = str4;
-                string str5 = this.dataGridViewEx2.Rows[i].Cells[4].Value.ToString();
+                string str5 = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[4].Value);
                 if (str5 == "")
                 {
                     str5 = "0";

@@ -173,6 +173,33 @@ namespace ErpTests
             Assert.Equal("A01,B01|Y", Value(frame, "select group_concat(TH003)||'|'||max(TG008) from COPI10 join COPI09 on TG001=TH001 where TH001='XS001'"));
         }
 
+        // Job: a template made in COPI16 from a two-line sales order, chosen and loaded into a
+        // note whose first 品号 is in edit; the note is saved and verified.
+        [Fact]
+        public void TemplateFromOrderLoadedIntoANoteIsSavedAndVerified()
+        {
+            MainFrame frame = NewShop();
+            Sql(frame, "insert into COPI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011) values('SO1',2,'B01','箱',1,0,100,100,'总仓','N')");
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            DialogDriver.On<COPI16>(d =>
+            {
+                DialogDriver.On<frmSelectVerifyCop>(o => Click(o, "vistaButton2_Click"));
+                Click(d, "btnAddFromCop_Click");
+                F<TextBox>(d, "textBox0").Text = "MB9";
+                Click(d, "btnOK_Click");
+                Click(d, "vistaButton1_Click");
+            });
+            Click(f, "btnAddFromTempl_Click");
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+            PurTests.Edit(grid, 0, 0);
+            Assert.Equal("6|200.00", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            F<TextBox>(f, "textBox0").Text = "XS002";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            Assert.Equal("A01,B01|Y", Value(frame, "select group_concat(TH003)||'|'||max(TG008) from COPI10 join COPI09 on TG001=TH001 where TH001='XS002'"));
+        }
+
         // Job: 从出库单模版生成 — the template chosen in COPI16 gives the customer, salesperson and
         // lines; the number comes from the numbering rule; two boxes take 24 bottles out of stock.
         [Fact]
