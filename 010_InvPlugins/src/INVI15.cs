@@ -125,11 +125,16 @@ namespace InvPlugins
             {
                 if (!m_context.evGetUserQuanXian("INVI15", "DELETE", true)) return;
                 if (m_context.MessageBoxEx("确定要删除该商品吗?", "提示", "2") != DialogResult.Yes) return;
-                if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from INVI15 where MB001='{0}'", SqlText(row.Tag))) <= 0)
+                //库存行(INVI99)随商品一起删除,同一事务
+                int id = m_context.m_IDataBase.TransBegin();
+                if (m_context.m_IDataBase.ExecuteNonquery("delete from INVI99 where MC001=@p0", id, row.Tag.ToString()) < 0
+                    || m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from INVI15 where MB001='{0}'", SqlText(row.Tag)), id) <= 0)
                 {
+                    m_context.m_IDataBase.TransRollback(id);
                     m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "", "0");
                     return;
                 }
+                m_context.m_IDataBase.TransCommit(id);
             }
             m_listChanged.Remove(row);
             dataGridViewEx1.Rows.Remove(row);

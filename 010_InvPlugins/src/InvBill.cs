@@ -36,6 +36,8 @@ namespace InvPlugins
         private UILibrary.WinControls.VistaButton vistaButton4;
         private UILibrary.WinControls.VistaButton vistaButton5;
         private UILibrary.WinControls.VistaButton vistaButton6;
+        private UILibrary.WinControls.VistaButton vistaButton7;
+        private UILibrary.WinControls.VistaButton vistaButton8;
         private Label label1;
         private Label label2;
         private Label label3;
@@ -180,7 +182,7 @@ namespace InvPlugins
         private void EnableEdit(bool bEdit)
         {
             m_bAdding = bEdit;
-            vistaButton1.Enabled = vistaButton4.Enabled = vistaButton6.Enabled = !bEdit;
+            vistaButton1.Enabled = vistaButton4.Enabled = vistaButton6.Enabled = vistaButton7.Enabled = vistaButton8.Enabled = !bEdit;
             vistaButton2.Enabled = vistaButton3.Enabled = vistaButton5.Enabled = bEdit;
             comboBox1.Enabled = comboBox2.Enabled = dateTimePicker1.Enabled = bEdit;
             dataGridViewEx1.Enabled = !bEdit;
@@ -207,6 +209,7 @@ namespace InvPlugins
             textBox1.ReadOnly = false;
             label5.Text = "新增";
             dateTimePicker1.Value = DateTime.Now;
+            comboBox1.SelectedIndex = comboBox2.SelectedIndex = -1;
             dataGridViewEx2.Rows.Clear();
             GetCodingNow();
         }
@@ -238,8 +241,7 @@ namespace InvPlugins
                 string strUnits = m_context.m_pGlobalFuntions.GetMinUnits(strID, -1, ref strMain, ref iZHL);
                 cell.Items.Add(strUnits);
                 cell.Value = strUnits;
-                DataSet ds2 = m_context.m_IDataBase.GetDataSet(string.Format("select MC003 from INVI99 where MC001='{0}' and MC002='{1}' and MC005='{2}'", SqlText(strID), SqlText(comboBox1.Text), SqlText(strUnits)));
-                double dBook = ds2 != null && ds2.Tables[0].Rows.Count > 0 ? ToNumber(ds2.Tables[0].Rows[0][0]) : 0;
+                double dBook = GetBookNumber(0, strID, comboBox1.Text, strUnits);
                 dataGridViewEx2[4, r].Value = dBook.ToString();
                 dataGridViewEx2[5, r].Value = dBook.ToString();
                 dataGridViewEx2[6, r].Value = "0";
@@ -252,6 +254,27 @@ namespace InvPlugins
                 dataGridViewEx2[4, r].Value = "0";
             }
             ds.Dispose();
+        }
+
+        /// <summary>
+        /// 账面数量: the stock of strProduct in warehouse strCK and unit strUnits (INVI99), read in transaction id (0 = none).
+        /// </summary>
+        private double GetBookNumber(int id, string strProduct, string strCK, string strUnits)
+        {
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MC003 from INVI99 where MC001=@p0 and MC002=@p1 and MC005=@p2", id, strProduct, strCK, strUnits);
+            return ds != null && ds.Tables[0].Rows.Count > 0 ? ToNumber(ds.Tables[0].Rows[0][0]) : 0;
+        }
+
+        // 盘点单: the book quantities are read again from the warehouse now chosen.
+        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (!m_bCheck || !m_bAdding) return;
+            for (int r = 0; r < dataGridViewEx2.Rows.Count; r++)
+            {
+                double dBook = GetBookNumber(0, Convert.ToString(dataGridViewEx2[0, r].Value), comboBox1.Text, Convert.ToString(dataGridViewEx2[3, r].Value));
+                dataGridViewEx2[4, r].Value = dBook.ToString();
+                dataGridViewEx2[6, r].Value = (ToNumber(dataGridViewEx2[5, r].Value) - dBook).ToString();
+            }
         }
 
         private void dataGridViewEx2_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -280,6 +303,7 @@ namespace InvPlugins
                 m_context.MessageBoxEx(strMsg, "", "0");
                 return;
             }
+            comboBox1_SelectedIndexChanged(comboBox1, EventArgs.Empty);
             int id = m_context.m_IDataBase.TransBegin();
             string strSql = string.Format("insert into {0}(IA001,IA002,IA003,IA004,IA005{1}) values('{2}','{3}','{4}','{5}','N'{6})", m_strHead, m_bTransfer ? ",IA007" : "",
                 SqlText(strID), dateTimePicker1.GetShortDateString(), SqlText(m_context.ErpUserID), SqlText(comboBox1.Text), m_bTransfer ? ",'" + SqlText(comboBox2.Text) + "'" : "");
@@ -345,7 +369,7 @@ namespace InvPlugins
                 bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update {0} set IA005='Y',IA008='{1}' where IA001='{2}' AND IA005='N'",
                     m_strHead, SqlText(m_context.ErpUserID), SqlText(strID)), id) > 0;
                 DataSet ds = !bOK ? null : m_context.m_IDataBase.GetDataSet(string.Format("select IB002,IB003,{0} from {1} where IB001='{2}'",
-                    m_bCheck ? "IB005" : "IB004", m_strBody, SqlText(strID)), id);
+                    m_bCheck ? "IB007,IB006" : "IB004", m_strBody, SqlText(strID)), id);
                 bOK = ds != null;
                 List<string> products = new List<string>();
                 for (int i = 0; bOK && i < ds.Tables[0].Rows.Count; i++)
@@ -358,7 +382,15 @@ namespace InvPlugins
                     gf.CalcUnistCHL(strProduct, id, strMinUnits, strMain, iZHL, ref dsUnits);
                     int iZHLV = gf.GetUnitsZHLV(dsUnits, ds.Tables[0].Rows[i][1].ToString());
                     double dNumber = ToNumber(ds.Tables[0].Rows[i][2]) * iZHLV;
-                    bOK = iZHLV != 0 && MoveStock(id, strProduct, strMinUnits, strCK, m_iSign * dNumber)
+                    if (m_bCheck && iZHLV != 0)
+                    {
+                        // 盘点:账面数量取审核时该仓库的库存,盈亏数量 = 实盘数量 - 账面数量
+                        double dBook = GetBookNumber(id, strProduct, strCK, strMinUnits);
+                        dNumber -= dBook;
+                        bOK = m_context.m_IDataBase.ExecuteNonquery("update INVI94 set IB004=@p0,IB005=@p1 where IB001=@p2 and IB006=@p3", id,
+                            dBook / iZHLV, dNumber / iZHLV, strID, ds.Tables[0].Rows[i][3]) > 0;
+                    }
+                    bOK = bOK && iZHLV != 0 && MoveStock(id, strProduct, strMinUnits, strCK, m_iSign * dNumber)
                         && (!m_bTransfer || MoveStock(id, strProduct, strMinUnits, strCK2, dNumber));
                     if (!products.Contains(strProduct)) products.Add(strProduct);
                 }
@@ -383,6 +415,24 @@ namespace InvPlugins
             m_context.m_pGlobalFuntions.AddProcductToInvi99(id, strProduct, strUnits, strCK);
             return m_context.m_IDataBase.ExecuteNonquery(string.Format("update INVI99 set MC003=MC003+({0}),MC006='{1}' where MC001='{2}' and MC002='{3}' and MC005='{4}'",
                 SqlNumber(dNumber), Today(), SqlText(strProduct), SqlText(strCK), SqlText(strUnits)), id) > 0;
+        }
+
+        //打印
+        private void vistaButton7_Click(object sender, EventArgs e)
+        {
+            if (textBox1.Text != "") OnPrint(textBox1.Text, false, 0);
+        }
+
+        //打印预览
+        private void vistaButton8_Click(object sender, EventArgs e)
+        {
+            if (textBox1.Text != "") OnPrint(textBox1.Text, true, 0);
+        }
+
+        // As PURI09/COPI09 print: PrintPlugin picks the template by the document kind (盘点单: INVI93_1).
+        private void OnPrint(string strID, bool bPreview, int SelectPrintDialog)
+        {
+            m_context.evExcutePluginEx("PrintPlugin", bPreview ? "PRINT_PREVIEW" : "PRINT_ONLY", SelectPrintDialog, m_bCheck ? "INVI93_1" : m_strHead, strID, "2", "", "", "", "", "");
         }
 
         //取消
@@ -451,6 +501,8 @@ namespace InvPlugins
             this.vistaButton4 = new UILibrary.WinControls.VistaButton();
             this.vistaButton5 = new UILibrary.WinControls.VistaButton();
             this.vistaButton6 = new UILibrary.WinControls.VistaButton();
+            this.vistaButton7 = new UILibrary.WinControls.VistaButton();
+            this.vistaButton8 = new UILibrary.WinControls.VistaButton();
             this.label1 = new Label();
             this.label2 = new Label();
             this.label3 = new Label();
@@ -469,11 +521,11 @@ namespace InvPlugins
             ((ISupportInitialize)(this.dataGridViewEx2)).BeginInit();
             this.SuspendLayout();
             // 
-            // vistaButton1..6
+            // vistaButton1..8
             // 
-            UILibrary.WinControls.VistaButton[] buttons = { vistaButton1, vistaButton2, vistaButton3, vistaButton4, vistaButton5, vistaButton6 };
-            string[] texts = { "新增", "选择商品", "保存", "审核", "取消", "刷新" };
-            EventHandler[] clicks = { vistaButton1_Click, vistaButton2_Click, vistaButton3_Click, vistaButton4_Click, vistaButton5_Click, vistaButton6_Click };
+            UILibrary.WinControls.VistaButton[] buttons = { vistaButton1, vistaButton2, vistaButton3, vistaButton4, vistaButton5, vistaButton6, vistaButton7, vistaButton8 };
+            string[] texts = { "新增", "选择商品", "保存", "审核", "取消", "刷新", "打印", "打印预览" };
+            EventHandler[] clicks = { vistaButton1_Click, vistaButton2_Click, vistaButton3_Click, vistaButton4_Click, vistaButton5_Click, vistaButton6_Click, vistaButton7_Click, vistaButton8_Click };
             for (int i = 0; i < buttons.Length; i++)
             {
                 buttons[i].BackColor = Color.Transparent;
@@ -520,6 +572,7 @@ namespace InvPlugins
             this.comboBox1.Name = "comboBox1";
             this.comboBox1.Size = new Size(110, 20);
             this.comboBox1.TabIndex = 8;
+            this.comboBox1.SelectedIndexChanged += new EventHandler(this.comboBox1_SelectedIndexChanged);
             this.comboBox2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox2.Location = new Point(618, 72);
             this.comboBox2.Name = "comboBox2";
@@ -569,7 +622,7 @@ namespace InvPlugins
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(810, 542);
-            this.Controls.AddRange(new Control[] { vistaButton1, vistaButton2, vistaButton3, vistaButton4, vistaButton5, vistaButton6,
+            this.Controls.AddRange(new Control[] { vistaButton1, vistaButton2, vistaButton3, vistaButton4, vistaButton5, vistaButton6, vistaButton7, vistaButton8,
                 label1, label2, label3, label4, label5, textBox1, dateTimePicker1, comboBox1, comboBox2, dataGridViewEx1, dataGridViewEx2 });
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.Name = "InvBill";
