@@ -181,5 +181,105 @@ namespace ErpTests
             Assert.Equal(new[] { "26|瓶" }, Rows(frame, "select MC003,MC005 from INVI99 where MC001='P2' and MC002='W1'"));
             Assert.Equal(new[] { "20" }, Rows(frame, "select MB027 from INVI15 where MB001='P2'"));
         }
+
+        private static T Shown<T>() where T : Form
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f is T && f.Visible) return (T)f;
+            return null;
+        }
+
+        // The case: picked while the combo shows W2 (book 20), saved in W1 (stock 18) and
+        // counted 18; then a second stocktaking, which starts without a warehouse, in W2.
+        [Fact]
+        public void StocktakingCountsAgainstTheStockOfTheDocumentsWarehouse()
+        {
+            MainFrame frame = NewFrame(true);
+            Sql(frame, "insert into INVI12(MR001,MR003) values('W2',2)",
+                "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('P1','W1',18,0,'个')",
+                "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('P1','W2',20,0,'个')");
+            frame.ExecutePlugin("InvPlugin", "INVI93");
+            INVI93 form = Shown<INVI93>();
+            ComboBox ck = Find<ComboBox>(form, "comboBox1");
+            string[][] takes = { new[] { "C1", "W2", "W1", "18" }, new[] { "C2", "W2", "W2", "15" } };
+            List<string> warehouses = new List<string>();
+            foreach (string[] take in takes)
+            {
+                DialogDriver.Click(form, "新增");
+                warehouses.Add(ck.Text);
+                if (Find<TextBox>(form, "textBox1").Text == "") Find<TextBox>(form, "textBox1").Text = take[0];
+                ck.SelectedItem = take[1];
+                DialogDriver.On<frmSelectProduct>(f =>
+                {
+                    DataGridView picker = Find<DataGridView>(f, "dataGridViewEx1");
+                    picker.ClearSelection();
+                    picker.Rows[0].Selected = true;
+                    Click(f, "vistaButton1");
+                });
+                DialogDriver.Click(form, "选择商品");
+                Find<DataGridView>(form, "dataGridViewEx2")[5, 0].Value = take[3];
+                ck.SelectedItem = take[2];
+                DialogDriver.Click(form, "保存");
+                DataGridView list = Find<DataGridView>(form, "dataGridViewEx1");
+                list.CurrentCell = list[0, 0];
+                DialogDriver.Click(form, "审核");
+                warehouses.Add(string.Join(",", Rows(frame, "select MC002,MC003 from INVI99 where MC001='P1' order by MC002")));
+            }
+            form.Close();
+
+            Assert.Equal(new[] { "", "W1|18,W2|20", "", "W1|18,W2|15" }, warehouses);
+            Assert.Equal(new[] { "W1|18|18|0", "W2|20|15|-5" }, Rows(frame, "select IA004,IB004,IB007,IB005 from INVI93 JOIN INVI94 ON IB001=IA001 order by IA004"));
+        }
+
+        [Fact]
+        public void DeletedProductLeavesNoRowInTheStockQuery()
+        {
+            MainFrame frame = NewFrame(false);
+            Sql(frame, "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('P1','W1',5,0,'个')",
+                "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('P2','W1',7,0,'瓶')");
+            frame.ExecutePlugin("InvPlugin", "INVI15");
+            INVI15 form = Shown<INVI15>();
+            DataGridView grid = Find<DataGridView>(form, "dataGridViewEx1");
+            grid.CurrentCell = grid[1, 0];
+            DialogDriver.Message(DialogResult.Yes);
+
+            DialogDriver.Click(form, "删除");
+            frame.ExecutePlugin("InvPlugin", "QINVI99");
+
+            Assert.Equal(new[] { "P2|啤酒|W1|7" }, Cells(Shown<frmQueryInv99>(), "dataGridViewEx1", 0, 1, 3, 4));
+        }
+
+        // Each stock document window prints its current document and previews it (printed from the
+        // preview), through PrintPlugin; the stand-in writes Printer/<template>.txt.
+        [Fact]
+        public void StockDocumentsPrintAndPreviewTheirTemplate()
+        {
+            MainFrame frame = NewFrame(false);
+            string[][] kinds = { new[] { "INVI89", "INVI90", "INVI89", "invi89_A4", "报损单" }, new[] { "INVI91", "INVI92", "INVI91", "invi91_A4", "报溢单" },
+                new[] { "INVI95", "INVI96", "INVI95", "invi95_A4", "调库单" }, new[] { "INVI97", "INVI98", "INVI98", "invi97_A4", "库存期初表" },
+                new[] { "INVI93", "INVI94", "INVI93", "invi93_1_A4", "盘点单" } };
+            foreach (string[] kind in kinds)
+            {
+                Sql(frame, string.Format("insert into {0}(IA001,IA002,IA003,IA004,IA005,IA008) values('D1','2024-05-01','admin','W1','Y','admin')", kind[0]),
+                    kind[0] == "INVI93" ? "insert into INVI94(IB001,IB002,IB003,IB004,IB005,IB006,IB007) values('D1','P1','个',5,-2,0,3)"
+                    : string.Format("insert into {0}(IB001,IB002,IB003,IB004,IB005) values('D1','P1','个',3,0)", kind[1]));
+                frame.ExecutePlugin("InvPlugin", kind[2]);
+                Form form = null;
+                foreach (Form f in Application.OpenForms)
+                    if (f is InvBill && f.Visible && f.Text == kind[4]) form = f;
+                string path = System.IO.Path.Combine(Application.StartupPath, "Printer", kind[3] + ".txt");
+                foreach (string button in new[] { "打印", "打印预览" })
+                {
+                    System.IO.File.Delete(path);
+                    if (button == "打印预览")
+                        DialogDriver.On<PrintPlugins.frmPrintPreview>(p => DialogDriver.Click(p, "打印"));
+                    DialogDriver.Click(form, button);
+                    string[] lines = System.IO.File.ReadAllLines(path);
+                    Assert.Equal(kind[4], lines[0]);
+                    Assert.Contains(lines, l => l.StartsWith("D1\t2024-05-01\tW1\t") && l.Contains("\t螺丝\t") && l.Contains("已审核"));
+                }
+                form.Close();
+            }
+        }
     }
 }
