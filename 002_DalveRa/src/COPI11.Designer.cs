@@ -22,6 +22,8 @@ namespace DalveRa
         private ToolStripButton btnVerify;
         private ToolStripButton btnVerifyCancel;
         private ToolStripButton btnFreeze;
+        private ToolStripButton btnPayment;
+        private ToolStripButton btnViewPayInfo;
         private TabControlEx tabControlEx1;
         private TabPage tabPage1;
         private TabPage tabPage2;
@@ -95,6 +97,8 @@ namespace DalveRa
             this.btnVerify = new ToolStripButton();
             this.btnVerifyCancel = new ToolStripButton();
             this.btnFreeze = new ToolStripButton();
+            this.btnPayment = new ToolStripButton();
+            this.btnViewPayInfo = new ToolStripButton();
             this.tabControlEx1 = new TabControlEx();
             this.tabPage1 = new TabPage();
             this.tabPage2 = new TabPage();
@@ -167,7 +171,7 @@ namespace DalveRa
             // 
             this.toolStrip1.Dock = DockStyle.None;
             this.toolStrip1.ImageScalingSize = new Size(24, 24);
-            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.btnAdd, this.btnModify, this.btnDelete, this.btnPrint, this.toolStripSeparator1, this.btnOK, this.btnCancel, this.toolStripSeparator2, this.btnVerify, this.btnVerifyCancel, this.btnFreeze });
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.btnAdd, this.btnModify, this.btnDelete, this.btnPrint, this.toolStripSeparator1, this.btnOK, this.btnCancel, this.toolStripSeparator2, this.btnVerify, this.btnVerifyCancel, this.btnFreeze, this.btnPayment, this.btnViewPayInfo });
             this.toolStrip1.Location = new Point(8, 30);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.RenderMode = ToolStripRenderMode.Professional;
@@ -208,6 +212,14 @@ namespace DalveRa
             this.btnFreeze.Name = "btnFreeze";
             this.btnFreeze.Text = "作废";
             this.btnFreeze.Click += new EventHandler(this.btnFreeze_Click);
+            this.btnPayment.Image = Resource1.PayIcon;
+            this.btnPayment.Name = "btnPayment";
+            this.btnPayment.Text = "退款...";
+            this.btnPayment.Click += new EventHandler(this.btnPayment_Click);
+            this.btnViewPayInfo.Image = Resource1.Moneys;
+            this.btnViewPayInfo.Name = "btnViewPayInfo";
+            this.btnViewPayInfo.Text = "查看退款记录";
+            this.btnViewPayInfo.Click += new EventHandler(this.btnViewPayInfo_Click);
             // 
             // tabControlEx1
             // 

@@ -74,7 +74,7 @@ namespace DalveRa
         }
 
         /// <summary>
-        /// Shows return strID read-only (COPI11_QUERY): only printing is left on.
+        /// Shows return strID read-only (COPI11_QUERY): only printing and its refunds are left on.
         /// </summary>
         public void QueryCop(string strID)
         {
@@ -85,6 +85,7 @@ namespace DalveRa
             btnVerify.Enabled = false;
             btnVerifyCancel.Enabled = false;
             btnFreeze.Enabled = false;
+            btnPayment.Enabled = false;
             tabPage2.Enabled = false;
         }
 
@@ -106,7 +107,7 @@ namespace DalveRa
             comboBoxEx2.Text = CellText(dataGridViewEx1, 3, rowIndex);
             dateTimePicker1.SetDateTime(CellText(dataGridViewEx1, 4, rowIndex));
             textBox3.Text = CellText(dataGridViewEx1, 5, rowIndex);
-            ShowVerifyInfo(CellText(dataGridViewEx1, 6, rowIndex));
+            ShowVerifyInfo(CellText(dataGridViewEx1, 6, rowIndex), CellText(dataGridViewEx1, 10, rowIndex));
             textBox4.Text = CellText(dataGridViewEx1, 7, rowIndex);
             textBox5.Text = CellText(dataGridViewEx1, 8, rowIndex);
             textBox8.Text = CellText(dataGridViewEx1, 9, rowIndex);
@@ -159,6 +160,8 @@ namespace DalveRa
             btnVerify.Enabled = !bEnable;
             btnVerifyCancel.Enabled = !bEnable;
             btnFreeze.Enabled = !bEnable;
+            btnPayment.Enabled = false;
+            btnViewPayInfo.Enabled = !bEnable;
             btnOK.Enabled = bEnable;
             btnCancel.Enabled = bEnable;
             button1.Enabled = false;
@@ -194,7 +197,10 @@ namespace DalveRa
             ShowTotalInfo(dataGridViewEx2, textBox9, textBox6, textBox7);
         }
 
-        private void ShowVerifyInfo(string strIsVerify)
+        /// <summary>
+        /// 审核码 Y 已审核, V 已作废; 退款码 Y 为已退清, 已审核而未退清的才能退款.
+        /// </summary>
+        private void ShowVerifyInfo(string strIsVerify, string strIsPay)
         {
             bool bOpen = strIsVerify != "Y" && strIsVerify != "V";
             picVerify.Visible = !bOpen;
@@ -204,6 +210,7 @@ namespace DalveRa
             btnVerify.Enabled = bOpen;
             btnVerifyCancel.Enabled = strIsVerify == "Y";
             btnFreeze.Enabled = strIsVerify != "V";
+            btnPayment.Enabled = strIsVerify == "Y" && strIsPay != "Y";
         }
 
         /// <summary>
@@ -404,7 +411,8 @@ namespace DalveRa
         }
 
         /// <summary>
-        /// 0 verify, 1 cancel the verification (not once refunded), 2 void.
+        /// 0 verify, 1 cancel the verification, 2 void; neither of the last two once any of it is
+        /// refunded (a type-201 row in ACTI100).
         /// </summary>
         private void Verity(int type)
         {
@@ -412,7 +420,8 @@ namespace DalveRa
                 return;
             int rowIndex = dataGridViewEx1.CurrentCell.RowIndex;
             string strOld = CellText(dataGridViewEx1, 6, rowIndex);
-            if (type != 0 && CellText(dataGridViewEx1, 10, rowIndex) == "Y")
+            if (type != 0 && (CellText(dataGridViewEx1, 10, rowIndex) == "Y"
+                || m_context.m_IDataBase.GetRecordCount("select count(MI001) from ACTI100 where MI004='201' AND MI007=@p0 AND MI011='Y'", 0, textBox0.Text) > 0))
             {
                 m_context.MessageBoxEx("该退货单已经退款,不能撤销审核或作废!", "", "0");
                 return;
@@ -460,6 +469,38 @@ namespace DalveRa
                 m_context.MessageBoxEx("您没有作废的权限!", "", "0");
             else if (m_context.MessageBoxEx(string.Format("作废是个很严肃的问题,退货单作废后将无法恢复!\r\n\r\n你确定要作废退货单( {0} )吗?", textBox0.Text), "警告!", "2") == DialogResult.Yes)
                 Verity(2);
+        }
+
+        /// <summary>
+        /// 退款: frmPayment as 销售退款 (type 201); once the whole amount is refunded the return is
+        /// marked 退款码 'Y' and can be refunded no more.
+        /// </summary>
+        private void btnPayment_Click(object sender, EventArgs e)
+        {
+            if (!q_table.enable_payment)
+            {
+                m_context.MessageBoxEx("您没有退款的权限!", "", "0");
+                return;
+            }
+            if (textBox0.Text == "" || dataGridViewEx1.CurrentCell == null)
+                return;
+            int rowIndex = dataGridViewEx1.CurrentCell.RowIndex;
+            frmPayment frm = new frmPayment(m_context);
+            frm.m_strType = "201";
+            frm.LoadPurInfo(textBox0.Text);
+            if (frm.ShowDialog() == DialogResult.Yes && frm.m_payok)
+            {
+                dataGridViewEx1[10, rowIndex].Value = "Y";
+                btnPayment.Enabled = false;
+            }
+        }
+
+        private void btnViewPayInfo_Click(object sender, EventArgs e)
+        {
+            if (!q_table.enable_payment)
+                m_context.MessageBoxEx("您没有查看退款的权限!", "", "0");
+            else if (textBox0.Text != "")
+                m_context.evExcutePluginEx("ActPlugin", "ACTI100Q", 1, "201", textBox0.Text, "", "", "", "", "", "");
         }
 
         private void btnPrint_Click(object sender, EventArgs e)

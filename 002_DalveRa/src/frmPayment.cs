@@ -14,6 +14,10 @@ namespace DalveRa
     /// 销售收款: books a receipt against a verified delivery note. The receipt is an ACTI100 row of
     /// type '200' (销售收款) whose source MI007 is the note; COPI09 TG017 takes the amount, and once
     /// TG017 reaches the total TG016 the note (TG012) and its lines (TH018) are marked paid.
+    /// With m_strType "201" it is 销售退款 instead: a refund of a verified sales return (COPI11),
+    /// an ACTI100 row of type '201' (销售退货付款) paid out of the account (MI009); the amount
+    /// refunded so far is the sum of these rows, and the return's 退款码 TI012 becomes 'Y' once it
+    /// reaches the return's amount (its lines' TJ007).
     /// </summary>
     public class frmPayment : VistaSkinForm
     {
@@ -35,6 +39,7 @@ namespace DalveRa
         private VistaButton vistaButton2;
         public IPluginContext m_context = null;
         public bool m_payok = false;
+        public string m_strType = "200";
         private string m_strCustomID = "";
         private double m_dbTotal = 0;
         private double m_dbPayed = 0;
@@ -65,7 +70,15 @@ namespace DalveRa
         {
             m_payok = false;
             textBox1.Text = strID;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TG002,MA002,TG016,TG017 from COPI09 LEFT JOIN COPI01 ON COPI09.TG002 = COPI01.MA001 where TG001='{0}'", SqlText(strID)));
+            if (m_strType == "201")
+            {
+                Text = "销售退款";
+                label1.Text = "退货单号:";
+                label4.Text = "已退金额:";
+                label5.Text = "本次退款:";
+            }
+            DataSet ds = m_strType == "201" ? m_context.m_IDataBase.GetDataSet("select TI002,MA002,(select SUM(TJ007) from COPI12 where TJ001=TI001),(select SUM(MI009) from ACTI100 where MI004='201' AND MI007=TI001 AND MI011='Y') from COPI11 LEFT JOIN COPI01 ON COPI11.TI002 = COPI01.MA001 where TI001=@p0", 0, strID) :
+                m_context.m_IDataBase.GetDataSet(string.Format("select TG002,MA002,TG016,TG017 from COPI09 LEFT JOIN COPI01 ON COPI09.TG002 = COPI01.MA001 where TG001='{0}'", SqlText(strID)));
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 m_strCustomID = ds.Tables[0].Rows[0][0].ToString();
@@ -121,20 +134,32 @@ namespace DalveRa
             DataSet ds = m_context.m_IDataBase.GetDataSet("select MAX(SID) from ACTI100", id);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
                 iSID = (int)ToDouble(ds.Tables[0].Rows[0][0]) + 1;
-            double dbBalance = dbMoney;
+            double dbBalance = m_strType == "201" ? -dbMoney : dbMoney;
             ds = m_context.m_IDataBase.GetDataSet(string.Format("select SUM(MI008),SUM(MI009) from ACTI100 where MI003='{0}' AND MI011='Y'", SqlText(strAccount)), id);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
                 dbBalance += ToDouble(ds.Tables[0].Rows[0][0]) - ToDouble(ds.Tables[0].Rows[0][1]);
-            string sql = string.Format(CultureInfo.InvariantCulture, "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
-                "Values('{0}','{1}','{2}','200','销售收款','{3}',{4},0,'{5}','Y','{6}','{7}',{8},'{9}',{10})",
-                SqlText(strNo == "" ? textBox1.Text : strNo), strDate, SqlText(strAccount), SqlText(textBox1.Text), dbMoney,
-                SqlText(GetPersionName(m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(textBox5.Text), dbBalance, SqlText(m_strCustomID), iSID);
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
-            sql = string.Format(CultureInfo.InvariantCulture, "update COPI09 set TG017=TG017+{0},TG012='{1}' where TG001='{2}'", dbMoney, bPayAll ? "Y" : "N", SqlText(textBox1.Text));
-            bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
-            if (bOK && bPayAll)
+            bool bOK;
+            if (m_strType == "201")
             {
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI10 set TH018='Y' where TH001='{0}'", SqlText(textBox1.Text)), id) >= 0;
+                // 退款付出: 支出记在MI009; 退清时退货单的退款码TI012为'Y'
+                bOK = m_context.m_IDataBase.ExecuteNonquery("Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
+                    "Values(@p0,@p1,@p2,'201','销售退货付款',@p3,0,@p4,@p5,'Y',@p6,@p7,@p8,@p9,@p10)", id, strNo == "" ? textBox1.Text : strNo, strDate, strAccount, textBox1.Text, dbMoney,
+                    GetPersionName(m_context.ErpUserID), m_context.ErpUserID, textBox5.Text, dbBalance, m_strCustomID, iSID) > 0
+                    && m_context.m_IDataBase.ExecuteNonquery("update COPI11 set TI012=@p0 where TI001=@p1", id, bPayAll ? "Y" : "N", textBox1.Text) > 0;
+            }
+            else
+            {
+                string sql = string.Format(CultureInfo.InvariantCulture, "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
+                    "Values('{0}','{1}','{2}','200','销售收款','{3}',{4},0,'{5}','Y','{6}','{7}',{8},'{9}',{10})",
+                    SqlText(strNo == "" ? textBox1.Text : strNo), strDate, SqlText(strAccount), SqlText(textBox1.Text), dbMoney,
+                    SqlText(GetPersionName(m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(textBox5.Text), dbBalance, SqlText(m_strCustomID), iSID);
+                bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
+                sql = string.Format(CultureInfo.InvariantCulture, "update COPI09 set TG017=TG017+{0},TG012='{1}' where TG001='{2}'", dbMoney, bPayAll ? "Y" : "N", SqlText(textBox1.Text));
+                bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
+                if (bOK && bPayAll)
+                {
+                    bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI10 set TH018='Y' where TH001='{0}'", SqlText(textBox1.Text)), id) >= 0;
+                }
             }
             if (!bOK)
             {
