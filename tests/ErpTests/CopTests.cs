@@ -320,6 +320,70 @@ namespace ErpTests
             Assert.Equal("45|0", Stock(frame, "A01") + "|" + Value(frame, "select TH006 from COPI10 where TH001='XS001'"));
         }
 
+        // The whole of the verified note XS001 (5 screws, 100) returned as TH1 and verified.
+        private static COPI11 VerifiedReturn(MainFrame frame)
+        {
+            NoteFromOrder(frame, true);
+            frame.ExecutePlugin("CopPlugin", "COPI11");
+            COPI11 f = Cached<COPI11>(frame, "frmCopi11");
+            DialogDriver.On<frmSelectVerifyCopIn>(d => Click(d, "vistaButton2_Click"));
+            Click(f, "btnAdd_Click");
+            F<TextBox>(f, "textBox0").Text = "TH1";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            return f;
+        }
+
+        private static void Refund(COPI11 f, string strMoney)
+        {
+            DialogDriver.On<frmPayment>(d => { F<TextBox>(d, "numTextBox1").Text = strMoney; Click(d, "vistaButton1_Click"); });
+            Click(f, "btnPayment_Click");
+        }
+
+        // Job: 退款 of a verified return in two parts: each is a 销售退货付款 row paid out of 现金,
+        // the second marks the return refunded; in 现金日记账 a row opens the return.
+        [Fact]
+        public void ReturnRefundedInTwoPartsOpensFromTheLedger()
+        {
+            MainFrame frame = NewShop();
+            COPI11 f = VerifiedReturn(frame);
+            Refund(f, "40");
+            Assert.True(F<ToolStripButton>(f, "btnPayment").Enabled);
+            Refund(f, "60");
+            Assert.Equal("Y", Value(frame, "select TI012 from COPI11 where TI001='TH1'"));
+            Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[10, 0].Value);
+            Assert.False(F<ToolStripButton>(f, "btnPayment").Enabled);
+
+            frame.ExecutePlugin("ActPlugin", "INVI100");
+            ActPlugins.ACTI100 ledger = null;
+            foreach (IPlugin plugin in frame.m_plugins)
+                if (plugin.Name == "ActPlugin")
+                    ledger = F<ActPlugins.ACTI100>(plugin, "m_frmInvi100");
+            DataGridView grid = F<DataGridView>(ledger, "dataGridViewEx1");
+            string rows = "";
+            for (int i = 0; i < grid.RowCount; i++)
+                if ((string)grid[2, i].Value == "销售退货付款")
+                    rows += string.Join("|", grid[1, i].Value, grid[5, i].Value, grid[6, i].Value, grid[11, i].Value) + ";";
+            Assert.Equal("现金|40.00|-40.00|TH1;现金|60.00|-100.00|TH1;", rows);
+            string strOpened = null;
+            DialogDriver.On<COPI11>(d => { strOpened = F<TextBox>(d, "textBox0").Text; d.Close(); });
+            ledger.GetType().GetMethod("dataGridViewEx1_CellContentClick", All).Invoke(ledger, new object[] { null, new DataGridViewCellEventArgs(12, 0) });
+            Assert.Equal("TH1", strOpened);
+        }
+
+        // A return refunded in part can be neither un-verified nor voided.
+        [Fact]
+        public void PartlyRefundedReturnCannotBeUnverified()
+        {
+            MainFrame frame = NewShop();
+            COPI11 f = VerifiedReturn(frame);
+            Refund(f, "40");
+            string[] msg = DialogDriver.Message(DialogResult.OK);
+            Click(f, "btnVerifyCancel_Click");
+            Assert.Contains("已经退款", msg[0]);
+            Assert.Equal("Y|50", Value(frame, "select TI008 from COPI11 where TI001='TH1'") + "|" + Stock(frame, "A01"));
+        }
+
         // The return picker compares in bottles: a note of 2 boxes with 12 bottles returned still
         // has 12 to return; with 24 returned it is gone.
         [Fact]
