@@ -6,7 +6,7 @@ using ERP.Plugins;
 namespace InvPlugins
 {
     /// <summary>
-    /// 代码资料: the code-list dialog InvPlugin opens for INVI14, INVI11, INVI10, INVI13, CMSI09,
+    /// The code-list dialog InvPlugin opens for INVI14, INVI11, INVI10, INVI13, CMSI09,
     /// CMSI08 and CMSI04 (form types 0 to 6). The tree shows neither the tables nor the columns of
     /// these lists, so only the members InvPlugin uses are here.
     /// </summary>
@@ -41,7 +41,7 @@ namespace InvPlugins
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(480, 360);
             this.Name = "INVI14";
-            this.Text = "代码资料";
+            this.Text = "INVI14";
             this.ResumeLayout(false);
         }
     }

@@ -6,7 +6,7 @@ using ERP.Plugins;
 namespace InvPlugins
 {
     /// <summary>
-    /// 商品明细 (InvPlugin INVI15MX). The tree shows nothing of this window's content, so only the
+    /// INVI15MX (InvPlugin). The tree shows nothing of this window's content, so only the
     /// members InvPlugin uses are here; like the other cached windows it hides instead of closing.
     /// </summary>
     public class INVI15MX : UILibrary.SkinForm.VistaSkinForm
@@ -36,7 +36,7 @@ namespace InvPlugins
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(610, 412);
             this.Name = "INVI15MX";
-            this.Text = "商品明细";
+            this.Text = "INVI15MX";
             this.FormClosing += new FormClosingEventHandler(this.INVI15MX_FormClosing);
             this.ResumeLayout(false);
         }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using ErpKernel;
 using ERP.Plugins;
@@ -85,6 +86,23 @@ namespace ErpTests
             Assert.True(frame.GetClassQuanXian("INVI01", "VIEW", false));
             frame.m_context.m_IDataBase.ExecuteNonquery("update ADMI02 set MF005=0 where MF001='admin' AND MF002='INVI99' AND MF003=0");
             Assert.False(frame.GetClassQuanXian("INVI99", "VIEW", false));
+        }
+
+        [Fact]
+        public void MenuEntriesWithoutContentOpenUnderTheirCode()
+        {
+            MainFrame frame = m_fixture.NewMainFrame();
+            TreeView tree = DialogDriver.Field<TreeView>(frame, "treeMenu");
+            string[] opened = new string[1];
+            DialogDriver.On<Form>(f => { opened[0] = f.Text; f.Close(); });
+            foreach (string strCode in new string[] { "CMSI04", "ACTI03" })
+            {
+                TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).Single(n => n.Text == strCode);
+                DialogDriver.Call(frame, "treeMenu_NodeMouseDoubleClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
+            }
+            Assert.Equal("INVI14", opened[0]);
+            Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.Text == "ACTI03" && f.Visible);
+            Assert.DoesNotContain(tree.Nodes.Cast<TreeNode>(), g => g.Nodes.Cast<TreeNode>().Any(n => n.Text == g.Text));
         }
 
         [Fact]
