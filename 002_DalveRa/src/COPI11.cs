@@ -74,7 +74,7 @@ namespace DalveRa
         }
 
         /// <summary>
-        /// Shows return strID read-only (COPI11_QUERY): only printing and its refunds are left on.
+        /// Shows return strID read-only (COPI11_QUERY): only printing and 查看退款记录 are left on.
         /// </summary>
         public void QueryCop(string strID)
         {
