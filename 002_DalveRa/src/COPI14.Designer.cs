@@ -342,21 +342,25 @@ namespace DalveRa
             this.label7.Location = new Point(580, 396);
             this.label7.Size = new Size(53, 16);
             this.label7.Text = "合计数量";
+            this.label7.Visible = false;
             this.textBox6.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.textBox6.Location = new Point(637, 393);
             this.textBox6.Name = "textBox6";
             this.textBox6.ReadOnly = true;
             this.textBox6.Size = new Size(59, 21);
+            this.textBox6.Visible = false;
             this.label8.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.label8.BackColor = Color.Transparent;
             this.label8.Location = new Point(704, 396);
             this.label8.Size = new Size(53, 16);
             this.label8.Text = "合计金额";
+            this.label8.Visible = false;
             this.textBox7.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.textBox7.Location = new Point(760, 393);
             this.textBox7.Name = "textBox7";
             this.textBox7.ReadOnly = true;
             this.textBox7.Size = new Size(65, 21);
+            this.textBox7.Visible = false;
             // 
             // tabPage2
             // 

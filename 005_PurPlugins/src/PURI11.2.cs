@@ -276,7 +276,7 @@ namespace PurPlugins
             {
                 int q;
                 double d;
-                if (int.TryParse(CellText(dataGridViewEx2[4, i]), System.Globalization.NumberStyles.Number, null, out q)) iQty += q;
+                if (int.TryParse(Convert.ToString(dataGridViewEx2[4, i].EditedFormattedValue), System.Globalization.NumberStyles.Number, null, out q)) iQty += q;
                 if (double.TryParse(CellText(dataGridViewEx2[6, i]), System.Globalization.NumberStyles.Number, null, out d)) dMoney += d;
             }
             textBox9.Text = Math.Max(iRowCount, 0).ToString();

@@ -1561,6 +1561,7 @@ namespace PurPlugins
                     {
                         string input = strID;
                         string[] words = input.Split(';');
+                        dataGridViewEx2.EndEdit();
                         int auu = 0;
                         foreach (string word in words)
                         {
@@ -1616,6 +1617,7 @@ namespace PurPlugins
 
                 bFind = true;
 
+                if (rowIndex == dataGridViewEx2.NewRowIndex) dataGridViewEx2.EndEdit();
                 //将编码填充到<商品编号>.
                 this.dataGridViewEx2[0, rowIndex].Value = ghjID;
             }

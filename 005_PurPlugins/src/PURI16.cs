@@ -463,7 +463,7 @@ namespace PurPlugins
                 if (dataGridViewEx2.AllowUserToAddRows) iRowCount--;
                 for (int i = 0; i < iRowCount; i++)
                 {
-                    val_n = dataGridViewEx2[4, i].Value.ToString();
+                    val_n = dataGridViewEx2[4, i].EditedFormattedValue.ToString();
                     val_p = dataGridViewEx2[7, i].Value.ToString();
 
                     try
@@ -498,7 +498,7 @@ namespace PurPlugins
         /// </summary>
         public void DataGridViewNumEdit4_TextChanged(int rowIndex, string strTextValue, System.EventArgs e)
         {
-            string v1 = dataGridViewEx2[6, rowIndex].Value.ToString();
+            string v1 = Convert.ToString(dataGridViewEx2[6, rowIndex].Value);
             string v2 = strTextValue;
             string v3 = "";
             try
@@ -521,8 +521,8 @@ namespace PurPlugins
         public void DataGridViewNumEdit6_TextChanged(int rowIndex, string strTextValue, System.EventArgs e)
         {
             string v1 = strTextValue;
-            string v2 = dataGridViewEx2[4, rowIndex].Value.ToString();
-            string v55 = dataGridViewEx2[9, rowIndex].Value.ToString();
+            string v2 = Convert.ToString(dataGridViewEx2[4, rowIndex].Value);
+            string v55 = Convert.ToString(dataGridViewEx2[9, rowIndex].Value);
             string v3 = "";
             
             double dPrice = 0;
@@ -571,6 +571,7 @@ namespace PurPlugins
                         // newly appended row.
                         int i = 0;
                         //新增加的商品必须从第一有开始追加，不用随机值rowIndex
+                        dataGridViewEx2.EndEdit();
 
                         foreach (string strText in strTexts)
                         {
@@ -633,6 +634,7 @@ namespace PurPlugins
                 ds = null;
                 bFind = true;
 
+                if (rowIndex == dataGridViewEx2.NewRowIndex) dataGridViewEx2.EndEdit();
                 // 替换原始编码，可能是条码
                 dataGridViewEx2[0, rowIndex].Value = val1;
             }
@@ -650,7 +652,7 @@ namespace PurPlugins
 
             dataGridViewEx2[1, rowIndex].Value = val2;
             dataGridViewEx2[2, rowIndex].Value = val3;
-            string val_4 = dataGridViewEx2[4, rowIndex].Value.ToString();
+            string val_4 = Convert.ToString(dataGridViewEx2[4, rowIndex].Value);
             // Empty quantity, price or unit price default to "0" so the parses below succeed on
             // new rows.
             if (val_4 == "")
