@@ -892,6 +892,7 @@ namespace DalveRa
             // rows are greyed after all rows exist.
             this.SetGiftMode();
             this.dataGridViewEx2.EnabledAutoSizeMode(true);
+            this.ShowTotalInfo();
         }
     }
 }

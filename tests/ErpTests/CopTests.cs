@@ -186,6 +186,7 @@ namespace ErpTests
             {
                 DialogDriver.On<frmSelectVerifyCop>(o => Click(o, "vistaButton2_Click"));
                 Click(d, "btnAddFromCop_Click");
+                Assert.Equal("6", F<TextBox>(d, "textBox6").Text);
                 F<TextBox>(d, "textBox0").Text = "MB9";
                 Click(d, "btnOK_Click");
                 Click(d, "vistaButton1_Click");
