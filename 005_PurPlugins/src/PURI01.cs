@@ -40,11 +40,6 @@ namespace PurPlugins
             InitializeComponent();
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         public void LoadData()
         {
             dataGridViewEx1.Rows.Clear();
@@ -70,7 +65,7 @@ namespace PurPlugins
         {
             object id = dataGridViewEx1[0, e.RowIndex].Value;
             if (id == null) return;
-            DataSet ds = m_pIDatabase.GetDataSet(string.Format("select MA001,MA002,MA003,MA023,MA031 from PURI01 where MA001='{0}'", SqlText(id.ToString())));
+            DataSet ds = m_pIDatabase.GetDataSet("select MA001,MA002,MA003,MA023,MA031 from PURI01 where MA001=@p0", 0, id.ToString());
             if (ds == null || ds.Tables[0].Rows.Count == 0) return;
             textBox1.Text = ds.Tables[0].Rows[0][0].ToString();
             textBox2.Text = ds.Tables[0].Rows[0][1].ToString();
@@ -104,19 +99,18 @@ namespace PurPlugins
                 m_context.MessageBoxEx("供应商编号和名称不能为空!", "", "0");
                 return;
             }
-            bool bExist = m_pIDatabase.GetRecordCount(string.Format("select count(MA001) from PURI01 where MA001='{0}'", SqlText(strID))) > 0;
+            bool bExist = m_pIDatabase.GetRecordCount("select count(MA001) from PURI01 where MA001=@p0", 0, strID) > 0;
             if (!m_context.evGetUserQuanXian("PURI01", bExist ? "MODIFY" : "ADD")) return;
             string strSQL = bExist
-                ? "update PURI01 set MA002='{1}',MA003='{2}',MA023={3},MA031={4} where MA001='{0}'"
-                : "insert into PURI01(MA001,MA002,MA003,MA023,MA031) values('{0}','{1}','{2}',{3},{4})";
-            strSQL = string.Format(strSQL, SqlText(strID), SqlText(textBox2.Text), SqlText(textBox3.Text), checkBox1.Checked ? 1 : 0, checkBox2.Checked ? 1 : 0);
-            if (m_pIDatabase.ExecuteNonquery(strSQL) <= 0)
+                ? "update PURI01 set MA002=@p1,MA003=@p2,MA023=@p3,MA031=@p4 where MA001=@p0"
+                : "insert into PURI01(MA001,MA002,MA003,MA023,MA031) values(@p0,@p1,@p2,@p3,@p4)";
+            if (m_pIDatabase.ExecuteNonquery(strSQL, 0, strID, textBox2.Text, textBox3.Text, checkBox1.Checked ? 1 : 0, checkBox2.Checked ? 1 : 0) <= 0)
             {
                 m_context.MessageBoxEx(m_pIDatabase.GetLastError(), "", "0");
                 return;
             }
             // 默认供应商只能有一个
-            if (checkBox2.Checked) m_pIDatabase.ExecuteNonquery(string.Format("update PURI01 set MA031=0 where MA001<>'{0}'", SqlText(strID)));
+            if (checkBox2.Checked) m_pIDatabase.ExecuteNonquery("update PURI01 set MA031=0 where MA001<>@p0", 0, strID);
             if (!bExist && textBox1.Tag != null)
             {
                 m_context.evExcutePluginEx("CmsPlugin", "USECODING", 1, "PURI01", textBox1.Tag.ToString(), "", "", "", "", "", "");
@@ -129,7 +123,7 @@ namespace PurPlugins
         {
             if (textBox1.Text == "" || !m_context.evGetUserQuanXian("PURI01", "DELETE")) return;
             if (m_context.MessageBoxEx("你确定要删除供应商:" + textBox1.Text, "提示!", "2") != DialogResult.Yes) return;
-            m_pIDatabase.ExecuteNonquery(string.Format("delete from PURI01 where MA001='{0}'", SqlText(textBox1.Text)));
+            m_pIDatabase.ExecuteNonquery("delete from PURI01 where MA001=@p0", 0, textBox1.Text);
             textBox1.Text = textBox2.Text = textBox3.Text = "";
             LoadData();
         }

@@ -51,11 +51,6 @@ namespace PurPlugins
             EnableButton(false);
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         private static string CellText(DataGridViewCell cell)
         {
             return cell.Value == null ? "" : cell.Value.ToString().Trim();
@@ -116,7 +111,7 @@ namespace PurPlugins
             btnModify.Enabled = btnDelete.Enabled = btnVerify.Enabled = strStatus == "N";
             btnVerifyCancel.Enabled = strStatus == "Y";
             dataGridViewEx2.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TD003,MB002,TD004,TD005,TD007,TD008,TD010,TD006,MB005,MB006,MB007 FROM PURI08 LEFT JOIN INVI15 ON PURI08.TD003 = INVI15.MB001 where TD001='{0}' order by TD002", SqlText(textBox0.Text)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TD003,MB002,TD004,TD005,TD007,TD008,TD010,TD006,MB005,MB006,MB007 FROM PURI08 LEFT JOIN INVI15 ON PURI08.TD003 = INVI15.MB001 where TD001=@p0 order by TD002", 0, textBox0.Text);
             if (ds == null) return;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -155,7 +150,7 @@ namespace PurPlugins
 
         private void GetProductInfo(int rowIndex, string strID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MB001,MB002,MB005,MB006,MB007,MB016,MB018 FROM INVI15 WHERE MB023=0 AND (MB001='{0}' or MB009='{0}')", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MB001,MB002,MB005,MB006,MB007,MB016,MB018 FROM INVI15 WHERE MB023=0 AND (MB001=@p0 or MB009=@p0)", 0, strID);
             if (ds == null || ds.Tables[0].Rows.Count == 0) return;
             DataRow dr = ds.Tables[0].Rows[0];
             if (CellText(dataGridViewEx2[1, rowIndex]) == dr[1].ToString()) return;
@@ -216,7 +211,7 @@ namespace PurPlugins
 
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MA003 FROM PURI01 WHERE MA023=0 AND MA001='{0}'", SqlText(textBox1.Text)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MA003 FROM PURI01 WHERE MA023=0 AND MA001=@p0", 0, textBox1.Text);
             textBox2.Text = (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
@@ -269,8 +264,8 @@ namespace PurPlugins
                     return;
                 }
             }
-            string strID = SqlText(textBox0.Text.Trim());
-            if (m_oprType == 0 && m_context.m_IDataBase.GetRecordCount(string.Format("select count(TC001) from PURI07 where TC001='{0}'", strID)) > 0)
+            string strID = textBox0.Text.Trim();
+            if (m_oprType == 0 && m_context.m_IDataBase.GetRecordCount("select count(TC001) from PURI07 where TC001=@p0", 0, strID) > 0)
             {
                 m_context.MessageBoxEx("该订单编号已经存在,请使用其他编号!", "", "0");
                 return;
@@ -278,18 +273,18 @@ namespace PurPlugins
             double dTotal = 0;
             int id = m_context.m_IDataBase.TransBegin();
             string strSQL = m_oprType == 0
-                ? string.Format("insert into PURI07(TC001,TC002,TC003,TC004,TC006,TC007,TC008,TC009,TC010,TC011) values('{0}','{1}','{2}','{3}','{4}','{5}','N','{6}','','')", strID, SqlText(textBox1.Text), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dateTimePicker1.GetShortDateString(), SqlText(textBox3.Text), SqlText(textBox4.Text), SqlText(m_context.ErpUserID))
-                : string.Format("update PURI07 set TC002='{1}',TC004='{2}',TC006='{3}',TC007='{4}' where TC001='{0}'", strID, SqlText(textBox1.Text), dateTimePicker1.GetShortDateString(), SqlText(textBox3.Text), SqlText(textBox4.Text));
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSQL, id) > 0 && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI08 where TD001='{0}'", strID), id) != -1;
+                ? "insert into PURI07(TC001,TC002,TC003,TC004,TC006,TC007,TC008,TC009,TC010,TC011) values(@p0,@p1,@p2,@p3,@p4,@p5,'N',@p6,'','')"
+                : "update PURI07 set TC002=@p1,TC004=@p3,TC006=@p4,TC007=@p5 where TC001=@p0";
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSQL, id, strID, textBox1.Text, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dateTimePicker1.GetShortDateString(), textBox3.Text, textBox4.Text, m_context.ErpUserID) > 0 && m_context.m_IDataBase.ExecuteNonquery("delete from PURI08 where TD001=@p0", id, strID) != -1;
             for (int i = 0; bOK && i < rowCount; i++)
             {
                 double dQty = ToDouble(CellText(dataGridViewEx2[3, i])), dPrice = ToDouble(CellText(dataGridViewEx2[4, i]));
                 dTotal += dQty * dPrice;
-                strSQL = string.Format(System.Globalization.CultureInfo.InvariantCulture, "insert into PURI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011,TD012) values('{0}',{1},'{2}','{3}',{4},{5},{6},{7},'{8}','N','')",
-                    strID, i + 1, SqlText(CellText(dataGridViewEx2[0, i])), SqlText(CellText(dataGridViewEx2[2, i])), dQty, ToDouble(CellText(dataGridViewEx2[7, i])), dPrice, dQty * dPrice, SqlText(CellText(dataGridViewEx2[6, i])));
-                bOK = m_context.m_IDataBase.ExecuteNonquery(strSQL, id) > 0;
+                strSQL = "insert into PURI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011,TD012) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,'N','')";
+                bOK = m_context.m_IDataBase.ExecuteNonquery(strSQL, id,
+                    strID, i + 1, CellText(dataGridViewEx2[0, i]), CellText(dataGridViewEx2[2, i]), dQty, ToDouble(CellText(dataGridViewEx2[7, i])), dPrice, dQty * dPrice, CellText(dataGridViewEx2[6, i])) > 0;
             }
-            if (bOK) bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PURI07 set TC016={0} where TC001='{1}'", dTotal, strID), id) > 0;
+            if (bOK) bOK = m_context.m_IDataBase.ExecuteNonquery("update PURI07 set TC016=@p0 where TC001=@p1", id, dTotal, strID) > 0;
             if (!bOK)
             {
                 m_context.m_IDataBase.TransRollback(id);
@@ -307,8 +302,8 @@ namespace PurPlugins
             if (textBox0.Text == "" || !m_context.evGetUserQuanXian("PURI07", "DELETE")) return;
             if (m_context.MessageBoxEx("你确定要删除采购订单:" + textBox0.Text, "提示!", "2") != DialogResult.Yes) return;
             int id = m_context.m_IDataBase.TransBegin();
-            m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI07 where TC001='{0}'", SqlText(textBox0.Text)), id);
-            m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI08 where TD001='{0}'", SqlText(textBox0.Text)), id);
+            m_context.m_IDataBase.ExecuteNonquery("delete from PURI07 where TC001=@p0", id, textBox0.Text);
+            m_context.m_IDataBase.ExecuteNonquery("delete from PURI08 where TD001=@p0", id, textBox0.Text);
             m_context.m_IDataBase.TransCommit(id);
             LoadData();
         }
@@ -319,12 +314,12 @@ namespace PurPlugins
         private void Verity(bool bVerify)
         {
             if (textBox0.Text == "" || !m_context.evGetUserQuanXian("PURI07", bVerify ? "VERIFY" : "VERIFYCANCEL")) return;
-            if (!bVerify && m_context.m_IDataBase.GetRecordCount(string.Format("select count(TD001) from PURI08 where TD001='{0}' AND TD006>0", SqlText(textBox0.Text))) > 0)
+            if (!bVerify && m_context.m_IDataBase.GetRecordCount("select count(TD001) from PURI08 where TD001=@p0 AND TD006>0", 0, textBox0.Text) > 0)
             {
                 m_context.MessageBoxEx("该订单已经有进货,不能撤销审核", "", "0");
                 return;
             }
-            m_context.m_IDataBase.ExecuteNonquery(string.Format("update PURI07 set TC008='{0}',TC010='{1}',TC011='{2}' where TC001='{3}'", bVerify ? "Y" : "N", SqlText(m_context.ErpUserID), DateTime.Now.ToString("yyyy-MM-dd"), SqlText(textBox0.Text)));
+            m_context.m_IDataBase.ExecuteNonquery("update PURI07 set TC008=@p0,TC010=@p1,TC011=@p2 where TC001=@p3", 0, bVerify ? "Y" : "N", m_context.ErpUserID, DateTime.Now.ToString("yyyy-MM-dd"), textBox0.Text);
             LoadData();
         }
 

@@ -751,11 +751,11 @@ namespace PurPlugins
 
 				// After the quantity changes, each order line's TD011 flag is recomputed: it is
 				// 'Y' when the delivered quantity reaches the ordered one.
-				strSQL=string.Format("update PURI08 set TD011='Y' where TD001 IN (select TH012 from PURI10 where TH001='{0}') AND TD005<=TD006",SqlText(strID));
-				m_context.m_IDataBase.ExecuteNonquery(strSQL,TransID);
+				strSQL="update PURI08 set TD011='Y' where TD001 IN (select TH012 from PURI10 where TH001=@p0) AND TD005<=TD006";
+				m_context.m_IDataBase.ExecuteNonquery(strSQL,TransID,strID);
 
-				strSQL=string.Format("update PURI08 set TD011='N' where TD001 IN (select TH012 from PURI10 where TH001='{0}') AND TD005>TD006",SqlText(strID));
-				m_context.m_IDataBase.ExecuteNonquery(strSQL,TransID);
+				strSQL="update PURI08 set TD011='N' where TD001 IN (select TH012 from PURI10 where TH001=@p0) AND TD005>TD006";
+				m_context.m_IDataBase.ExecuteNonquery(strSQL,TransID,strID);
 
 				m_context.m_IDataBase.TransCommit(TransID);
 

@@ -64,6 +64,8 @@ namespace PurPlugins
             mbtnVerifyWhenSave.Checked = m_bVerifyWhenSave;
         }
 
+        private object[] m_QueryValues = new object[0];   //当前查询(m_strQueryNow)的参数值
+
         /// <summary>
         /// 加载进货单列表; strPurID不为空时只加载该单据.
         /// </summary>
@@ -80,7 +82,8 @@ namespace PurPlugins
                 dataGridViewEx1.Rows.Clear();
                 return;
             }
-            string strWhere = strPurID == "" ? "" : string.Format(" where TG001='{0}'", SqlText(strPurID));
+            string strWhere = strPurID == "" ? "" : " where TG001=@p0";
+            m_QueryValues = new object[] { strPurID };
             m_strQueryNow = "select TOP 1000 TG001,TG002,MA003,TG005,TG006,TG003,TG004,TG007,TG008,MD002,TG011,QMD002,TG012,TG017,TG018,TG019 FROM ((PURI09 LEFT JOIN PURI01 ON PURI09.TG002 = PURI01.MA001) LEFT JOIN ADMI03 ON PURI09.TG010 = ADMI03.MD001) LEFT JOIN (SELECT MD001 AS QMD001, MD002 AS QMD002 FROM ADMI03) AS QADMI03 ON PURI09.TG009 = QADMI03.QMD001" + strWhere + " order by TG003 DESC";
             ShowDataSet(m_strQueryNow);
         }
@@ -103,7 +106,7 @@ namespace PurPlugins
             {
                 dataGridViewEx1.Rows.Clear();
                 dataGridViewEx1.EnabledAutoSizeMode(false);
-                DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
+                DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL, 0, m_QueryValues);
                 if (ds != null)
                 {
                     int iCount = ds.Tables[0].Rows.Count;
@@ -164,8 +167,8 @@ namespace PurPlugins
         /// </summary>
         private void LoadPURI10(string strID)
         {
-            string strSQL = string.Format("select TH003,MB002,MB003,TH004,TH005,TH006,TH007,TH008,TH010,MB013,TH011,TH012,TH013,MB005,MB006,MB007,MB008,TH025 FROM PURI10 LEFT JOIN INVI15 ON PURI10.TH003 = INVI15.MB001 where TH001='{0}' order by TH002 asc", SqlText(strID));
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
+            string strSQL = "select TH003,MB002,MB003,TH004,TH005,TH006,TH007,TH008,TH010,MB013,TH011,TH012,TH013,MB005,MB006,MB007,MB008,TH025 FROM PURI10 LEFT JOIN INVI15 ON PURI10.TH003 = INVI15.MB001 where TH001=@p0 order by TH002 asc";
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL, 0, strID);
             dataGridViewEx2.Rows.Clear();
             if (ds == null) return;
             dataGridViewEx2.EnabledAutoSizeMode(false);
@@ -399,11 +402,11 @@ namespace PurPlugins
             return cell.Value == null ? "" : cell.Value.ToString().Trim();
         }
 
-        private static string SqlNumber(string strValue)
+        private static double ToNumber(string strValue)
         {
             double d = 0;
             double.TryParse(strValue, System.Globalization.NumberStyles.Number, null, out d);
-            return d.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            return d;
         }
 
         /// <summary>
@@ -411,7 +414,7 @@ namespace PurPlugins
         /// </summary>
         private int UpdateBodyData(string strID, int TransID)
         {
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI10 where TH001='{0}'", SqlText(strID)), TransID) == -1) return 0;
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from PURI10 where TH001=@p0", TransID, strID) == -1) return 0;
             int rowCount = dataGridViewEx2.RowCount;
             if (dataGridViewEx2.AllowUserToAddRows) rowCount--;
             string strDate = dateTimePicker1.GetShortDateString();
@@ -419,11 +422,11 @@ namespace PurPlugins
             {
                 DataGridViewRow row = dataGridViewEx2.Rows[i];
                 string strOrderID = CellText(row.Cells[11]);
-                string strSQL = string.Format("insert into PURI10(TH001,TH002,TH003,TH004,TH005,TH006,TH007,TH008,TH010,TH011,TH012,TH013,TH018,TH023,TH025) values('{0}',{1},'{2}','{3}',{4},{5},{6},{7},'{8}','{9}','{10}',{11},'N','{12}','{13}')",
-                    SqlText(strID), i + 1, SqlText(CellText(row.Cells[0])), SqlText(CellText(row.Cells[3])), SqlNumber(CellText(row.Cells[4])), SqlNumber(CellText(row.Cells[5])),
-                    SqlNumber(CellText(row.Cells[6])), SqlNumber(CellText(row.Cells[7])), SqlText(CellText(row.Cells[8])), SqlText(CellText(row.Cells[10])),
-                    SqlText(strOrderID), strOrderID == "" ? "0" : SqlNumber(CellText(row.Cells[12])), strDate, row.Cells[0].Tag == null ? "" : SqlText(row.Cells[0].Tag.ToString()));
-                if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) == -1) return 0;
+                string strSQL = "insert into PURI10(TH001,TH002,TH003,TH004,TH005,TH006,TH007,TH008,TH010,TH011,TH012,TH013,TH018,TH023,TH025) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,'N',@p12,@p13)";
+                if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID,
+                    strID, i + 1, CellText(row.Cells[0]), CellText(row.Cells[3]), ToNumber(CellText(row.Cells[4])), ToNumber(CellText(row.Cells[5])),
+                    ToNumber(CellText(row.Cells[6])), ToNumber(CellText(row.Cells[7])), CellText(row.Cells[8]), CellText(row.Cells[10]),
+                    strOrderID, strOrderID == "" ? 0 : ToNumber(CellText(row.Cells[12])), strDate, row.Cells[0].Tag == null ? "" : row.Cells[0].Tag.ToString()) == -1) return 0;
             }
             return 1;
         }
@@ -463,10 +466,10 @@ namespace PurPlugins
                 return 0;
             }
             string strNow = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            string strSQL = string.Format("insert into PURI09(TG001,TG002,TG003,TG004,TG005,TG006,TG007,TG008,TG009,TG010,TG011,TG012,TG015,TG016,TG017,TG018,TG019) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','N','{7}','','','N','N',{8},0,0,0)",
-                SqlText(textBox0.Text), SqlText(textBox1.Text), strNow, dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx1.Text), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlText(m_context.ErpUserID), SqlNumber(textBox7.Text));
+            string strSQL = "insert into PURI09(TG001,TG002,TG003,TG004,TG005,TG006,TG007,TG008,TG009,TG010,TG011,TG012,TG015,TG016,TG017,TG018,TG019) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'N',@p7,'','','N','N',@p8,0,0,0)";
             int TransID = m_context.m_IDataBase.TransBegin();
-            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID);
+            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID,
+                textBox0.Text, textBox1.Text, strNow, dateTimePicker1.GetShortDateString(), comboBoxEx1.Text, comboBoxEx2.Text, textBox3.Text, m_context.ErpUserID, ToNumber(textBox7.Text));
             if (iRet > 0 && UpdateBodyData(textBox0.Text, TransID) > 0)
             {
                 m_context.m_IDataBase.TransCommit(TransID);
@@ -489,10 +492,10 @@ namespace PurPlugins
                 textBox1.Focus();
                 return 0;
             }
-            string strSQL = string.Format("update PURI09 set TG002='{0}',TG004='{1}',TG005='{2}',TG006='{3}',TG007='{4}',TG016={5} where TG001='{6}'",
-                SqlText(textBox1.Text), dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx1.Text), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlNumber(textBox7.Text), SqlText(textBox0.Text));
+            string strSQL = "update PURI09 set TG002=@p0,TG004=@p1,TG005=@p2,TG006=@p3,TG007=@p4,TG016=@p5 where TG001=@p6";
             int TransID = m_context.m_IDataBase.TransBegin();
-            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID);
+            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID,
+                textBox1.Text, dateTimePicker1.GetShortDateString(), comboBoxEx1.Text, comboBoxEx2.Text, textBox3.Text, ToNumber(textBox7.Text), textBox0.Text);
             if (iRet > 0 && UpdateBodyData(textBox0.Text, TransID) > 0)
             {
                 m_context.m_IDataBase.TransCommit(TransID);
@@ -623,8 +626,8 @@ namespace PurPlugins
             }
             if (m_context.MessageBoxEx("你确定要删除进货单:" + textBox0.Text, "提示!", "2") == DialogResult.No) return;
             int TransID = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI09 where TG001='{0}'", SqlText(textBox0.Text)), TransID) != -1
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI10 where TH001='{0}'", SqlText(textBox0.Text)), TransID) != -1)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from PURI09 where TG001=@p0", TransID, textBox0.Text) != -1
+                && m_context.m_IDataBase.ExecuteNonquery("delete from PURI10 where TH001=@p0", TransID, textBox0.Text) != -1)
             {
                 m_context.m_IDataBase.TransCommit(TransID);
                 ClearButtonText();
@@ -650,6 +653,7 @@ namespace PurPlugins
             if (m_frmQueryPur09.ShowDialog() == DialogResult.OK)
             {
                 m_strQueryNow = m_frmQueryPur09.SQL;
+                m_QueryValues = m_frmQueryPur09.Values;
                 ShowDataSet(m_strQueryNow);
                 if (dataGridViewEx1.RowCount == 0) ClearButtonText();
                 SelectRow(0);
@@ -779,7 +783,7 @@ namespace PurPlugins
         /// </summary>
         private void AddFromPurid(string strPurID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TD001,TD002,TD003,MB002,MB003,TD004,TD005,TD006,TD007,TD010,MB005,MB006,MB007,MB008,MB013,TD012 FROM PURI08 LEFT JOIN INVI15 ON PURI08.TD003 = INVI15.MB001 where TD001='{0}' order by TD002 asc", SqlText(strPurID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TD001,TD002,TD003,MB002,MB003,TD004,TD005,TD006,TD007,TD010,MB005,MB006,MB007,MB008,MB013,TD012 FROM PURI08 LEFT JOIN INVI15 ON PURI08.TD003 = INVI15.MB001 where TD001=@p0 order by TD002 asc", 0, strPurID);
             if (ds == null) return;
             dataGridViewEx2.Rows.Clear();
             dataGridViewEx2.EnabledAutoSizeMode(false);
@@ -876,7 +880,7 @@ namespace PurPlugins
         /// </summary>
         private void AddFromPurTempl(string strTemplID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TM003,MB002,MB003,TM004,TM005,TM007,TM008,TM010,TM011,MB005,MB006,MB007,MB008,MB013,TM025 FROM PURI17 LEFT JOIN INVI15 ON PURI17.TM003 = INVI15.MB001 where TM001='{0}' order by TM002 asc", SqlText(strTemplID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TM003,MB002,MB003,TM004,TM005,TM007,TM008,TM010,TM011,MB005,MB006,MB007,MB008,MB013,TM025 FROM PURI17 LEFT JOIN INVI15 ON PURI17.TM003 = INVI15.MB001 where TM001=@p0 order by TM002 asc", 0, strTemplID);
             if (ds == null) return;
             dataGridViewEx2.Rows.Clear();
             dataGridViewEx2.EnabledAutoSizeMode(false);

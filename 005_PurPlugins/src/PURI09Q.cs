@@ -33,10 +33,10 @@ namespace PurPlugins
         {
             dataGridViewEx1.Rows.Clear();
             if (!m_context.evGetUserQuanXian("PURI09Q", "VIEW")) return;
-            string strSupplier = textBox1.Text.Trim().Replace("'", "''");
-            string strSQL = string.Format("select TG001,TG004,TG002,MA003,TH003,MB002,TH004,TH005,TH007,TH008,TH010,TG008 FROM ((PURI10 LEFT JOIN PURI09 ON PURI10.TH001 = PURI09.TG001) LEFT JOIN PURI01 ON PURI09.TG002 = PURI01.MA001) LEFT JOIN INVI15 ON PURI10.TH003 = INVI15.MB001 where TG004>='{0}' AND TG004<='{1}' AND TG008<>'V'{2} order by TG004 DESC,TG001,TH002",
-                dateTimePicker1.GetShortDateString(), dateTimePicker2.GetShortDateString(), strSupplier == "" ? "" : string.Format(" AND (TG002 like '%{0}%' OR MA003 like '%{0}%')", strSupplier));
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
+            string strSupplier = textBox1.Text.Trim();
+            string strSQL = string.Format("select TG001,TG004,TG002,MA003,TH003,MB002,TH004,TH005,TH007,TH008,TH010,TG008 FROM ((PURI10 LEFT JOIN PURI09 ON PURI10.TH001 = PURI09.TG001) LEFT JOIN PURI01 ON PURI09.TG002 = PURI01.MA001) LEFT JOIN INVI15 ON PURI10.TH003 = INVI15.MB001 where TG004>=@p0 AND TG004<=@p1 AND TG008<>'V'{0} order by TG004 DESC,TG001,TH002",
+                strSupplier == "" ? "" : " AND (TG002 like @p2 OR MA003 like @p2)");
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL, 0, dateTimePicker1.GetShortDateString(), dateTimePicker2.GetShortDateString(), "%" + strSupplier + "%");
             if (ds == null) return;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {

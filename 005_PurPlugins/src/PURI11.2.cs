@@ -9,21 +9,16 @@ namespace PurPlugins
 {
     public partial class PURI11 : UILibrary.SkinForm.VistaSkinForm
     {
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         private static string CellText(DataGridViewCell cell)
         {
             return cell.Value == null ? "" : cell.Value.ToString().Trim();
         }
 
-        private static string SqlNumber(string strValue)
+        private static double ToNumber(string strValue)
         {
             double d = 0;
             double.TryParse(strValue, System.Globalization.NumberStyles.Number, null, out d);
-            return d.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            return d;
         }
 
         #region 权限
@@ -35,9 +30,9 @@ namespace PurPlugins
             q_table.enable_view = q_table.enable_payment = q_table.enable_gift = bAll;
             q_table.enable_lowercost = q_table.enable_lowerprices = q_table.enable_viewprices = bAll;
             if (bAll) return;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MF005 from ADMI02 where MF001='{0}' AND MF002='PURI11' AND MF003=0", SqlText(m_context.ErpUserID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MF005 from ADMI02 where MF001=@p0 AND MF002='PURI11' AND MF003=0", 0, m_context.ErpUserID);
             if (ds == null || ds.Tables[0].Rows.Count == 0 || ds.Tables[0].Rows[0][0].ToString() == "0") return;
-            ds = m_context.m_IDataBase.GetDataSet(string.Format("SELECT MF005,MJ002,MJ004  FROM ADMI00 LEFT JOIN ADMI02 ON (ADMI02.MF004=ADMI00.MJ002 AND MF003=1 AND MF001='{0}'AND MF002='PURI11')", SqlText(m_context.ErpUserID)));
+            ds = m_context.m_IDataBase.GetDataSet("SELECT MF005,MJ002,MJ004  FROM ADMI00 LEFT JOIN ADMI02 ON (ADMI02.MF004=ADMI00.MJ002 AND MF003=1 AND MF001=@p0 AND MF002='PURI11')", 0, m_context.ErpUserID);
             if (ds == null) return;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -159,7 +154,8 @@ namespace PurPlugins
                 dataGridViewEx1.Rows.Clear();
                 return;
             }
-            string strWhere = strPurID == "" ? "" : string.Format(" where TI001='{0}'", SqlText(strPurID));
+            string strWhere = strPurID == "" ? "" : " where TI001=@p0";
+            m_QueryValues = new object[] { strPurID };
             m_strQueryNow = "select TOP 1000 TI001,TI002,MA003,TI005,TI006,TI003,TI004,TI007,TI008,MD002,TI011,QMD002,TI012,TI017 FROM ((PURI11 LEFT JOIN PURI01 ON PURI11.TI002 = PURI01.MA001) LEFT JOIN ADMI03 ON PURI11.TI010 = ADMI03.MD001) LEFT JOIN (SELECT MD001 AS QMD001, MD002 AS QMD002 FROM ADMI03) AS QADMI03 ON PURI11.TI009 = QADMI03.QMD001" + strWhere + " order by TI003 DESC";
             ShowDataSet(m_strQueryNow);
         }
@@ -169,7 +165,7 @@ namespace PurPlugins
             if (!q_table.enable_view) return;
             m_bLoading = true;
             dataGridViewEx1.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL, 0, m_QueryValues);
             if (ds != null)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -234,7 +230,7 @@ namespace PurPlugins
         private void LoadPURI12(string strID)
         {
             dataGridViewEx2.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TJ003,MB002,MB003,TJ004,TJ005,TJ006,TJ007,TJ010,TH007,TJ011,TJ012,MB005,MB006,MB007,MB008,TJ025 FROM (PURI12 LEFT JOIN INVI15 ON PURI12.TJ003 = INVI15.MB001) LEFT JOIN PURI10 ON (PURI12.TJ011 = PURI10.TH001 AND PURI12.TJ012 = PURI10.TH002) where TJ001='{0}' order by TJ002 asc", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TJ003,MB002,MB003,TJ004,TJ005,TJ006,TJ007,TJ010,TH007,TJ011,TJ012,MB005,MB006,MB007,MB008,TJ025 FROM (PURI12 LEFT JOIN INVI15 ON PURI12.TJ003 = INVI15.MB001) LEFT JOIN PURI10 ON (PURI12.TJ011 = PURI10.TH001 AND PURI12.TJ012 = PURI10.TH002) where TJ001=@p0 order by TJ002 asc", 0, strID);
             if (ds == null) return;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -323,7 +319,7 @@ namespace PurPlugins
         private void AddFromPurid(string strPurID)
         {
             dataGridViewEx2.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TH003,MB002,MB003,TH004,TH005,TH006,TH007,TH010,TH001,TH002,MB005,MB006,MB007,MB008,TH025 FROM PURI10 LEFT JOIN INVI15 ON PURI10.TH003 = INVI15.MB001 where TH001='{0}' AND TH005>TH006 order by TH002 asc", SqlText(strPurID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TH003,MB002,MB003,TH004,TH005,TH006,TH007,TH010,TH001,TH002,MB005,MB006,MB007,MB008,TH025 FROM PURI10 LEFT JOIN INVI15 ON PURI10.TH003 = INVI15.MB001 where TH001=@p0 AND TH005>TH006 order by TH002 asc", 0, strPurID);
             if (ds == null) return;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -402,8 +398,8 @@ namespace PurPlugins
             if (textBox0.Text == "" || rowIndex < 0) return;
             if (m_context.MessageBoxEx("你确定要删除退货单:" + textBox0.Text, "提示!", "2") == DialogResult.No) return;
             int TransID = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI11 where TI001='{0}'", SqlText(textBox0.Text)), TransID) != -1
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI12 where TJ001='{0}'", SqlText(textBox0.Text)), TransID) != -1)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from PURI11 where TI001=@p0", TransID, textBox0.Text) != -1
+                && m_context.m_IDataBase.ExecuteNonquery("delete from PURI12 where TJ001=@p0", TransID, textBox0.Text) != -1)
             {
                 m_context.m_IDataBase.TransCommit(TransID);
                 dataGridViewEx1.Rows.RemoveAt(rowIndex);
@@ -445,6 +441,7 @@ namespace PurPlugins
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 m_strQueryNow = dlg.SQL;
+                m_QueryValues = dlg.Values;
                 ShowDataSet(m_strQueryNow);
                 tabControlEx1.SelectTab(1);
             }
@@ -502,7 +499,7 @@ namespace PurPlugins
         #region 保存
         private bool IsExistRecord(string strID)
         {
-            return m_context.m_IDataBase.GetRecordCount(string.Format("select count(TI001) from PURI11 where TI001='{0}'", SqlText(strID))) > 0;
+            return m_context.m_IDataBase.GetRecordCount("select count(TI001) from PURI11 where TI001=@p0", 0, strID) > 0;
         }
 
         private string CheckBodyDataIsOK()
@@ -526,16 +523,16 @@ namespace PurPlugins
 
         private int UpdateBodyData(string strID, int TransID)
         {
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from PURI12 where TJ001='{0}'", SqlText(strID)), TransID) == -1) return 0;
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from PURI12 where TJ001=@p0", TransID, strID) == -1) return 0;
             int rowCount = dataGridViewEx2.RowCount - (dataGridViewEx2.AllowUserToAddRows ? 1 : 0);
             for (int i = 0; i < rowCount; i++)
             {
                 DataGridViewRow row = dataGridViewEx2.Rows[i];
                 string strSrc = CellText(row.Cells[9]);
-                string strSQL = string.Format("insert into PURI12(TJ001,TJ002,TJ003,TJ004,TJ005,TJ006,TJ007,TJ010,TJ011,TJ012,TJ025) values('{0}',{1},'{2}','{3}',{4},{5},{6},'{7}','{8}',{9},'{10}')",
-                    SqlText(strID), i + 1, SqlText(CellText(row.Cells[0])), SqlText(CellText(row.Cells[3])), SqlNumber(CellText(row.Cells[4])), SqlNumber(CellText(row.Cells[5])),
-                    SqlNumber(CellText(row.Cells[6])), SqlText(CellText(row.Cells[7])), SqlText(strSrc), strSrc == "" ? "0" : SqlNumber(CellText(row.Cells[10])), row.Cells[0].Tag == null ? "" : SqlText(row.Cells[0].Tag.ToString()));
-                if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) == -1) return 0;
+                string strSQL = "insert into PURI12(TJ001,TJ002,TJ003,TJ004,TJ005,TJ006,TJ007,TJ010,TJ011,TJ012,TJ025) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)";
+                if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID,
+                    strID, i + 1, CellText(row.Cells[0]), CellText(row.Cells[3]), ToNumber(CellText(row.Cells[4])), ToNumber(CellText(row.Cells[5])),
+                    ToNumber(CellText(row.Cells[6])), CellText(row.Cells[7]), strSrc, strSrc == "" ? 0 : ToNumber(CellText(row.Cells[10])), row.Cells[0].Tag == null ? "" : row.Cells[0].Tag.ToString()) == -1) return 0;
             }
             return 1;
         }
@@ -565,13 +562,12 @@ namespace PurPlugins
             string strNow = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string strSQL;
             if (m_oprType == 0)
-                strSQL = string.Format("insert into PURI11(TI001,TI002,TI003,TI004,TI005,TI006,TI007,TI008,TI009,TI010,TI011,TI012,TI015,TI016,TI017) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','N','{7}','','','N','N',{8},0)",
-                    SqlText(textBox0.Text), SqlText(textBox1.Text), strNow, dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx1.Text), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlText(m_context.ErpUserID), SqlNumber(textBox7.Text));
+                strSQL = "insert into PURI11(TI001,TI002,TI003,TI004,TI005,TI006,TI007,TI008,TI009,TI010,TI011,TI012,TI015,TI016,TI017) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'N',@p7,'','','N','N',@p8,0)";
             else
-                strSQL = string.Format("update PURI11 set TI002='{0}',TI004='{1}',TI005='{2}',TI006='{3}',TI007='{4}',TI016={5} where TI001='{6}'",
-                    SqlText(textBox1.Text), dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx1.Text), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlNumber(textBox7.Text), SqlText(textBox0.Text));
+                strSQL = "update PURI11 set TI002=@p1,TI004=@p3,TI005=@p4,TI006=@p5,TI007=@p6,TI016=@p8 where TI001=@p0";
             int TransID = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) <= 0 || UpdateBodyData(textBox0.Text, TransID) <= 0)
+            if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID,
+                    textBox0.Text, textBox1.Text, strNow, dateTimePicker1.GetShortDateString(), comboBoxEx1.Text, comboBoxEx2.Text, textBox3.Text, m_context.ErpUserID, ToNumber(textBox7.Text)) <= 0 || UpdateBodyData(textBox0.Text, TransID) <= 0)
             {
                 m_context.m_IDataBase.TransRollback(TransID);
                 return -1;
@@ -636,13 +632,14 @@ namespace PurPlugins
             TotalMoneys = 0;
             try
             {
-                DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TJ003,TJ004,TJ005,TJ007,TJ010,TJ011,TJ012,MB005,MB006,MB007,MB008 FROM PURI12 LEFT JOIN INVI15 ON PURI12.TJ003 = INVI15.MB001 where TJ001='{0}' order by TJ002 asc", SqlText(strID)), TransID);
+                DataSet ds = m_context.m_IDataBase.GetDataSet("select TJ003,TJ004,TJ005,TJ007,TJ010,TJ011,TJ012,MB005,MB006,MB007,MB008 FROM PURI12 LEFT JOIN INVI15 ON PURI12.TJ003 = INVI15.MB001 where TJ001=@p0 order by TJ002 asc", TransID, strID);
                 if (ds == null) return 0;
                 string strNow = DateTime.Now.ToString("yyyy-MM-dd");
                 string strSign = bAdd ? "+" : "-";
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    string strMB001 = dr[0].ToString(), strUnit = dr[1].ToString(), strMoney = SqlNumber(dr[3].ToString());
+                    string strMB001 = dr[0].ToString(), strUnit = dr[1].ToString();
+                    double dMoney = ToNumber(dr[3].ToString());
                     int nQty = (int)double.Parse(dr[2].ToString(), System.Globalization.NumberStyles.Number);
                     int nBase = nQty;
                     string strPackage = strUnit;
@@ -652,25 +649,24 @@ namespace PurPlugins
                         nBase = nQty * int.Parse(dr[10].ToString());
                         strPackage = dr[9].ToString();
                     }
-                    TotalMoneys += double.Parse(strMoney, System.Globalization.CultureInfo.InvariantCulture);
-                    string strSQL = string.Format("update INVI99 set MC003=MC003{0}{1},MC004=MC004{0}{2},MC006='{3}' where MC001='{4}' and MC002='{5}' and MC005='{6}'",
-                        strSign, nBase, strMoney, strNow, SqlText(strMB001), SqlText(dr[4].ToString()), SqlText(strPackage));
-                    if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) <= 0) return 0;
+                    TotalMoneys += dMoney;
+                    string strSQL = string.Format("update INVI99 set MC003=MC003{0}@p0,MC004=MC004{0}@p1,MC006=@p2 where MC001=@p3 and MC002=@p4 and MC005=@p5", strSign);
+                    if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID, nBase, dMoney, strNow, strMB001, dr[4].ToString(), strPackage) <= 0) return 0;
                     if (dr[5].ToString() != "")
                     {
-                        strSQL = string.Format("update PURI10 set TH006=TH006{0}{1} where TH001='{2}' and TH002={3}", bAdd ? "-" : "+", nQty, SqlText(dr[5].ToString()), SqlNumber(dr[6].ToString()));
-                        if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) <= 0)
+                        strSQL = string.Format("update PURI10 set TH006=TH006{0}@p0 where TH001=@p1 and TH002=@p2", bAdd ? "-" : "+");
+                        if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID, nQty, dr[5].ToString(), ToNumber(dr[6].ToString())) <= 0)
                         {
                             m_context.MessageBoxEx("更新进货单已退数量失败,进货单号:" + dr[5].ToString(), "", "0");
                             return 0;
                         }
                     }
-                    strSQL = string.Format("UPDATE INVI15 set MB027=MB027{0}{1},MB028=MB028{0}{2} where MB001='{3}'", strSign, nBase, strMoney, SqlText(strMB001));
-                    if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) <= 0) return 0;
+                    strSQL = string.Format("UPDATE INVI15 set MB027=MB027{0}@p0,MB028=MB028{0}@p1 where MB001=@p2", strSign);
+                    if (m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID, nBase, dMoney, strMB001) <= 0) return 0;
                 }
                 ds.Dispose();
-                string strSupplier = string.Format("UPDATE PURI01 set MA022=MA022{0}{1} where MA001='{2}'", strSign, TotalMoneys.ToString(System.Globalization.CultureInfo.InvariantCulture), SqlText(textBox1.Text));
-                if (m_context.m_IDataBase.ExecuteNonquery(strSupplier, TransID) <= 0) return 0;
+                string strSupplier = string.Format("UPDATE PURI01 set MA022=MA022{0}@p0 where MA001=@p1", strSign);
+                if (m_context.m_IDataBase.ExecuteNonquery(strSupplier, TransID, TotalMoneys, textBox1.Text) <= 0) return 0;
                 return 1;
             }
             catch
@@ -689,8 +685,8 @@ namespace PurPlugins
             string strStatus = type == 0 ? "Y" : (type == 1 ? "N" : "V");
             if (type != 0)
             {
-                DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TI017 from PURI11 where TI001='{0}'", SqlText(strID)));
-                if (ds != null && ds.Tables[0].Rows.Count > 0 && SqlNumber(ds.Tables[0].Rows[0][0].ToString()) != "0")
+                DataSet ds = m_context.m_IDataBase.GetDataSet("select TI017 from PURI11 where TI001=@p0", 0, strID);
+                if (ds != null && ds.Tables[0].Rows.Count > 0 && ToNumber(ds.Tables[0].Rows[0][0].ToString()) != 0)
                 {
                     m_context.MessageBoxEx(type == 1 ? "该退货单已经退款,不能撤销审核" : "该退货单已经退款,不能作废单据", "", "0");
                     return false;
@@ -703,9 +699,8 @@ namespace PurPlugins
             if (type == 0) nRet = VerifyData(strID, TransID, false, ref dTotal);
             else if (strOld == "Y") nRet = VerifyData(strID, TransID, true, ref dTotal);
             string strNow = DateTime.Now.ToString("yyyy-MM-dd");
-            string strSQL = string.Format("UPDATE PURI11 set TI008='{0}',TI010='{1}',TI011='{2}',TI015='{3}'{4} where TI001='{5}'",
-                strStatus, SqlText(m_context.ErpUserID), strNow, type == 2 ? strOld : strStatus, type == 0 ? ",TI016=" + dTotal.ToString(System.Globalization.CultureInfo.InvariantCulture) : "", SqlText(strID));
-            if (nRet > 0 && m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID) > 0)
+            string strSQL = string.Format("UPDATE PURI11 set TI008=@p0,TI010=@p1,TI011=@p2,TI015=@p3{0} where TI001=@p4", type == 0 ? ",TI016=@p5" : "");
+            if (nRet > 0 && m_context.m_IDataBase.ExecuteNonquery(strSQL, TransID, strStatus, m_context.ErpUserID, strNow, type == 2 ? strOld : strStatus, strID, dTotal) > 0)
             {
                 m_context.m_IDataBase.TransCommit(TransID);
                 textBox4.Text = GetPersionName(m_context.ErpUserID);
@@ -785,13 +780,13 @@ namespace PurPlugins
         #region 供应商、商品
         private string GetPersionName(string Id)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MD002 from ADMI03 where MD001='{0}'", SqlText(Id)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);
             return (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
         private void GetSupplierInfo(string strID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MA003 FROM PURI01 WHERE MA023=0 AND MA001='{0}'", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MA003 FROM PURI01 WHERE MA023=0 AND MA001=@p0", 0, strID);
             textBox2.Text = (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
@@ -825,7 +820,7 @@ namespace PurPlugins
 
         private bool GetProductInfo(int rowIndex, string strID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MB001,MB002,MB003,MB005,MB006,MB007,MB008,MB017,MB018 FROM INVI15 WHERE MB023=0 AND (MB001='{0}' or MB009='{0}')", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MB001,MB002,MB003,MB005,MB006,MB007,MB008,MB017,MB018 FROM INVI15 WHERE MB023=0 AND (MB001=@p0 or MB009=@p0)", 0, strID);
             if (ds == null || ds.Tables[0].Rows.Count == 0) return false;
             DataRow dr = ds.Tables[0].Rows[0];
             if (CellText(dataGridViewEx2[0, rowIndex]) == dr[0].ToString() && CellText(dataGridViewEx2[1, rowIndex]) == dr[1].ToString()) return false;

@@ -18,6 +18,7 @@ namespace PurPlugins
         private bool m_bLoading = false;
         private int m_iLastSelectRow = -1;
         private string m_strQueryNow = "";
+        private object[] m_QueryValues = new object[0];
         private Q_table q_table = new Q_table();
         public bool m_bPayWhenVerify = false;
         private bool m_bFirestRun = true;

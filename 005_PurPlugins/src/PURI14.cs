@@ -34,6 +34,7 @@ namespace PurPlugins
         /// </summary>
         private int m_iLastSelectRow = -1;          //记录上次选择的数据的行．
         private string m_strQueryNow = "";          //当前查询的SQL
+        private object[] m_QueryValues = new object[0];  //当前查询的参数值
         private ERP.Plugins.Q_table q_table = new ERP.Plugins.Q_table();
         private bool m_bFirestRun = true;           //首次运行提示
         private frmQueryPur14 dlg = null;
@@ -927,7 +928,7 @@ namespace PurPlugins
                 // Auto-size is turned off while rows are added one by one and turned back on at
                 // the end.
                 dataGridViewEx1.EnabledAutoSizeMode(false);
-                System.Data.DataSet data = this.m_context.m_IDataBase.GetDataSet(sql);
+                System.Data.DataSet data = this.m_context.m_IDataBase.GetDataSet(sql, 0, m_QueryValues);
                 if (data == null)
                 {
                     m_bLoading = false;
@@ -1304,6 +1305,7 @@ namespace PurPlugins
             if (dlg.DialogResult == DialogResult.OK)
             {
                 m_strQueryNow = dlg.SQL;
+                m_QueryValues = dlg.Values;
                 ShowDataSet(m_strQueryNow);
                 if (this.dataGridViewEx1.RowCount == 0) ClearButtonText();
                 SelectRow(0);

@@ -44,11 +44,6 @@ namespace PurPlugins
             InitializeComponent();
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         private static double ToDouble(object value)
         {
             double d;
@@ -67,7 +62,7 @@ namespace PurPlugins
             label4.Text = m_strType == "100" ? "已付金额:" : "已退金额:";
             label5.Text = m_strType == "100" ? "本次付款:" : "本次退款:";
             textBox1.Text = strID;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select {0}002,MA003,{0}016,{0}017 from {1} LEFT JOIN PURI01 ON {1}.{0}002 = PURI01.MA001 where {0}001='{2}'", Prefix, HeadTable, SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select {0}002,MA003,{0}016,{0}017 from {1} LEFT JOIN PURI01 ON {1}.{0}002 = PURI01.MA001 where {0}001=@p0", Prefix, HeadTable), 0, strID);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 m_strSupplierID = ds.Tables[0].Rows[0][0].ToString();
@@ -94,7 +89,7 @@ namespace PurPlugins
 
         private string GetPersionName(string Id)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MD002 from ADMI03 where MD001='{0}'", SqlText(Id)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);
             return (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
@@ -124,20 +119,20 @@ namespace PurPlugins
                 iSID = (int)ToDouble(ds.Tables[0].Rows[0][0]) + 1;
             // 余额: 帐户原余额加收入减支出
             double dbBalance = m_strType == "100" ? -dbMoney : dbMoney;
-            ds = m_context.m_IDataBase.GetDataSet(string.Format("select SUM(MI008),SUM(MI009) from ACTI100 where MI003='{0}' AND MI011='Y'", SqlText(strAccount)), id);
+            ds = m_context.m_IDataBase.GetDataSet("select SUM(MI008),SUM(MI009) from ACTI100 where MI003=@p0 AND MI011='Y'", id, strAccount);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
                 dbBalance += ToDouble(ds.Tables[0].Rows[0][0]) - ToDouble(ds.Tables[0].Rows[0][1]);
-            string sql = string.Format(CultureInfo.InvariantCulture, "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
-                "Values('{0}','{1}','{2}','{3}','{4}','{5}',{6},{7},'{8}','Y','{9}','{10}',{11},'{12}',{13})",
-                SqlText(strNo == "" ? textBox1.Text : strNo), DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), SqlText(strAccount), m_strType,
-                m_strType == "100" ? "采购付款" : "采购退款", SqlText(textBox1.Text), m_strType == "100" ? 0 : dbMoney, m_strType == "100" ? dbMoney : 0,
-                SqlText(GetPersionName(m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(strMemo), dbBalance, SqlText(m_strSupplierID), iSID);
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
-            sql = string.Format(CultureInfo.InvariantCulture, "update {0} set {1}017={1}017+{2},{1}012='{3}' where {1}001='{4}'", HeadTable, Prefix, dbMoney, bPayAll ? "Y" : "N", SqlText(textBox1.Text));
-            bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
+            string sql = "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
+                "Values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,'Y',@p9,@p10,@p11,@p12,@p13)";
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id,
+                strNo == "" ? textBox1.Text : strNo, DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), strAccount, m_strType,
+                m_strType == "100" ? "采购付款" : "采购退款", textBox1.Text, m_strType == "100" ? 0 : dbMoney, m_strType == "100" ? dbMoney : 0,
+                GetPersionName(m_context.ErpUserID), m_context.ErpUserID, strMemo, dbBalance, m_strSupplierID, iSID) > 0;
+            sql = string.Format("update {0} set {1}017={1}017+@p0,{1}012=@p1 where {1}001=@p2", HeadTable, Prefix);
+            bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id, dbMoney, bPayAll ? "Y" : "N", textBox1.Text) > 0;
             if (bOK && bPayAll && m_strType == "100")
             {
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update PURI10 set TH018='Y' where TH001='{0}'", SqlText(textBox1.Text)), id) >= 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("update PURI10 set TH018='Y' where TH001=@p0", id, textBox1.Text) >= 0;
             }
             if (!bOK)
             {

@@ -13,6 +13,7 @@ namespace PurPlugins
     {
         public IPluginContext m_context = null;
         private string m_strSQL = "";
+        private object[] m_Values = new object[0];
         protected string m_strNoField = "TA001";
         protected string m_strDateField = "TA004";
         protected string m_strSupplierField = "TA002";
@@ -42,21 +43,25 @@ namespace PurPlugins
             get { return m_strSQL; }
         }
 
-        private static string SqlText(string value)
+        /// <summary>
+        /// SQL 的参数值(@p0 单据编号, @p1 供应商, @p2/@p3 日期区间).
+        /// </summary>
+        public object[] Values
         {
-            return value == null ? "" : value.Replace("'", "''");
+            get { return m_Values; }
         }
 
         private void vistaButton1_Click(object sender, EventArgs e)
         {
             string strWhere = " where 1=1";
             if (textBox1.Text.Trim() != "")
-                strWhere += string.Format(" AND {0} like '%{1}%'", m_strNoField, SqlText(textBox1.Text.Trim()));
+                strWhere += string.Format(" AND {0} like @p0", m_strNoField);
             if (textBox2.Text.Trim() != "")
-                strWhere += string.Format(" AND ({0} like '%{1}%' OR MA003 like '%{1}%')", m_strSupplierField, SqlText(textBox2.Text.Trim()));
+                strWhere += string.Format(" AND ({0} like @p1 OR MA003 like @p1)", m_strSupplierField);
             if (checkBox1.Checked)
-                strWhere += string.Format(" AND {0}>='{1}' AND {0}<='{2}'", m_strDateField, dateTimePicker1.GetShortDateString(), dateTimePicker2.GetShortDateString() + " 23:59:59");
+                strWhere += string.Format(" AND {0}>=@p2 AND {0}<=@p3", m_strDateField);
             m_strSQL = string.Format(m_strSelect, strWhere);
+            m_Values = new object[] { "%" + textBox1.Text.Trim() + "%", "%" + textBox2.Text.Trim() + "%", dateTimePicker1.GetShortDateString(), dateTimePicker2.GetShortDateString() + " 23:59:59" };
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -38,17 +38,12 @@ namespace PurPlugins
             }
         }
 
-        protected static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// i 为1时显示全部, 否则只显示前50条.
         /// </summary>
-        protected virtual string GetSQL(string strKeyword, int i)
+        protected virtual string GetSQL(int i)
         {
-            return string.Format("select {0} MA001,MA002,MA003 from PURI01 where MA023=0 AND (MA001 like '%{1}%' OR MA002 like '%{1}%' OR MA003 like '%{1}%') order by MA001", i == 1 ? "" : "TOP 50", strKeyword);
+            return string.Format("select {0} MA001,MA002,MA003 from PURI01 where MA023=0 AND (MA001 like @p0 OR MA002 like @p0 OR MA003 like @p0) order by MA001", i == 1 ? "" : "TOP 50");
         }
 
         /// <summary>
@@ -61,7 +56,7 @@ namespace PurPlugins
 
         public void LoadData(int i = 0)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(GetSQL(SqlText(textBox1.Text.Trim()), i));
+            DataSet ds = m_context.m_IDataBase.GetDataSet(GetSQL(i), 0, "%" + textBox1.Text.Trim() + "%");
             dataGridViewEx1.Rows.Clear();
             if (ds == null) return;
             dataGridViewEx1.EnabledAutoSizeMode(false);

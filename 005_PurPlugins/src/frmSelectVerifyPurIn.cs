@@ -21,9 +21,9 @@ namespace PurPlugins
             LoadData(0);
         }
 
-        protected override string GetSQL(string strKeyword, int i)
+        protected override string GetSQL(int i)
         {
-            return string.Format("select {0} TG001,TG004,TG002,MA003,TG005,TG006,TG007 from (PURI10 LEFT JOIN PURI09 ON PURI10.TH001 = PURI09.TG001) LEFT JOIN PURI01 ON PURI09.TG002 = PURI01.MA001 where TG008='Y' AND TH005>TH006 AND (TG001 like '%{1}%' OR TG002 like '%{1}%' OR MA003 like '%{1}%') GROUP BY TG001,TG004,TG002,MA003,TG005,TG006,TG007 order by TG004 DESC", i == 1 ? "" : "TOP 50", strKeyword);
+            return string.Format("select {0} TG001,TG004,TG002,MA003,TG005,TG006,TG007 from (PURI10 LEFT JOIN PURI09 ON PURI10.TH001 = PURI09.TG001) LEFT JOIN PURI01 ON PURI09.TG002 = PURI01.MA001 where TG008='Y' AND TH005>TH006 AND (TG001 like @p0 OR TG002 like @p0 OR MA003 like @p0) GROUP BY TG001,TG004,TG002,MA003,TG005,TG006,TG007 order by TG004 DESC", i == 1 ? "" : "TOP 50");
         }
 
         protected override void OnSelectRow(int rowIndex)
@@ -45,9 +45,9 @@ namespace PurPlugins
         {
         }
 
-        protected override string GetSQL(string strKeyword, int i)
+        protected override string GetSQL(int i)
         {
-            return string.Format("select {0} TC001,TC004,TC002,MA003,TC005,TC006,TC007 from (PURI08 LEFT JOIN PURI07 ON PURI08.TD001 = PURI07.TC001) LEFT JOIN PURI01 ON PURI07.TC002 = PURI01.MA001 where TC008='Y' AND TD011<>'Y' AND (TC001 like '%{1}%' OR TC002 like '%{1}%' OR MA003 like '%{1}%') GROUP BY TC001,TC004,TC002,MA003,TC005,TC006,TC007 order by TC004 DESC", i == 1 ? "" : "TOP 50", strKeyword);
+            return string.Format("select {0} TC001,TC004,TC002,MA003,TC005,TC006,TC007 from (PURI08 LEFT JOIN PURI07 ON PURI08.TD001 = PURI07.TC001) LEFT JOIN PURI01 ON PURI07.TC002 = PURI01.MA001 where TC008='Y' AND TD011<>'Y' AND (TC001 like @p0 OR TC002 like @p0 OR MA003 like @p0) GROUP BY TC001,TC004,TC002,MA003,TC005,TC006,TC007 order by TC004 DESC", i == 1 ? "" : "TOP 50");
         }
     }
 }
