@@ -57,7 +57,7 @@ namespace ActPlugins
         public void LoadData()
         {
             dataGridViewEx1.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MD002,MD003,MD004 from INVI100 where MD001='{0}' order by MD004 ASC", CheckedType().Tag));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002,MD003,MD004 from INVI100 where MD001=@p0 order by MD004 ASC", 0, CheckedType().Tag);
             if (ds == null)
                 return;
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -67,15 +67,10 @@ namespace ActPlugins
             ds.Dispose();
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
-        private static string SqlNumber(string value)
+        private static int ToInt(string value)
         {
             int n;
-            return int.TryParse(value, out n) ? n.ToString() : "0";
+            return int.TryParse(value, out n) ? n : 0;
         }
 
         private int CurrentRow()
@@ -92,16 +87,16 @@ namespace ActPlugins
                 m_context.MessageBoxEx("请输入帐户名称!", "", "0");
                 return;
             }
-            if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(MD003) AS TNUM from INVI100 where MD003='{0}'", SqlText(strName))) > 0)
+            if (m_context.m_IDataBase.GetRecordCount("select count(MD003) AS TNUM from INVI100 where MD003=@p0", 0, strName) > 0)
             {
                 m_context.MessageBoxEx("该帐户已经存在!", "", "0");
                 return;
             }
             RadioButton type = CheckedType();
-            string sql = string.Format("Insert into INVI100(MD001,MD002,MD003,MD004) Values('{0}','{1}','{2}',{3})", type.Tag, type.Text, SqlText(strName), SqlNumber(numTextBox1.Text));
-            if (m_context.m_IDataBase.ExecuteNonquery(sql) > 0)
+            string sql = "Insert into INVI100(MD001,MD002,MD003,MD004) Values(@p0,@p1,@p2,@p3)";
+            if (m_context.m_IDataBase.ExecuteNonquery(sql, 0, type.Tag, type.Text, strName, ToInt(numTextBox1.Text)) > 0)
             {
-                dataGridViewEx1.Rows.Add(type.Text, strName, SqlNumber(numTextBox1.Text));
+                dataGridViewEx1.Rows.Add(type.Text, strName, ToInt(numTextBox1.Text).ToString());
                 m_bDataChanged = true;
             }
             else
@@ -121,16 +116,16 @@ namespace ActPlugins
                 return;
             }
             string strOld = dataGridViewEx1.Rows[r].Cells[1].Value.ToString();
-            if (strName != strOld && m_context.m_IDataBase.GetRecordCount(string.Format("select count(MD003) AS TNUM from INVI100 where MD003='{0}'", SqlText(strName))) > 0)
+            if (strName != strOld && m_context.m_IDataBase.GetRecordCount("select count(MD003) AS TNUM from INVI100 where MD003=@p0", 0, strName) > 0)
             {
                 m_context.MessageBoxEx("该帐户已经存在,不允许重复!", "", "0");
                 return;
             }
-            string sql = string.Format("Update INVI100 set MD003='{0}',MD004={1} where MD003='{2}'", SqlText(strName), SqlNumber(numTextBox1.Text), SqlText(strOld));
-            if (m_context.m_IDataBase.ExecuteNonquery(sql) > 0)
+            string sql = "Update INVI100 set MD003=@p0,MD004=@p1 where MD003=@p2";
+            if (m_context.m_IDataBase.ExecuteNonquery(sql, 0, strName, ToInt(numTextBox1.Text), strOld) > 0)
             {
                 dataGridViewEx1.Rows[r].Cells[1].Value = strName;
-                dataGridViewEx1.Rows[r].Cells[2].Value = SqlNumber(numTextBox1.Text);
+                dataGridViewEx1.Rows[r].Cells[2].Value = ToInt(numTextBox1.Text).ToString();
                 m_bDataChanged = true;
             }
             else
@@ -151,7 +146,7 @@ namespace ActPlugins
             string strName = dataGridViewEx1.Rows[r].Cells[1].Value.ToString();
             if (m_context.MessageBoxEx(string.Format("确定要删除 {0} ?", strName), "提示", "2") == DialogResult.Yes)
             {
-                if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from INVI100 where MD003='{0}'", SqlText(strName))) > 0)
+                if (m_context.m_IDataBase.ExecuteNonquery("delete from INVI100 where MD003=@p0", 0, strName) > 0)
                 {
                     dataGridViewEx1.Rows.RemoveAt(r);
                     m_bDataChanged = true;

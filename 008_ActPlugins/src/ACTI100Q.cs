@@ -30,9 +30,9 @@ namespace ActPlugins
         {
             label1.Text = "单号: " + strID;
             dataGridViewEx1.Rows.Clear();
-            string sql = string.Format("select MI002,MI003,MI008,MI009,MI010,MD002,MI017,MI011 from ACTI100 LEFT JOIN ADMI03 ON ACTI100.MI012 = ADMI03.MD001 " +
-                "where MI004='{0}' AND MI007='{1}' AND (MI011='Y' OR MI011='V') order by MI002,SID", strType.Replace("'", "''"), strID.Replace("'", "''"));
-            DataSet ds = m_context.m_IDataBase.GetDataSet(sql);
+            string sql = "select MI002,MI003,MI008,MI009,MI010,MD002,MI017,MI011 from ACTI100 LEFT JOIN ADMI03 ON ACTI100.MI012 = ADMI03.MD001 " +
+                "where MI004=@p0 AND MI007=@p1 AND (MI011='Y' OR MI011='V') order by MI002,SID";
+            DataSet ds = m_context.m_IDataBase.GetDataSet(sql, 0, strType, strID);
             if (ds == null)
                 return;
             double SumIn = 0, SumOut = 0;
