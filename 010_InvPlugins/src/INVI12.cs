@@ -50,11 +50,6 @@ namespace InvPlugins
             ds.Dispose();
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         //添加
         private void vistaButton1_Click(object sender, EventArgs e)
         {
@@ -66,12 +61,12 @@ namespace InvPlugins
                 m_context.MessageBoxEx("仓库名称不能为空", "", "0");
                 return;
             }
-            if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(MR001) AS TNUM from INVI12 where MR001='{0}'", SqlText(strName))) > 0)
+            if (m_context.m_IDataBase.GetRecordCount("select count(MR001) AS TNUM from INVI12 where MR001=@p0", 0, strName) > 0)
             {
                 m_context.MessageBoxEx("该仓库已经存在!", "", "0");
                 return;
             }
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into INVI12(MR001,MR003) values('{0}',{1})", SqlText(strName), iSort)) <= 0)
+            if (m_context.m_IDataBase.ExecuteNonquery("insert into INVI12(MR001,MR003) values(@p0,@p1)", 0, strName, iSort) <= 0)
             {
                 m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "", "0");
                 return;
@@ -86,7 +81,7 @@ namespace InvPlugins
             if (dataGridViewEx1.CurrentRow == null) return;
             string strName = dataGridViewEx1.CurrentRow.Cells[0].Value.ToString();
             if (m_context.MessageBoxEx("确定要删除仓库 " + strName + " 吗?", "提示", "2") != DialogResult.Yes) return;
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from INVI12 where MR001='{0}'", SqlText(strName))) > 0)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from INVI12 where MR001=@p0", 0, strName) > 0)
                 dataGridViewEx1.Rows.Remove(dataGridViewEx1.CurrentRow);
         }
 

@@ -38,20 +38,15 @@ namespace InvPlugins
             m_bFirestRun = false;
         }
 
-        private static string SqlText(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
-        private string SqlValue(DataGridViewRow row, int i)
+        private object CellValue(DataGridViewRow row, int i)
         {
             object value = row.Cells[i].Value;
             if (Array.IndexOf(m_NumberFields, i) < 0)
-                return "'" + SqlText(value) + "'";
+                return value == null ? "" : value.ToString();
             double d;
             if (value == null || !double.TryParse(value.ToString(), NumberStyles.Number, CultureInfo.CurrentCulture, out d))
                 d = (i == 7 ? 1 : 0);
-            return d.ToString(CultureInfo.InvariantCulture);
+            return d;
         }
 
         //新增: the new row of the grid
@@ -79,24 +74,29 @@ namespace InvPlugins
                 }
                 if (!m_context.evGetUserQuanXian("INVI15", bNew ? "ADD" : "MODIFY", true)) return;
                 string strSql;
+                //@p0 商品编号, @pi 第i列
+                object[] values = new object[23];
+                values[0] = bNew ? strID : row.Tag.ToString();
+                for (int i = 1; i < 23; i++)
+                    values[i] = CellValue(row, i);
                 if (bNew)
                 {
-                    string strColumns = "MB001", strValues = "'" + SqlText(strID) + "'";
+                    string strColumns = "MB001", strValues = "@p0";
                     for (int i = 1; i < 23; i++)
                     {
                         strColumns += string.Format(",MB{0:000}", i + 1);
-                        strValues += "," + SqlValue(row, i);
+                        strValues += ",@p" + i;
                     }
                     strSql = string.Format("insert into INVI15({0}) values({1})", strColumns, strValues);
                 }
                 else
                 {
-                    strSql = "update INVI15 set MB002=" + SqlValue(row, 1);
+                    strSql = "update INVI15 set MB002=@p1";
                     for (int i = 2; i < 23; i++)
-                        strSql += string.Format(",MB{0:000}={1}", i + 1, SqlValue(row, i));
-                    strSql += string.Format(" where MB001='{0}'", SqlText(row.Tag));
+                        strSql += string.Format(",MB{0:000}=@p{1}", i + 1, i);
+                    strSql += " where MB001=@p0";
                 }
-                if (m_context.m_IDataBase.ExecuteNonquery(strSql) <= 0)
+                if (m_context.m_IDataBase.ExecuteNonquery(strSql, 0, values) <= 0)
                 {
                     m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "", "0");
                     return;
@@ -125,7 +125,7 @@ namespace InvPlugins
             {
                 if (!m_context.evGetUserQuanXian("INVI15", "DELETE", true)) return;
                 if (m_context.MessageBoxEx("确定要删除该商品吗?", "提示", "2") != DialogResult.Yes) return;
-                if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from INVI15 where MB001='{0}'", SqlText(row.Tag))) <= 0)
+                if (m_context.m_IDataBase.ExecuteNonquery("delete from INVI15 where MB001=@p0", 0, row.Tag.ToString()) <= 0)
                 {
                     m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "", "0");
                     return;

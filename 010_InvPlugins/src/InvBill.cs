@@ -27,6 +27,7 @@ namespace InvPlugins
         private bool m_bAdding = false;
         private bool m_bLoading = false;
         private string m_strWhere = "";
+        private object[] m_WhereValues = new object[0];   //m_strWhere 的参数值(@p0...)
         private string m_strCodingNow = "";
         private string m_strCodingIndex = "0";
 
@@ -69,20 +70,10 @@ namespace InvPlugins
             EnableEdit(false);
         }
 
-        private static string SqlText(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
         private static double ToNumber(object value)
         {
             double d;
             return value != null && double.TryParse(value.ToString(), NumberStyles.Number, CultureInfo.CurrentCulture, out d) ? d : 0;
-        }
-
-        private static string SqlNumber(double value)
-        {
-            return value.ToString(CultureInfo.InvariantCulture);
         }
 
         private static string Today()
@@ -91,11 +82,12 @@ namespace InvPlugins
         }
 
         /// <summary>
-        /// Lists the documents that match strWhere (a condition on the header, "" = all).
+        /// Lists the documents that match strWhere (a condition on the header, "" = all; values are its @p0...).
         /// </summary>
-        public void LoadData(string strWhere)
+        public void LoadData(string strWhere, params object[] values)
         {
             m_strWhere = strWhere;
+            m_WhereValues = values;
             OnCancel();
             comboBox1.Items.Clear();
             comboBox2.Items.Clear();
@@ -117,7 +109,7 @@ namespace InvPlugins
         /// </summary>
         public void Query(string strID)
         {
-            LoadData(string.Format("IA001='{0}'", SqlText(strID)));
+            LoadData("IA001=@p0", strID);
         }
 
         private void ShowDataSet()
@@ -128,7 +120,7 @@ namespace InvPlugins
             dataGridViewEx1.Rows.Clear();
             dataGridViewEx2.Rows.Clear();
             dataGridViewEx1.EnabledAutoSizeMode(false);
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql);
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql, 0, m_WhereValues);
             if (ds != null)
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
@@ -163,9 +155,9 @@ namespace InvPlugins
             comboBox2.Text = dataGridViewEx1[3, rowIndex].Value.ToString();
             string strState = dataGridViewEx1[4, rowIndex].Value.ToString();
             label5.Text = strState == "Y" ? "已审核" : (strState == "V" ? "已作废" : "未审核");
-            string strSql = string.Format("select IB002,MB002,MB003,IB003,IB004,{0} from {1} LEFT JOIN INVI15 ON {1}.IB002 = INVI15.MB001 where IB001='{2}' order by {3} ASC",
-                m_bCheck ? "IB007,IB005" : "0,0", m_strBody, SqlText(strID), m_bCheck ? "IB006" : "IB005");
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql);
+            string strSql = string.Format("select IB002,MB002,MB003,IB003,IB004,{0} from {1} LEFT JOIN INVI15 ON {1}.IB002 = INVI15.MB001 where IB001=@p0 order by {2} ASC",
+                m_bCheck ? "IB007,IB005" : "0,0", m_strBody, m_bCheck ? "IB006" : "IB005");
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql, 0, strID);
             if (ds == null) return;
             foreach (DataRow row in ds.Tables[0].Rows)
             {
@@ -222,7 +214,7 @@ namespace InvPlugins
 
         private void AddProductRow(string strID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MB001,MB002,MB003,MB005 from INVI15 where MB001='{0}'", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MB001,MB002,MB003,MB005 from INVI15 where MB001=@p0", 0, strID);
             if (ds == null || ds.Tables[0].Rows.Count == 0) return;
             DataRow row = ds.Tables[0].Rows[0];
             int r = dataGridViewEx2.Rows.Add();
@@ -238,7 +230,7 @@ namespace InvPlugins
                 string strUnits = m_context.m_pGlobalFuntions.GetMinUnits(strID, -1, ref strMain, ref iZHL);
                 cell.Items.Add(strUnits);
                 cell.Value = strUnits;
-                DataSet ds2 = m_context.m_IDataBase.GetDataSet(string.Format("select MC003 from INVI99 where MC001='{0}' and MC002='{1}' and MC005='{2}'", SqlText(strID), SqlText(comboBox1.Text), SqlText(strUnits)));
+                DataSet ds2 = m_context.m_IDataBase.GetDataSet("select MC003 from INVI99 where MC001=@p0 and MC002=@p1 and MC005=@p2", 0, strID, comboBox1.Text, strUnits);
                 double dBook = ds2 != null && ds2.Tables[0].Rows.Count > 0 ? ToNumber(ds2.Tables[0].Rows[0][0]) : 0;
                 dataGridViewEx2[4, r].Value = dBook.ToString();
                 dataGridViewEx2[5, r].Value = dBook.ToString();
@@ -269,7 +261,7 @@ namespace InvPlugins
             if (strID == "") strMsg = "单号不能为空";
             else if (comboBox1.Text == "" || (m_bTransfer && (comboBox2.Text == "" || comboBox2.Text == comboBox1.Text))) strMsg = "请选择正确的仓库";
             else if (dataGridViewEx2.Rows.Count == 0) strMsg = "请选择商品";
-            else if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(IA001) from {0} where IA001='{1}'", m_strHead, SqlText(strID))) > 0) strMsg = "该单号已经存在,请使用其他编号!";
+            else if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(IA001) from {0} where IA001=@p0", m_strHead), 0, strID) > 0) strMsg = "该单号已经存在,请使用其他编号!";
             for (int i = 0; strMsg == "" && i < dataGridViewEx2.Rows.Count; i++)
             {
                 if (!m_bCheck && (ToNumber(dataGridViewEx2[4, i].Value) <= 0 || dataGridViewEx2[3, i].Value == null))
@@ -281,26 +273,27 @@ namespace InvPlugins
                 return;
             }
             int id = m_context.m_IDataBase.TransBegin();
-            string strSql = string.Format("insert into {0}(IA001,IA002,IA003,IA004,IA005{1}) values('{2}','{3}','{4}','{5}','N'{6})", m_strHead, m_bTransfer ? ",IA007" : "",
-                SqlText(strID), dateTimePicker1.GetShortDateString(), SqlText(m_context.ErpUserID), SqlText(comboBox1.Text), m_bTransfer ? ",'" + SqlText(comboBox2.Text) + "'" : "");
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id) > 0;
+            string strSql = string.Format("insert into {0}(IA001,IA002,IA003,IA004,IA005{1}) values(@p0,@p1,@p2,@p3,'N'{2})", m_strHead, m_bTransfer ? ",IA007" : "", m_bTransfer ? ",@p4" : "");
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id,
+                strID, dateTimePicker1.GetShortDateString(), m_context.ErpUserID, comboBox1.Text, comboBox2.Text) > 0;
             for (int i = 0; bOK && i < dataGridViewEx2.Rows.Count; i++)
             {
-                string strProduct = SqlText(dataGridViewEx2[0, i].Value);
-                string strUnits = SqlText(dataGridViewEx2[3, i].Value);
+                string strProduct = Convert.ToString(dataGridViewEx2[0, i].Value);
+                string strUnits = Convert.ToString(dataGridViewEx2[3, i].Value);
                 double dQty = ToNumber(dataGridViewEx2[4, i].Value);
                 if (m_bCheck)
                 {
                     double dReal = ToNumber(dataGridViewEx2[5, i].Value);
-                    strSql = string.Format("insert into INVI94(IB001,IB002,IB003,IB004,IB005,IB006,IB007,IB008) values('{0}','{1}','{2}',{3},{4},{5},{6},'{2}')",
-                        SqlText(strID), strProduct, strUnits, SqlNumber(dQty), SqlNumber(dReal - dQty), i, SqlNumber(dReal));
+                    strSql = "insert into INVI94(IB001,IB002,IB003,IB004,IB005,IB006,IB007,IB008) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p2)";
+                    bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id,
+                        strID, strProduct, strUnits, dQty, dReal - dQty, i, dReal) > 0;
                 }
                 else
                 {
-                    strSql = string.Format("insert into {0}(IB001,IB002,IB003,IB004,IB005) values('{1}','{2}','{3}',{4},{5})",
-                        m_strBody, SqlText(strID), strProduct, strUnits, SqlNumber(dQty), i);
+                    strSql = string.Format("insert into {0}(IB001,IB002,IB003,IB004,IB005) values(@p0,@p1,@p2,@p3,@p4)", m_strBody);
+                    bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id,
+                        strID, strProduct, strUnits, dQty, i) > 0;
                 }
-                bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id) > 0;
             }
             if (!bOK)
             {
@@ -342,10 +335,10 @@ namespace InvPlugins
             bool bOK = false;
             try
             {
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update {0} set IA005='Y',IA008='{1}' where IA001='{2}' AND IA005='N'",
-                    m_strHead, SqlText(m_context.ErpUserID), SqlText(strID)), id) > 0;
-                DataSet ds = !bOK ? null : m_context.m_IDataBase.GetDataSet(string.Format("select IB002,IB003,{0} from {1} where IB001='{2}'",
-                    m_bCheck ? "IB005" : "IB004", m_strBody, SqlText(strID)), id);
+                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update {0} set IA005='Y',IA008=@p0 where IA001=@p1 AND IA005='N'",
+                    m_strHead), id, m_context.ErpUserID, strID) > 0;
+                DataSet ds = !bOK ? null : m_context.m_IDataBase.GetDataSet(string.Format("select IB002,IB003,{0} from {1} where IB001=@p0",
+                    m_bCheck ? "IB005" : "IB004", m_strBody), id, strID);
                 bOK = ds != null;
                 List<string> products = new List<string>();
                 for (int i = 0; bOK && i < ds.Tables[0].Rows.Count; i++)
@@ -381,8 +374,8 @@ namespace InvPlugins
         private bool MoveStock(int id, string strProduct, string strUnits, string strCK, double dNumber)
         {
             m_context.m_pGlobalFuntions.AddProcductToInvi99(id, strProduct, strUnits, strCK);
-            return m_context.m_IDataBase.ExecuteNonquery(string.Format("update INVI99 set MC003=MC003+({0}),MC006='{1}' where MC001='{2}' and MC002='{3}' and MC005='{4}'",
-                SqlNumber(dNumber), Today(), SqlText(strProduct), SqlText(strCK), SqlText(strUnits)), id) > 0;
+            return m_context.m_IDataBase.ExecuteNonquery("update INVI99 set MC003=MC003+(@p0),MC006=@p1 where MC001=@p2 and MC002=@p3 and MC005=@p4",
+                id, dNumber, Today(), strProduct, strCK, strUnits) > 0;
         }
 
         //取消

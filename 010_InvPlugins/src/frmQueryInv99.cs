@@ -45,14 +45,14 @@ namespace InvPlugins
 
         private void Search()
         {
-            string strText = textBox1.Text.Trim().Replace("'", "''");
+            string strText = textBox1.Text.Trim();
             string strSql = "select MC001,MB002,MB003,MC002,MC003,MC005 from INVI99 LEFT JOIN INVI15 ON INVI99.MC001=INVI15.MB001 where 1=1";
             if (comboBox1.SelectedIndex > 0)
-                strSql += string.Format(" AND MC002='{0}'", comboBox1.Text.Replace("'", "''"));
+                strSql += " AND MC002=@p0";
             if (strText != "")
-                strSql += string.Format(" AND (MC001 LIKE '%{0}%' OR MB002 LIKE '%{0}%')", strText);
+                strSql += " AND (MC001 LIKE @p1 OR MB002 LIKE @p1)";
             dataGridViewEx1.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql + " order by MC001,MC002");
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql + " order by MC001,MC002", 0, comboBox1.Text, "%" + strText + "%");
             if (ds == null) return;
             dataGridViewEx1.EnabledAutoSizeMode(false);
             foreach (DataRow row in ds.Tables[0].Rows)

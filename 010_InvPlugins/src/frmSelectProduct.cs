@@ -45,12 +45,12 @@ namespace InvPlugins
         public void LoadData(string strKey)
         {
             if (strKey != "") textBox1.Text = strKey;
-            string strText = textBox1.Text.Trim().Replace("'", "''");
+            string strText = textBox1.Text.Trim();
             string strSql = "select top 1000 MB001,MB002,MB003,MB005,MB013,MB009 from INVI15 where MB023=0";
             if (strText != "")
-                strSql += string.Format(" AND (MB001 LIKE '%{0}%' OR MB002 LIKE '%{0}%' OR MB004 LIKE '%{0}%' OR MB009 LIKE '%{0}%')", strText);
+                strSql += " AND (MB001 LIKE @p0 OR MB002 LIKE @p0 OR MB004 LIKE @p0 OR MB009 LIKE @p0)";
             dataGridViewEx1.Rows.Clear();
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql + " order by MB001");
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSql + " order by MB001", 0, "%" + strText + "%");
             if (ds == null) return;
             dataGridViewEx1.EnabledAutoSizeMode(false);
             foreach (DataRow row in ds.Tables[0].Rows)
