@@ -242,6 +242,32 @@ namespace ErpTests
             Assert.False(f.IsDisposed);
         }
 
+        // Job: a voucher whose number and memo hold a quote is booked, listed by its number and voided.
+        [Fact]
+        public void VoucherWithQuotesIsBookedListedAndVoided()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Accounts(frame);
+            frame.ExecutePlugin("ActPlugin", "ACTI98");
+            ACTI98 f = Cached<ACTI98>(frame, "m_frmActi98");
+            F<TextBox>(f, "textBox0").Text = "SZ'7";
+            F<ComboBox>(f, "comboBox1").SelectedItem = "现金";
+            F<TextBox>(f, "numTextBox1").Text = "8";
+            F<TextBox>(f, "textBox2").Text = "老王's 奖金";
+            Click(f, "vistaButton2_Click");
+            Assert.Equal(new object[] { "老王's 奖金", "Y" }, Rows(frame, "select MI017,MI011 from ACTI100 where MI007='SZ''7'").Rows[0].ItemArray);
+
+            f.LoadData("SZ'7");
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx1");
+            Assert.Equal(1, grid.Rows.Count);
+            Assert.Equal("老王's 奖金", grid[8, 0].Value);
+            SelectRow(grid, 0, "SZ'7");
+            DialogDriver.Message(DialogResult.Yes);
+            Click(f, "vistaButton3_Click");
+            Assert.Equal("V", Rows(frame, "select MI011 from ACTI100 where MI007='SZ''7'").Rows[0][0]);
+            f.Close();
+        }
+
         // A transfer moves money out of one account into another as one 400/401 pair; a used
         // number is refused; voiding takes the voucher out of the ledger.
         [Fact]

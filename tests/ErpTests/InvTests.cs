@@ -155,6 +155,42 @@ namespace ErpTests
             Assert.Equal(new[] { "P1|螺丝|个|2", "P2|啤酒|瓶|5" }, lines);
         }
 
+        // Job: a stock document whose number, warehouse and product name hold a quote is saved,
+        // verified and shown again by its number.
+        [Fact]
+        public void StockDocumentWithQuotesIsSavedVerifiedAndShown()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006) values('P''1','O''Neil 螺丝','个',0)",
+                "insert into INVI12(MR001,MR003) values('W''1',1)");
+            frame.UpdateDatabase();
+            frame.ExecutePlugin("InvPlugin", "INVI91");
+            INVI91 form = null;
+            foreach (Form f in Application.OpenForms)
+                if (f is INVI91 && f.Visible) form = (INVI91)f;
+            Click(form, "vistaButton1");
+            Find<TextBox>(form, "textBox1").Text = "S'1";
+            Find<ComboBox>(form, "comboBox1").Text = "W'1";
+            DialogDriver.On<frmSelectProduct>(f =>
+            {
+                Find<DataGridView>(f, "dataGridViewEx1").Rows[0].Selected = true;
+                Click(f, "vistaButton1");
+            });
+            Click(form, "vistaButton2");
+            Find<DataGridView>(form, "dataGridViewEx2")[4, 0].Value = "3";
+            Click(form, "vistaButton3");
+            DataGridView list = Find<DataGridView>(form, "dataGridViewEx1");
+            list.CurrentCell = list[0, 0];
+            Click(form, "vistaButton4");
+
+            Assert.Equal(new[] { "S'1|W'1|Y" }, Rows(frame, "select IA001,IA004,IA005 from INVI91"));
+            Assert.Equal(new[] { "3" }, Rows(frame, "select MC003 from INVI99 where MC001='P''1' and MC002='W''1'"));
+            form.Query("S'1");
+            Assert.Equal(new[] { "S'1|W'1|Y" }, Cells(form, "dataGridViewEx1", 0, 2, 4));
+            Assert.Equal(new[] { "P'1|O'Neil 螺丝|个|3" }, Cells(form, "dataGridViewEx2", 0, 1, 3, 4));
+            form.Close();
+        }
+
         // Verifying runs in a transaction: the stock row that exists is updated, not doubled
         // (GlobalFunction.AddProcductToInvi99), and the stocktaking line itself counts in MB027
         // (ReCalcProductPrices reads INVI94 inside the transaction).

@@ -104,7 +104,7 @@ namespace ErpTests
         /// Opens PURI09, adds receipt no with the supplier picked from SPL01 and qty boxes of A01
         /// typed into a new line, saves it and leaves the edit, as a user does.
         /// </summary>
-        private static PURI09 NewReceipt(MainFrame frame, string no, string qty)
+        private static PURI09 NewReceipt(MainFrame frame, string no, string qty, string memo = "")
         {
             PURI09 form = new PURI09(frame.m_context);
             form.Show();
@@ -117,6 +117,7 @@ namespace ErpTests
             int row = grid.Rows.Add();
             form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
             SetQty(form, row, qty, "DataGridViewNumEdit4_TextChanged");
+            F<TextBox>(form, "textBox3").Text = memo;
             Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Click(form, "btnCancel_Click");
             return form;
@@ -139,6 +140,22 @@ namespace ErpTests
             Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click")));
             Assert.Equal("N", Value(frame, "select TG008 from PURI09 where TG001='JH001'"));
             Assert.Equal("0", Stock(frame));
+        }
+
+        // Job: a receipt whose product name and memo hold a quote is saved, verified and read back.
+        [Fact]
+        public void ReceiptWithQuotesIsSavedVerifiedAndReadBack()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "update INVI15 set MB002='O''Neil 螺丝' where MB001='A01'");
+            PURI09 form = NewReceipt(frame, "JH009", "1", "老王's 备注");
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("老王's 备注", Value(frame, "select TG007 from PURI09 where TG001='JH009' AND TG008='Y'"));
+            Assert.Equal("12", Stock(frame));
+
+            form.LoadData("JH009");
+            Assert.Equal("老王's 备注", F<TextBox>(form, "textBox3").Text);
+            Assert.Equal("O'Neil 螺丝", F<DataGridView>(form, "dataGridViewEx2")[1, 0].Value);
         }
 
         [Fact]
