@@ -39,6 +39,7 @@ namespace ErpKernel
             { "采购管理", "采购报价单", "PurPlugin", "PURI14" },
             { "采购管理", "采购订单", "PurPlugin", "PURI07" },
             { "采购管理", "采购入库单", "PurPlugin", "PURI09" },
+            { "采购管理", "进货单模版", "PurPlugin", "PURI16" },
             { "采购管理", "采购退货单", "PurPlugin", "PURI11" },
             { "采购管理", "采购入库查询", "PurPlugin", "PURI09Q" },
             { "采购管理", "采购计划", "PurPlugin", "PURI09G" },

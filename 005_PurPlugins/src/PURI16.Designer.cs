@@ -19,6 +19,8 @@ namespace PurPlugins
         public string m_TextPurPersionID = "";
         public string m_TextMemo = "";
         private bool m_bComboChange = false;
+        private string m_strCodingNow = "";
+        private string m_strCodingIndex = "0";
         private System.ComponentModel.IContainer components = null;
         private TabControlEx tabControlEx1;
         private TabPage tabPage1;
@@ -41,11 +43,22 @@ namespace PurPlugins
         private VistaButton vistaButton2;
         private ContextMenuStrip contextMenuStrip1;
         private ToolStripMenuItem btnDeleteRow;
+        private ToolStrip toolStrip1;
+        private ToolStripButton btnAdd;
+        private ToolStripButton btnOK;
+        private ToolStripButton btnCancel;
+        private Label label6;
+        private Label label7;
+        private Label label8;
+        private TextBoxEx textBox0;
+        private TextBoxEx textBox3;
+        private ComboBoxEx comboBoxEx2;
 
         public PURI16(IPluginContext context)
         {
             m_context = context;
             InitializeComponent();
+            EnableButton(false);
         }
 
         /// <summary>
@@ -136,6 +149,16 @@ namespace PurPlugins
             this.vistaButton2 = new VistaButton();
             this.contextMenuStrip1 = new ContextMenuStrip(this.components);
             this.btnDeleteRow = new ToolStripMenuItem();
+            this.toolStrip1 = new ToolStrip();
+            this.btnAdd = new ToolStripButton("新增", Resource1.icon1, this.btnAdd_Click, "btnAdd");
+            this.btnOK = new ToolStripButton("保存", Resource1.icon33, this.btnOK_Click, "btnOK");
+            this.btnCancel = new ToolStripButton("取消", Resource1.icon37, this.btnCancel_Click, "btnCancel");
+            this.label6 = new Label();
+            this.label7 = new Label();
+            this.label8 = new Label();
+            this.textBox0 = new TextBoxEx();
+            this.textBox3 = new TextBoxEx();
+            this.comboBoxEx2 = new ComboBoxEx();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewEx1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewEx2)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewEx3)).BeginInit();
@@ -147,7 +170,7 @@ namespace PurPlugins
             this.tabControlEx1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.tabControlEx1.Controls.Add(this.tabPage1);
             this.tabControlEx1.Controls.Add(this.tabPage2);
-            this.tabControlEx1.Location = new Point(12, 36);
+            this.tabControlEx1.Location = new Point(12, 68);
             this.tabControlEx1.Name = "tabControlEx1";
             this.tabControlEx1.Size = new Size(840, 420);
             this.tabControlEx1.SelectedIndexChanged += new EventHandler(this.tabControlEx1_SelectedIndexChanged);
@@ -158,6 +181,12 @@ namespace PurPlugins
             this.tabPage1.Controls.Add(this.textBox1);
             this.tabPage1.Controls.Add(this.button1);
             this.tabPage1.Controls.Add(this.textBox2);
+            this.tabPage1.Controls.Add(this.label6);
+            this.tabPage1.Controls.Add(this.textBox0);
+            this.tabPage1.Controls.Add(this.label7);
+            this.tabPage1.Controls.Add(this.comboBoxEx2);
+            this.tabPage1.Controls.Add(this.label8);
+            this.tabPage1.Controls.Add(this.textBox3);
             this.tabPage1.Controls.Add(this.dataGridViewEx2);
             this.tabPage1.Controls.Add(this.dataGridViewEx3);
             this.tabPage1.Controls.Add(this.label3);
@@ -178,12 +207,29 @@ namespace PurPlugins
             this.button1.Name = "button1";
             this.button1.Size = new Size(24, 23);
             this.button1.Text = "...";
-            this.button1.Visible = false;
             this.button1.Click += new EventHandler(this.button1_Click);
             this.textBox2.Location = new Point(235, 10);
             this.textBox2.Name = "textBox2";
             this.textBox2.ReadOnly = true;
             this.textBox2.Size = new Size(250, 21);
+            this.label6.AutoSize = true;
+            this.label6.Location = new Point(10, 44);
+            this.label6.Text = "模版编号";
+            this.textBox0.Location = new Point(85, 40);
+            this.textBox0.Name = "textBox0";
+            this.textBox0.Size = new Size(120, 21);
+            this.label7.AutoSize = true;
+            this.label7.Location = new Point(235, 44);
+            this.label7.Text = "采购人员";
+            this.comboBoxEx2.Location = new Point(295, 40);
+            this.comboBoxEx2.Name = "comboBoxEx2";
+            this.comboBoxEx2.Size = new Size(120, 20);
+            this.label8.AutoSize = true;
+            this.label8.Location = new Point(430, 44);
+            this.label8.Text = "备注";
+            this.textBox3.Location = new Point(465, 40);
+            this.textBox3.Name = "textBox3";
+            this.textBox3.Size = new Size(355, 21);
             // 
             // dataGridViewEx2
             // 
@@ -199,10 +245,10 @@ namespace PurPlugins
             deleteColumn.Visible = false;
             this.dataGridViewEx2.Columns.Add(deleteColumn);
             this.dataGridViewEx2.ContextMenuStrip = this.contextMenuStrip1;
-            this.dataGridViewEx2.Location = new Point(10, 40);
+            this.dataGridViewEx2.Location = new Point(10, 68);
             this.dataGridViewEx2.Name = "dataGridViewEx2";
             this.dataGridViewEx2.ReadOnly = true;
-            this.dataGridViewEx2.Size = new Size(810, 310);
+            this.dataGridViewEx2.Size = new Size(810, 282);
             this.dataGridViewEx2.CellContentClick += new DataGridViewCellEventHandler(this.dataGridViewEx2_CellContentClick);
             this.dataGridViewEx2.CellEndEdit += new DataGridViewCellEventHandler(this.dataGridViewEx2_CellEndEdit);
             this.dataGridViewEx2.CellLeave += new DataGridViewCellEventHandler(this.dataGridViewEx2_CellLeave);
@@ -210,10 +256,10 @@ namespace PurPlugins
             this.dataGridViewEx2.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dataGridViewEx2_EditingControlShowing);
             this.dataGridViewEx3.AllowUserToAddRows = false;
             AddDetailColumns(this.dataGridViewEx3);
-            this.dataGridViewEx3.Location = new Point(10, 40);
+            this.dataGridViewEx3.Location = new Point(10, 68);
             this.dataGridViewEx3.Name = "dataGridViewEx3";
             this.dataGridViewEx3.ReadOnly = true;
-            this.dataGridViewEx3.Size = new Size(810, 310);
+            this.dataGridViewEx3.Size = new Size(810, 282);
             this.dataGridViewEx3.Visible = false;
             this.label3.AutoSize = true;
             this.label3.Location = new Point(10, 362);
@@ -257,24 +303,31 @@ namespace PurPlugins
             this.btnDeleteRow.Text = "删除本行";
             this.btnDeleteRow.Click += new EventHandler(this.btnDeleteRow_Click);
             // 
+            // toolStrip1
+            // 
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.btnAdd, this.btnOK, this.btnCancel });
+            this.toolStrip1.Location = new Point(8, 30);
+            this.toolStrip1.Name = "toolStrip1";
+            // 
             // vistaButton1, vistaButton2
             // 
             this.vistaButton1.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.vistaButton1.ButtonText = "确定";
-            this.vistaButton1.Location = new Point(12, 466);
+            this.vistaButton1.Location = new Point(12, 498);
             this.vistaButton1.Name = "vistaButton1";
             this.vistaButton1.Size = new Size(143, 33);
             this.vistaButton1.Click += new EventHandler(this.vistaButton1_Click);
             this.vistaButton2.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.vistaButton2.ButtonText = "取消";
-            this.vistaButton2.Location = new Point(170, 466);
+            this.vistaButton2.Location = new Point(170, 498);
             this.vistaButton2.Name = "vistaButton2";
             this.vistaButton2.Size = new Size(97, 33);
             this.vistaButton2.Click += new EventHandler(this.vistaButton2_Click);
             // 
             // PURI16
             // 
-            this.ClientSize = new Size(864, 510);
+            this.ClientSize = new Size(864, 542);
+            this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.tabControlEx1);
             this.Controls.Add(this.vistaButton1);
             this.Controls.Add(this.vistaButton2);

@@ -238,6 +238,13 @@ namespace PurPlugins
         /// <param name="e"></param>
         private void PURI16_Load(object sender, EventArgs e)
         {
+            //采购人员: 操作员姓名
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002 from ADMI03 order by MD001");
+            if (ds != null)
+            {
+                foreach (DataRow dr in ds.Tables[0].Rows) comboBoxEx2.Items.Add(dr[0].ToString());
+                ds.Dispose();
+            }
         }
 
         /// <summary>

@@ -121,6 +121,11 @@ namespace PurPlugins
 					ShowWindow(((Form)frmPuri14).Handle);
 					frmPuri14.ShowHelpInfo();
 					break;
+				case "PURI16":
+					PURI16 frmPuri16 = new PURI16(context);
+					frmPuri16.LoadData();
+					frmPuri16.ShowDialog();
+					break;
 				case "PURI07":
 					if (frmPuri07 == null)
 					{
