@@ -83,8 +83,11 @@ namespace PurPlugins
         private void SelectRow(int rowIndex)
         {
             if (rowIndex < 0 || rowIndex >= dataGridViewEx1.RowCount) return;
+            textBox0.Text = dataGridViewEx1[0, rowIndex].Value.ToString();
             textBox1.Text = dataGridViewEx1[1, rowIndex].Value.ToString();
             textBox2.Text = dataGridViewEx1[2, rowIndex].Value.ToString();
+            comboBoxEx2.Text = dataGridViewEx1[4, rowIndex].Value.ToString();
+            textBox3.Text = dataGridViewEx1[7, rowIndex].Value.ToString();
             LoadPURI17(dataGridViewEx1[0, rowIndex].Value.ToString());
             ShowTotalInfo();
         }
@@ -305,6 +308,7 @@ namespace PurPlugins
             // 
             // toolStrip1
             // 
+            this.toolStrip1.Dock = DockStyle.None;
             this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.btnAdd, this.btnOK, this.btnCancel });
             this.toolStrip1.Location = new Point(8, 30);
             this.toolStrip1.Name = "toolStrip1";

@@ -446,6 +446,7 @@ namespace PurPlugins
 
         public void DataGridViewEditButton_TextChanged(int rowIndex, string strTextValue, System.EventArgs e)
         {
+            if (dataGridViewEx2[4, rowIndex].Value == null) dataGridViewEx2[4, rowIndex].Value = "0";
             GetProductInfo(rowIndex, strTextValue);
         }
 

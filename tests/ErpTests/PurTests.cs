@@ -256,6 +256,45 @@ namespace ErpTests
             Assert.Equal("60", Value(frame, "select TH008 from PURI10 where TH001='JH006' AND TH004='个' AND TH005=30"));
         }
 
+        // Job: a template of two lines made in 进货单模版 (PURI16, from the menu) is offered by
+        // 从进货单模版生成 and fills a receipt, whose verify books both lines into stock.
+        [Fact]
+        public void TemplateMadeInPuri16FillsAVerifiedReceipt()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006,MB008,MB013,MB016,MB018) values('B02','螺母','包',0,1,8,5,'主仓')");
+            DialogDriver.On<PURI16>(f =>
+            {
+                Click(f, "btnAdd_Click");
+                F<TextBox>(f, "textBox0").Text = "MB2";
+                DialogDriver.On<frmSelectSupplier>(d => Click(d, "vistaButton2_Click"));
+                Click(f, "button1_Click");
+                DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+                foreach (string strID in new string[] { "A01", "B02" })
+                {
+                    int row = grid.Rows.Add();
+                    f.DataGridViewEditButton_TextChanged(row, strID, EventArgs.Empty);
+                    SetQty(f, row, "2", "DataGridViewNumEdit4_TextChanged");
+                }
+                Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(f, "btnOK_Click")));
+                f.Close();
+            });
+            frame.ExecutePlugin("PurPlugin", "PURI16");
+
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            DialogDriver.On<PURI16>(f => Click(f, "vistaButton1_Click"));
+            Click(form, "btnAddFromTempl_Click");
+            F<TextBox>(form, "textBox0").Text = "JH009";
+            Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Click(form, "btnCancel_Click");
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH009' AND TG002='S01'"));
+            Assert.Equal("24", Stock(frame));
+            Assert.Equal("2", Value(frame, "select MC003 from INVI99 where MC001='B02'"));
+        }
+
         [Fact]
         public void ReturnFromAReceiptTakesStockOutAndIsBoundedByTheReceipt()
         {
