@@ -9,7 +9,7 @@ using UILibrary.DataGridViewEx;
 namespace PurPlugins
 {
     /// <summary>
-    /// 进货单模版: 信息浏览页列出模版(PURI16), 详细字段页显示所选模版的明细(PURI17); <确定>返回所选模版.
+    /// 进货单模版: 信息浏览页列出模版(PURI16), 详细字段页显示所选模版的明细(PURI17); <新增>/<保存>建立新模版; <确定>返回所选模版.
     /// </summary>
     public partial class PURI16 : UILibrary.SkinForm.VistaSkinForm
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Globalization;
 using System.Windows.Forms;
 using ERP.Plugins;
@@ -64,18 +63,12 @@ namespace PurPlugins
             {
                 return;
             }
+            // The detail page is shown first: showing it loads the selected template, which is then cleared.
+            this.tabControlEx1.SelectedIndex = 0;
             EnableButton(true);
             ClearButtonText();
-            this.tabControlEx1.SelectedIndex = 0;
             this.tabPage2.Enabled = false;
-            this.comboBoxEx2.Text = GetPersionName(m_context.ErpUserID);
             GetCodingNow();
-        }
-
-        private string GetPersionName(string Id)
-        {
-            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);
-            return ds != null && ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
         private void GetCodingNow()
