@@ -9,6 +9,8 @@ namespace CmsPlugins
 {
     /// <summary>
     /// 系统设置(SET_ALL): SystemInfo中ALL_SETTING一行的备份目录与公司资料(S_0001..S_0006),打印时读取.
+    /// 小票设置在POS_SETTING一行: S_0003/S_0004小票标题, S_0005/S_0006小票尾行, N_0005出库单纸张,
+    /// N_0003合并单号小票纸张(0=58mm,1=80mm,2=A4), N_0006小票像素调节.
     /// </summary>
     public class frmAllSetting : VistaSkinForm
     {
@@ -43,6 +45,23 @@ namespace CmsPlugins
             for (int i = 0; i < boxes.Length; i++)
                 boxes[i].Text = ds.Tables[0].Rows[0][i].ToString();
             ds.Dispose();
+
+            strSelectSql = "select S_0003,S_0004,S_0005,S_0006,N_0005,N_0003,N_0006 from SystemInfo where S_CLASS='POS_SETTING'";
+            ds = m_context.m_IDataBase.GetDataSet(strSelectSql);
+            if (ds != null && ds.Tables[0].Rows.Count == 0)
+            {
+                m_context.m_IDataBase.ExecuteNonquery("insert into SystemInfo(S_CLASS,N_0003,N_0005,N_0006) Values('POS_SETTING',1,1,0)");
+                ds = m_context.m_IDataBase.GetDataSet(strSelectSql);
+            }
+            if (ds == null || ds.Tables[0].Rows.Count == 0)
+                return;
+            boxes = new TextBox[] { textBoxEx7, textBoxEx8, textBoxEx9, textBoxEx10 };
+            for (int i = 0; i < boxes.Length; i++)
+                boxes[i].Text = ds.Tables[0].Rows[0][i].ToString();
+            comboBoxEx1.SelectedIndex = Convert.ToInt32(ds.Tables[0].Rows[0][4]);
+            comboBoxEx2.SelectedIndex = Convert.ToInt32(ds.Tables[0].Rows[0][5]);
+            numericUpDown1.Value = Convert.ToInt32(ds.Tables[0].Rows[0][6]);
+            ds.Dispose();
         }
 
         private void vistaButton1_Click(object sender, EventArgs e)
@@ -52,6 +71,12 @@ namespace CmsPlugins
             string strSql = string.Format("update SystemInfo set S_0001='{0}',S_0002='{1}',S_0003='{2}',S_0004='{3}',S_0005='{4}',S_0006='{5}' where S_CLASS='ALL_SETTING'",
                 SqlText(textBoxEx1.Text), SqlText(textBoxEx2.Text), SqlText(textBoxEx3.Text), SqlText(textBoxEx4.Text), SqlText(textBoxEx5.Text), SqlText(textBoxEx6.Text));
             if (m_context.m_IDataBase.ExecuteNonquery(strSql) <= 0)
+            {
+                m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "保存失败", "0");
+                return;
+            }
+            strSql = "update SystemInfo set S_0003=@p0,S_0004=@p1,S_0005=@p2,S_0006=@p3,N_0005=@p4,N_0003=@p5,N_0006=@p6 where S_CLASS='POS_SETTING'";
+            if (m_context.m_IDataBase.ExecuteNonquery(strSql, 0, textBoxEx7.Text, textBoxEx8.Text, textBoxEx9.Text, textBoxEx10.Text, comboBoxEx1.SelectedIndex, comboBoxEx2.SelectedIndex, (int)numericUpDown1.Value) <= 0)
             {
                 m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "保存失败", "0");
                 return;
@@ -80,6 +105,20 @@ namespace CmsPlugins
             this.textBoxEx5 = new UILibrary.WinControls.TextBoxEx();
             this.label6 = new Label();
             this.textBoxEx6 = new UILibrary.WinControls.TextBoxEx();
+            this.label7 = new Label();
+            this.textBoxEx7 = new UILibrary.WinControls.TextBoxEx();
+            this.label8 = new Label();
+            this.textBoxEx8 = new UILibrary.WinControls.TextBoxEx();
+            this.label9 = new Label();
+            this.textBoxEx9 = new UILibrary.WinControls.TextBoxEx();
+            this.label10 = new Label();
+            this.textBoxEx10 = new UILibrary.WinControls.TextBoxEx();
+            this.label11 = new Label();
+            this.comboBoxEx1 = new UILibrary.WinControls.ComboBoxEx();
+            this.label12 = new Label();
+            this.comboBoxEx2 = new UILibrary.WinControls.ComboBoxEx();
+            this.label13 = new Label();
+            this.numericUpDown1 = new NumericUpDown();
             this.vistaButton1 = new UILibrary.WinControls.VistaButton();
             this.vistaButton2 = new UILibrary.WinControls.VistaButton();
             this.SuspendLayout();
@@ -174,6 +213,117 @@ namespace CmsPlugins
             this.textBoxEx6.Size = new Size(280, 21);
             this.textBoxEx6.TabIndex = 5;
             // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.BackColor = Color.Transparent;
+            this.label7.Location = new Point(24, 232);
+            this.label7.Name = "label7";
+            this.label7.Text = "小票标题1:";
+            // 
+            // textBoxEx7
+            // 
+            this.textBoxEx7.Location = new Point(100, 228);
+            this.textBoxEx7.Name = "textBoxEx7";
+            this.textBoxEx7.Size = new Size(280, 21);
+            this.textBoxEx7.TabIndex = 6;
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.BackColor = Color.Transparent;
+            this.label8.Location = new Point(24, 262);
+            this.label8.Name = "label8";
+            this.label8.Text = "小票标题2:";
+            // 
+            // textBoxEx8
+            // 
+            this.textBoxEx8.Location = new Point(100, 258);
+            this.textBoxEx8.Name = "textBoxEx8";
+            this.textBoxEx8.Size = new Size(280, 21);
+            this.textBoxEx8.TabIndex = 7;
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.BackColor = Color.Transparent;
+            this.label9.Location = new Point(24, 292);
+            this.label9.Name = "label9";
+            this.label9.Text = "小票尾行1:";
+            // 
+            // textBoxEx9
+            // 
+            this.textBoxEx9.Location = new Point(100, 288);
+            this.textBoxEx9.Name = "textBoxEx9";
+            this.textBoxEx9.Size = new Size(280, 21);
+            this.textBoxEx9.TabIndex = 8;
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.BackColor = Color.Transparent;
+            this.label10.Location = new Point(24, 322);
+            this.label10.Name = "label10";
+            this.label10.Text = "小票尾行2:";
+            // 
+            // textBoxEx10
+            // 
+            this.textBoxEx10.Location = new Point(100, 318);
+            this.textBoxEx10.Name = "textBoxEx10";
+            this.textBoxEx10.Size = new Size(280, 21);
+            this.textBoxEx10.TabIndex = 9;
+            // 
+            // label11
+            // 
+            this.label11.AutoSize = true;
+            this.label11.BackColor = Color.Transparent;
+            this.label11.Location = new Point(24, 352);
+            this.label11.Name = "label11";
+            this.label11.Text = "出库单纸张:";
+            // 
+            // comboBoxEx1
+            // 
+            this.comboBoxEx1.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxEx1.Items.AddRange(new object[] { "58mm", "80mm", "A4" });
+            this.comboBoxEx1.Location = new Point(100, 348);
+            this.comboBoxEx1.Name = "comboBoxEx1";
+            this.comboBoxEx1.Size = new Size(120, 20);
+            this.comboBoxEx1.TabIndex = 10;
+            // 
+            // label12
+            // 
+            this.label12.AutoSize = true;
+            this.label12.BackColor = Color.Transparent;
+            this.label12.Location = new Point(24, 382);
+            this.label12.Name = "label12";
+            this.label12.Text = "合并单纸张:";
+            // 
+            // comboBoxEx2
+            // 
+            this.comboBoxEx2.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxEx2.Items.AddRange(new object[] { "58mm", "80mm", "A4" });
+            this.comboBoxEx2.Location = new Point(100, 378);
+            this.comboBoxEx2.Name = "comboBoxEx2";
+            this.comboBoxEx2.Size = new Size(120, 20);
+            this.comboBoxEx2.TabIndex = 11;
+            // 
+            // label13
+            // 
+            this.label13.AutoSize = true;
+            this.label13.BackColor = Color.Transparent;
+            this.label13.Location = new Point(24, 412);
+            this.label13.Name = "label13";
+            this.label13.Text = "像素调节:";
+            // 
+            // numericUpDown1
+            // 
+            this.numericUpDown1.Location = new Point(100, 408);
+            this.numericUpDown1.Maximum = 1000;
+            this.numericUpDown1.Minimum = -1000;
+            this.numericUpDown1.Name = "numericUpDown1";
+            this.numericUpDown1.Size = new Size(120, 21);
+            this.numericUpDown1.TabIndex = 12;
+            // 
             // vistaButton1
             // 
             this.vistaButton1.BackColor = Color.Transparent;
@@ -182,10 +332,10 @@ namespace CmsPlugins
             this.vistaButton1.ButtonText = "保存";
             this.vistaButton1.ForeColor = Color.FromArgb(64, 0, 0);
             this.vistaButton1.GlowColor = Color.MintCream;
-            this.vistaButton1.Location = new Point(190, 232);
+            this.vistaButton1.Location = new Point(190, 442);
             this.vistaButton1.Name = "vistaButton1";
             this.vistaButton1.Size = new Size(84, 28);
-            this.vistaButton1.TabIndex = 6;
+            this.vistaButton1.TabIndex = 13;
             this.vistaButton1.Click += new EventHandler(this.vistaButton1_Click);
             // 
             // vistaButton2
@@ -196,17 +346,17 @@ namespace CmsPlugins
             this.vistaButton2.ButtonText = "取消";
             this.vistaButton2.ForeColor = Color.FromArgb(64, 0, 0);
             this.vistaButton2.GlowColor = Color.MintCream;
-            this.vistaButton2.Location = new Point(286, 232);
+            this.vistaButton2.Location = new Point(286, 442);
             this.vistaButton2.Name = "vistaButton2";
             this.vistaButton2.Size = new Size(84, 28);
-            this.vistaButton2.TabIndex = 7;
+            this.vistaButton2.TabIndex = 14;
             this.vistaButton2.Click += new EventHandler(this.vistaButton2_Click);
             // 
             // frmAllSetting
             // 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(400, 276);
+            this.ClientSize = new Size(400, 486);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.textBoxEx1);
             this.Controls.Add(this.label2);
@@ -219,6 +369,20 @@ namespace CmsPlugins
             this.Controls.Add(this.textBoxEx5);
             this.Controls.Add(this.label6);
             this.Controls.Add(this.textBoxEx6);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.textBoxEx7);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.textBoxEx8);
+            this.Controls.Add(this.label9);
+            this.Controls.Add(this.textBoxEx9);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.textBoxEx10);
+            this.Controls.Add(this.label11);
+            this.Controls.Add(this.comboBoxEx1);
+            this.Controls.Add(this.label12);
+            this.Controls.Add(this.comboBoxEx2);
+            this.Controls.Add(this.label13);
+            this.Controls.Add(this.numericUpDown1);
             this.Controls.Add(this.vistaButton1);
             this.Controls.Add(this.vistaButton2);
             this.Name = "frmAllSetting";
@@ -243,6 +407,20 @@ namespace CmsPlugins
         private UILibrary.WinControls.TextBoxEx textBoxEx5;
         private Label label6;
         private UILibrary.WinControls.TextBoxEx textBoxEx6;
+        private Label label7;
+        private UILibrary.WinControls.TextBoxEx textBoxEx7;
+        private Label label8;
+        private UILibrary.WinControls.TextBoxEx textBoxEx8;
+        private Label label9;
+        private UILibrary.WinControls.TextBoxEx textBoxEx9;
+        private Label label10;
+        private UILibrary.WinControls.TextBoxEx textBoxEx10;
+        private Label label11;
+        private UILibrary.WinControls.ComboBoxEx comboBoxEx1;
+        private Label label12;
+        private UILibrary.WinControls.ComboBoxEx comboBoxEx2;
+        private Label label13;
+        private NumericUpDown numericUpDown1;
         private UILibrary.WinControls.VistaButton vistaButton1;
         private UILibrary.WinControls.VistaButton vistaButton2;
     }
