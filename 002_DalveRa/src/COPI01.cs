@@ -173,20 +173,19 @@ namespace DalveRa
             string strSql;
             if (m_oprType == 0)
             {
-                if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(MA001) from COPI01 where MA001='{0}'", SqlText(textBox1.Text.Trim()))) > 0)
+                if (m_context.m_IDataBase.GetRecordCount("select count(MA001) from COPI01 where MA001=@p0", 0, textBox1.Text.Trim()) > 0)
                 {
                     m_context.MessageBoxEx("该客户编号已经存在,请使用其他编号!", "", "0");
                     return;
                 }
-                strSql = "insert into COPI01(MA002,MA003,MA004,MA005,MA006,MA008,MA010,MA015,MA016,MA017,MA001) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}',{7},{8},{9},'{10}')";
+                strSql = "insert into COPI01(MA002,MA003,MA004,MA005,MA006,MA008,MA010,MA015,MA016,MA017,MA001) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)";
             }
             else
             {
-                strSql = "update COPI01 set MA002='{0}',MA003='{1}',MA004='{2}',MA005='{3}',MA006='{4}',MA008='{5}',MA010='{6}',MA015={7},MA016={8},MA017={9} where MA001='{10}'";
+                strSql = "update COPI01 set MA002=@p0,MA003=@p1,MA004=@p2,MA005=@p3,MA006=@p4,MA008=@p5,MA010=@p6,MA015=@p7,MA016=@p8,MA017=@p9 where MA001=@p10";
             }
-            strSql = string.Format(strSql, SqlText(textBox2.Text), SqlText(textBox3.Text), SqlText(textBox4.Text), SqlText(textBox5.Text), SqlText(textBox6.Text), SqlText(textBox7.Text),
-                SqlText(comboBox1.Text), checkBox1.Checked ? 1 : 0, checkBox2.Checked ? 1 : 0, checkBox3.Checked ? 1 : 0, SqlText(textBox1.Text.Trim()));
-            if (m_context.m_IDataBase.ExecuteNonquery(strSql) <= 0)
+            if (m_context.m_IDataBase.ExecuteNonquery(strSql, 0, textBox2.Text, textBox3.Text, textBox4.Text, textBox5.Text, textBox6.Text, textBox7.Text,
+                comboBox1.Text, checkBox1.Checked ? 1 : 0, checkBox2.Checked ? 1 : 0, checkBox3.Checked ? 1 : 0, textBox1.Text.Trim()) <= 0)
             {
                 m_context.MessageBoxEx("保存失败!\r\n" + m_context.m_IDataBase.GetLastError(), "", "0");
                 return;
@@ -213,7 +212,7 @@ namespace DalveRa
             }
             if (textBox1.Text == "" || m_context.MessageBoxEx("你确定要删除客户:" + textBox1.Text, "提示!", "2") != DialogResult.Yes)
                 return;
-            m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI01 set MA023=1 where MA001='{0}'", SqlText(textBox1.Text)));
+            m_context.m_IDataBase.ExecuteNonquery("update COPI01 set MA023=1 where MA001=@p0", 0, textBox1.Text);
             LoadData();
         }
 

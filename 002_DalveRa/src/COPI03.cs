@@ -78,7 +78,7 @@ namespace DalveRa
         /// </summary>
         private void GetProductInfo(int rowIndex, string strID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MB001,MB002,MB005,MB006,MB007,MB013 from INVI15 where MB023=0 AND MB001='{0}'", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MB001,MB002,MB005,MB006,MB007,MB013 from INVI15 where MB023=0 AND MB001=@p0", 0, strID);
             if (ds == null || ds.Tables[0].Rows.Count == 0 || CellText(dataGridViewEx1, 1, rowIndex) == ds.Tables[0].Rows[0][1].ToString())
                 return;
             DataRow dr = ds.Tables[0].Rows[0];
@@ -144,9 +144,9 @@ namespace DalveRa
             {
                 if (CellText(dataGridViewEx1, 0, i) == "")
                     continue;
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into COPI03(MF001,MF002,MF003,MF004,MF005) values('{0}','{1}',{2},'{3}','{4}')",
-                    SqlText(CellText(dataGridViewEx1, 0, i)), SqlText(CellText(dataGridViewEx1, 2, i)), SqlNumber(CellText(dataGridViewEx1, 3, i)),
-                    CellText(dataGridViewEx1, 4, i), CellText(dataGridViewEx1, 5, i)), id) > 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI03(MF001,MF002,MF003,MF004,MF005) values(@p0,@p1,@p2,@p3,@p4)", id,
+                    CellText(dataGridViewEx1, 0, i), CellText(dataGridViewEx1, 2, i), SqlNumber(CellText(dataGridViewEx1, 3, i)),
+                    CellText(dataGridViewEx1, 4, i), CellText(dataGridViewEx1, 5, i)) > 0;
             }
             if (bOK)
             {

@@ -56,7 +56,7 @@ namespace DalveRa
         private void ShowPoints()
         {
             DataRow dr = GetCustomInfo(m_context, textBox1.Text, textBox1, textBox2);
-            DataSet ds = dr == null ? null : m_context.m_IDataBase.GetDataSet(string.Format("select MA013 from COPI01 where MA001='{0}'", SqlText(textBox1.Text)));
+            DataSet ds = dr == null ? null : m_context.m_IDataBase.GetDataSet("select MA013 from COPI01 where MA001=@p0", 0, textBox1.Text);
             textBox3.Text = (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
             numTextBox1.Text = "";
             label4.Text = "";
@@ -89,7 +89,7 @@ namespace DalveRa
                 m_context.MessageBoxEx("请选择客户并输入要兑现的积分!", "", "0");
                 return;
             }
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI01 set MA013=MA013-{0} where MA001='{1}' AND MA013>={0}", n, SqlText(textBox1.Text))) <= 0)
+            if (m_context.m_IDataBase.ExecuteNonquery("update COPI01 set MA013=MA013-@p0 where MA001=@p1 AND MA013>=@p0", 0, n, textBox1.Text) <= 0)
             {
                 m_context.MessageBoxEx("该客户的积分不足!", "", "0");
                 return;

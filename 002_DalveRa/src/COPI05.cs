@@ -179,7 +179,7 @@ namespace DalveRa
                 return;
             for (int i = 0; i < nRows; i++)
             {
-                if (CellText(dataGridViewEx1, 8, i) == "" || SqlNumber(CellText(dataGridViewEx1, 4, i)) == "0")
+                if (CellText(dataGridViewEx1, 8, i) == "" || SqlNumber(CellText(dataGridViewEx1, 4, i)) == 0)
                 {
                     m_context.MessageBoxEx(string.Format("第 {0} 行的数量必须大于零,并选择仓库!", i + 1), "", "0");
                     return;
@@ -190,20 +190,20 @@ namespace DalveRa
             if (strID == "")
                 strID = "POS" + DateTime.Now.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
             string strDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            string strTotal = SqlNumber(textBox4.Text);
+            double dTotal = SqlNumber(textBox4.Text);
             m_context.evExcutePluginEx("InvPlugin", "APTI99", 1, "", "", "", "", "", "", "", "");
             int id = m_context.m_IDataBase.TransBegin();
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into COPI09(TG001,TG002,TG003,TG004,TG007,TG008,TG009,TG010,TG011,TG012,TG015,TG016,TG017) Values('{0}','{1}','{2}','{3}','POS','Y','{4}','{4}','{3}','Y','Y',{5},{5})",
-                SqlText(strID), SqlText(textBox1.Text), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), strDate, SqlText(m_context.ErpUserID), strTotal), id) > 0;
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI09(TG001,TG002,TG003,TG004,TG007,TG008,TG009,TG010,TG011,TG012,TG015,TG016,TG017) Values(@p0,@p1,@p2,@p3,'POS','Y',@p4,@p4,@p3,'Y','Y',@p5,@p5)", id,
+                strID, textBox1.Text, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), strDate, m_context.ErpUserID, dTotal) > 0;
             for (int i = 0; bOK && i < nRows; i++)
             {
-                string strItem = SqlText(CellText(dataGridViewEx1, 0, i));
+                string strItem = CellText(dataGridViewEx1, 0, i);
                 string strUnit = CellText(dataGridViewEx1, 3, i);
-                string strQty = SqlNumber(CellText(dataGridViewEx1, 4, i));
-                string strMoney = SqlNumber(CellText(dataGridViewEx1, 7, i));
-                string strCK = SqlText(CellText(dataGridViewEx1, 8, i));
+                double dQty = SqlNumber(CellText(dataGridViewEx1, 4, i));
+                double dMoney = SqlNumber(CellText(dataGridViewEx1, 7, i));
+                string strCK = CellText(dataGridViewEx1, 8, i);
                 // Stock of a two-unit product is kept in its small unit.
-                int nQty = int.Parse(strQty, CultureInfo.InvariantCulture);
+                int nQty = (int)dQty;
                 string strStockUnit = strUnit;
                 DataGridViewComboBoxCell unit = (DataGridViewComboBoxCell)dataGridViewEx1[3, i];
                 if (unit.Items.Count > 1 && strUnit == unit.Items[0].ToString())
@@ -211,22 +211,22 @@ namespace DalveRa
                     nQty *= int.Parse(dataGridViewEx1[3, i].Tag.ToString(), NumberStyles.Number);
                     strStockUnit = unit.Items[1].ToString();
                 }
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into COPI10(TH001,TH002,TH003,TH004,TH005,TH006,TH007,TH008,TH010,TH018,TH023) values('{0}',{1},'{2}','{3}',{4},0,{5},{6},'{7}','Y','{8}')",
-                    SqlText(strID), i + 1, strItem, SqlText(strUnit), strQty, SqlNumber(CellText(dataGridViewEx1, 6, i)), strMoney, strCK, strDate), id) > 0
-                    && m_context.m_IDataBase.ExecuteNonquery(string.Format("update INVI99 set MC003=MC003-{0},MC004=MC004-{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'",
-                    nQty, strMoney, strDate, strItem, strCK, SqlText(strStockUnit)), id) > 0
-                    && m_context.m_IDataBase.ExecuteNonquery(string.Format("UPDATE INVI15 set MB022='{0}',MB029=MB029+{1},MB030=MB030+{2} where MB001='{3}'", strDate, nQty, strMoney, strItem), id) > 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI10(TH001,TH002,TH003,TH004,TH005,TH006,TH007,TH008,TH010,TH018,TH023) values(@p0,@p1,@p2,@p3,@p4,0,@p5,@p6,@p7,'Y',@p8)", id,
+                    strID, i + 1, strItem, strUnit, dQty, SqlNumber(CellText(dataGridViewEx1, 6, i)), dMoney, strCK, strDate) > 0
+                    && m_context.m_IDataBase.ExecuteNonquery("update INVI99 set MC003=MC003-@p0,MC004=MC004-@p1,MC006=@p2 where MC001=@p3 and MC002=@p4 and MC005=@p5", id,
+                    nQty, dMoney, strDate, strItem, strCK, strStockUnit) > 0
+                    && m_context.m_IDataBase.ExecuteNonquery("UPDATE INVI15 set MB022=@p0,MB029=MB029+@p1,MB030=MB030+@p2 where MB001=@p3", id, strDate, nQty, dMoney, strItem) > 0;
             }
             if (bOK && textBox2.Text != "")
             {
                 // Points only for members (MA015=1): one per N_0001 of the total.
-                DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MA015,(select N_0001 from SystemInfo where S_CLASS='INTEGRAL') from COPI01 where MA001='{0}'", SqlText(textBox1.Text)), id);
+                DataSet ds = m_context.m_IDataBase.GetDataSet("select MA015,(select N_0001 from SystemInfo where S_CLASS='INTEGRAL') from COPI01 where MA001=@p0", id, textBox1.Text);
                 int nPer = 0;
                 if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1")
                     int.TryParse(ds.Tables[0].Rows[0][1].ToString(), out nPer);
-                int nIntegral = nPer > 0 ? (int)double.Parse(strTotal, CultureInfo.InvariantCulture) / nPer : 0;
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("UPDATE COPI01 set MA013=MA013+{0},MA014='{1}',MA012=MA012+{2} where MA001='{3}'",
-                    nIntegral, strDate, strTotal, SqlText(textBox1.Text)), id) > 0;
+                int nIntegral = nPer > 0 ? (int)dTotal / nPer : 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("UPDATE COPI01 set MA013=MA013+@p0,MA014=@p1,MA012=MA012+@p2 where MA001=@p3", id,
+                    nIntegral, strDate, dTotal, textBox1.Text) > 0;
             }
             if (bOK)
             {
@@ -234,8 +234,8 @@ namespace DalveRa
                 int iSID = 1;
                 if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() != "")
                     iSID = (int)double.Parse(ds.Tables[0].Rows[0][0].ToString(), NumberStyles.Number) + 1;
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI022,SID) Values('{0}','{1}','现金','200','销售收款','{0}',{2},0,'{3}','Y','{4}','{5}',{6})",
-                    SqlText(strID), strDate, strTotal, SqlText(GetPersionName(m_context, m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(textBox1.Text), iSID), id) > 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI022,SID) Values(@p0,@p1,'现金','200','销售收款',@p0,@p2,0,@p3,'Y',@p4,@p5,@p6)", id,
+                    strID, strDate, dTotal, GetPersionName(m_context, m_context.ErpUserID), m_context.ErpUserID, textBox1.Text, iSID) > 0;
             }
             if (!bOK)
             {

@@ -88,7 +88,7 @@ namespace DalveRa
             textBox4.Text = CellText(dataGridViewEx1, 7, rowIndex);
             textBox5.Text = CellText(dataGridViewEx1, 8, rowIndex);
             textBox8.Text = CellText(dataGridViewEx1, 9, rowIndex);
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TD003,MB002,MB003,TD004,TD005,TD006,TD007,TD008,TD010,MB013,MB005,MB006,MB007,MB008,TD012 FROM COPI08 LEFT JOIN INVI15 ON COPI08.TD003 = INVI15.MB001 where TD001='{0}' order by TD002", SqlText(textBox0.Text)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TD003,MB002,MB003,TD004,TD005,TD006,TD007,TD008,TD010,MB013,MB005,MB006,MB007,MB008,TD012 FROM COPI08 LEFT JOIN INVI15 ON COPI08.TD003 = INVI15.MB001 where TD001=@p0 order by TD002", 0, textBox0.Text);
             dataGridViewEx2.Rows.Clear();
             if (ds != null)
             {
@@ -234,8 +234,8 @@ namespace DalveRa
             if (textBox0.Text == "" || m_context.MessageBoxEx("你确定要删除销售订单:" + textBox0.Text, "提示!", "2") != DialogResult.Yes)
                 return;
             int id = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI07 where TC001='{0}' AND TC008='N'", SqlText(textBox0.Text)), id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI08 where TD001='{0}'", SqlText(textBox0.Text)), id) != -1)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from COPI07 where TC001=@p0 AND TC008='N'", id, textBox0.Text) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI08 where TD001=@p0", id, textBox0.Text) != -1)
             {
                 m_context.m_IDataBase.TransCommit(id);
                 LoadData();
@@ -255,7 +255,7 @@ namespace DalveRa
             int nRows = RowCount(dataGridViewEx2);
             for (int i = 0; i < nRows; i++)
             {
-                if (CellText(dataGridViewEx2, 1, i) == "" || CellText(dataGridViewEx2, 3, i) == "" || SqlNumber(CellText(dataGridViewEx2, 4, i)) == "0")
+                if (CellText(dataGridViewEx2, 1, i) == "" || CellText(dataGridViewEx2, 3, i) == "" || SqlNumber(CellText(dataGridViewEx2, 4, i)) == 0)
                 {
                     m_context.MessageBoxEx(string.Format("第 {0} 行的订单信息不完整(品号、单位、数量)!", i + 1), "", "0");
                     return;
@@ -267,32 +267,33 @@ namespace DalveRa
                 return;
             }
             string strSql;
+            object[] values;
             if (m_oprType == 0)
             {
-                if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(TC001) from COPI07 where TC001='{0}'", SqlText(textBox0.Text))) > 0)
+                if (m_context.m_IDataBase.GetRecordCount("select count(TC001) from COPI07 where TC001=@p0", 0, textBox0.Text) > 0)
                 {
                     m_context.MessageBoxEx("该订单编号已经存在,请使用其他编号!", "", "0");
                     textBox0.ReadOnly = false;
                     return;
                 }
-                strSql = string.Format("insert into COPI07(TC001,TC002,TC003,TC004,TC006,TC007,TC008,TC009) Values('{0}','{1}','{2}','{3}','{4}','{5}','N','{6}')",
-                    SqlText(textBox0.Text), SqlText(textBox1.Text), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
-                    dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlText(m_context.ErpUserID));
+                strSql = "insert into COPI07(TC001,TC002,TC003,TC004,TC006,TC007,TC008,TC009) Values(@p0,@p1,@p2,@p3,@p4,@p5,'N',@p6)";
+                values = new object[] { textBox0.Text, textBox1.Text, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+                    dateTimePicker1.GetShortDateString(), comboBoxEx2.Text, textBox3.Text, m_context.ErpUserID };
             }
             else
             {
-                strSql = string.Format("update COPI07 set TC002='{0}',TC004='{1}',TC006='{2}',TC007='{3}' where TC001='{4}'", SqlText(textBox1.Text),
-                    dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlText(textBox0.Text));
+                strSql = "update COPI07 set TC002=@p0,TC004=@p1,TC006=@p2,TC007=@p3 where TC001=@p4";
+                values = new object[] { textBox1.Text, dateTimePicker1.GetShortDateString(), comboBoxEx2.Text, textBox3.Text, textBox0.Text };
             }
             int id = m_context.m_IDataBase.TransBegin();
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI08 where TD001='{0}'", SqlText(textBox0.Text)), id) != -1;
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id, values) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI08 where TD001=@p0", id, textBox0.Text) != -1;
             for (int i = 0; bOK && i < nRows; i++)
             {
                 string strGift = dataGridViewEx2[0, i].Tag == null ? "" : dataGridViewEx2[0, i].Tag.ToString();
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into COPI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011,TD012) values('{0}',{1},'{2}','{3}',{4},0,{5},{6},'{7}','N','{8}')",
-                    SqlText(textBox0.Text), i + 1, SqlText(CellText(dataGridViewEx2, 0, i)), SqlText(CellText(dataGridViewEx2, 3, i)), SqlNumber(CellText(dataGridViewEx2, 4, i)),
-                    SqlNumber(CellText(dataGridViewEx2, 6, i)), SqlNumber(CellText(dataGridViewEx2, 7, i)), SqlText(CellText(dataGridViewEx2, 8, i)), SqlText(strGift)), id) > 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011,TD012) values(@p0,@p1,@p2,@p3,@p4,0,@p5,@p6,@p7,'N',@p8)", id,
+                    textBox0.Text, i + 1, CellText(dataGridViewEx2, 0, i), CellText(dataGridViewEx2, 3, i), SqlNumber(CellText(dataGridViewEx2, 4, i)),
+                    SqlNumber(CellText(dataGridViewEx2, 6, i)), SqlNumber(CellText(dataGridViewEx2, 7, i)), CellText(dataGridViewEx2, 8, i), strGift) > 0;
             }
             if (!bOK)
             {
@@ -322,14 +323,14 @@ namespace DalveRa
         {
             if (textBox0.Text == "" || dataGridViewEx1.CurrentCell == null)
                 return;
-            if (type != 0 && m_context.m_IDataBase.GetRecordCount(string.Format("select count(TD001) from COPI08 where TD001='{0}' AND TD006>0", SqlText(textBox0.Text))) > 0)
+            if (type != 0 && m_context.m_IDataBase.GetRecordCount("select count(TD001) from COPI08 where TD001=@p0 AND TD006>0", 0, textBox0.Text) > 0)
             {
                 m_context.MessageBoxEx("该订单已经出库,不能撤销审核或作废!", "", "0");
                 return;
             }
             string strV = type == 0 ? "Y" : (type == 1 ? "N" : "V");
             string strDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI07 set TC008='{0}',TC010='{1}',TC011='{2}' where TC001='{3}'", strV, SqlText(m_context.ErpUserID), strDate, SqlText(textBox0.Text))) <= 0)
+            if (m_context.m_IDataBase.ExecuteNonquery("update COPI07 set TC008=@p0,TC010=@p1,TC011=@p2 where TC001=@p3", 0, strV, m_context.ErpUserID, strDate, textBox0.Text) <= 0)
             {
                 m_context.MessageBoxEx("操作失败!\r\n" + m_context.m_IDataBase.GetLastError(), "", "0");
                 return;

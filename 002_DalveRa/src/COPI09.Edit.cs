@@ -18,6 +18,7 @@ namespace DalveRa
         private bool m_bLoading = false;
         private int m_iLastSelectRow = -1;
         private string m_strQueryNow = "";
+        private string m_strQueryID = "";
         public bool m_bPayWhenVerify = false;
         public bool m_bVerifyWhenSave = false;
         private bool m_bFirestRun = true;
@@ -232,8 +233,8 @@ namespace DalveRa
 
         private bool IsExistRecord(string strID)
         {
-            string cmdText = string.Format("select count(TG001) from COPI09 where TG001='{0}'", SqlEscape(strID));
-            return (this.m_context.m_IDataBase.GetRecordCount(cmdText) > 0);
+            string cmdText = "select count(TG001) from COPI09 where TG001=@p0";
+            return (this.m_context.m_IDataBase.GetRecordCount(cmdText, 0, strID) > 0);
         }
 
         /// <summary>
@@ -289,19 +290,19 @@ namespace DalveRa
         /// </summary>
         private int UpdateBodyData(string strID, int TransID)
         {
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI10 where TH001='{0}'", SqlEscape(strID)), TransID) == -1) return 0;
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from COPI10 where TH001=@p0", TransID, strID) == -1) return 0;
             int rowCount = dataGridViewEx2.RowCount;
             if (dataGridViewEx2.AllowUserToAddRows) rowCount--;
             string strDate = dateTimePicker1.GetShortDateString();
             for (int i = 0; i < rowCount; i++)
             {
                 string strGift = dataGridViewEx2[0, i].Tag == null ? "" : dataGridViewEx2[0, i].Tag.ToString();
-                string strCopRow = CellText(dataGridViewEx2, 11, i) == "" ? "0" : SqlNumber(CellText(dataGridViewEx2, 12, i));
-                string strSql = string.Format("insert into COPI10(TH001,TH002,TH003,TH004,TH005,TH006,TH007,TH008,TH010,TH011,TH012,TH013,TH018,TH023,TH025) values('{0}',{1},'{2}','{3}',{4},{5},{6},{7},'{8}','{9}','{10}',{11},'N','{12}','{13}')",
-                    SqlEscape(strID), i + 1, SqlEscape(CellText(dataGridViewEx2, 0, i)), SqlEscape(CellText(dataGridViewEx2, 3, i)), SqlNumber(CellText(dataGridViewEx2, 4, i)),
-                    SqlNumber(CellText(dataGridViewEx2, 5, i)), SqlNumber(CellText(dataGridViewEx2, 6, i)), SqlNumber(CellText(dataGridViewEx2, 7, i)), SqlEscape(CellText(dataGridViewEx2, 8, i)),
-                    SqlEscape(CellText(dataGridViewEx2, 10, i)), SqlEscape(CellText(dataGridViewEx2, 11, i)), strCopRow, strDate, SqlEscape(strGift));
-                if (m_context.m_IDataBase.ExecuteNonquery(strSql, TransID) == -1) return 0;
+                double dCopRow = CellText(dataGridViewEx2, 11, i) == "" ? 0 : SqlNumber(CellText(dataGridViewEx2, 12, i));
+                string strSql = "insert into COPI10(TH001,TH002,TH003,TH004,TH005,TH006,TH007,TH008,TH010,TH011,TH012,TH013,TH018,TH023,TH025) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,'N',@p12,@p13)";
+                if (m_context.m_IDataBase.ExecuteNonquery(strSql, TransID,
+                    strID, i + 1, CellText(dataGridViewEx2, 0, i), CellText(dataGridViewEx2, 3, i), SqlNumber(CellText(dataGridViewEx2, 4, i)),
+                    SqlNumber(CellText(dataGridViewEx2, 5, i)), SqlNumber(CellText(dataGridViewEx2, 6, i)), SqlNumber(CellText(dataGridViewEx2, 7, i)), CellText(dataGridViewEx2, 8, i),
+                    CellText(dataGridViewEx2, 10, i), CellText(dataGridViewEx2, 11, i), dCopRow, strDate, strGift) == -1) return 0;
             }
             return 1;
         }
@@ -328,11 +329,11 @@ namespace DalveRa
                 return 0;
             }
             string strTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-            string strSql = string.Format("insert into COPI09(TG001,TG002,TG003,TG004,TG005,TG006,TG007,TG008,TG009,TG012,TG016,TG017) Values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','N','{7}','N',{8},0)",
-                SqlEscape(textBox0.Text), SqlEscape(textBox1.Text), strTime, dateTimePicker1.GetShortDateString(), SqlEscape(comboBoxEx1.Text),
-                SqlEscape(comboBoxEx2.Text), SqlEscape(textBox3.Text), SqlEscape(m_context.ErpUserID), SqlNumber(textBox7.Text));
+            string strSql = "insert into COPI09(TG001,TG002,TG003,TG004,TG005,TG006,TG007,TG008,TG009,TG012,TG016,TG017) Values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'N',@p7,'N',@p8,0)";
             int id = m_context.m_IDataBase.TransBegin();
-            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSql, id);
+            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSql, id,
+                textBox0.Text, textBox1.Text, strTime, dateTimePicker1.GetShortDateString(), comboBoxEx1.Text,
+                comboBoxEx2.Text, textBox3.Text, m_context.ErpUserID, SqlNumber(textBox7.Text));
             if (iRet > 0 && UpdateBodyData(textBox0.Text, id) > 0)
             {
                 m_context.m_IDataBase.TransCommit(id);
@@ -357,11 +358,11 @@ namespace DalveRa
                 textBox1.Focus();
                 return 0;
             }
-            string strSql = string.Format("update COPI09 set TG002='{0}',TG004='{1}',TG005='{2}',TG006='{3}',TG007='{4}',TG016={5} where TG001='{6}'",
-                SqlEscape(textBox1.Text), dateTimePicker1.GetShortDateString(), SqlEscape(comboBoxEx1.Text), SqlEscape(comboBoxEx2.Text),
-                SqlEscape(textBox3.Text), SqlNumber(textBox7.Text), SqlEscape(textBox0.Text));
+            string strSql = "update COPI09 set TG002=@p0,TG004=@p1,TG005=@p2,TG006=@p3,TG007=@p4,TG016=@p5 where TG001=@p6";
             int id = m_context.m_IDataBase.TransBegin();
-            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSql, id);
+            int iRet = m_context.m_IDataBase.ExecuteNonquery(strSql, id,
+                textBox1.Text, dateTimePicker1.GetShortDateString(), comboBoxEx1.Text, comboBoxEx2.Text,
+                textBox3.Text, SqlNumber(textBox7.Text), textBox0.Text);
             if (iRet > 0 && UpdateBodyData(textBox0.Text, id) > 0)
             {
                 m_context.m_IDataBase.TransCommit(id);
@@ -441,7 +442,7 @@ namespace DalveRa
             m_bLoading = true;
             this.dataGridViewEx1.Rows.Clear();
             dataGridViewEx1.EnabledAutoSizeMode(false);
-            DataSet data = this.m_context.m_IDataBase.GetDataSet(sql);
+            DataSet data = this.m_context.m_IDataBase.GetDataSet(sql, 0, m_strQueryID);
             int count = 0;
             if (data != null)
             {
@@ -479,7 +480,8 @@ namespace DalveRa
                 dataGridViewEx1.Rows.Clear();
                 return;
             }
-            string strWhere = strID == "" ? "" : string.Format(" where TG001='{0}'", SqlEscape(strID));
+            string strWhere = strID == "" ? "" : " where TG001=@p0";
+            m_strQueryID = strID;
             m_strQueryNow = string.Format("select TOP 1000 TG001,TG002,MA002,TG005,TG006,TG003,TG004,TG007,TG008,ADMI03.MD002,TG011,QADMI03.MD002,TG012 FROM ((COPI09 LEFT JOIN ADMI03 ON COPI09.TG010 = ADMI03.MD001) LEFT JOIN ADMI03 AS QADMI03 ON COPI09.TG009 = QADMI03.MD001) LEFT JOIN COPI01 ON COPI09.TG002 = COPI01.MA001{0} order by TG004 DESC,TG001 DESC", strWhere);
             ShowDataSet(m_strQueryNow);
         }
@@ -564,8 +566,8 @@ namespace DalveRa
         /// </summary>
         private void LoadCOPI10(string strID)
         {
-            string strSQL = string.Format("select TH003,MB002,MB003,TH004,TH005,TH006,TH007,TH008,TH010,MB013,TH011,TH012,TH013,MB005,MB006,MB007,MB008,TH025 FROM COPI10 LEFT JOIN INVI15 ON COPI10.TH003 = INVI15.MB001 where TH001='{0}' order by TH002 asc", SqlEscape(strID));
-            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
+            string strSQL = "select TH003,MB002,MB003,TH004,TH005,TH006,TH007,TH008,TH010,MB013,TH011,TH012,TH013,MB005,MB006,MB007,MB008,TH025 FROM COPI10 LEFT JOIN INVI15 ON COPI10.TH003 = INVI15.MB001 where TH001=@p0 order by TH002 asc";
+            DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL, 0, strID);
             dataGridViewEx2.Rows.Clear();
             if (ds == null) return;
             dataGridViewEx2.EnabledAutoSizeMode(false);
@@ -660,8 +662,8 @@ namespace DalveRa
                 return;
             }
             int id = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI09 where TG001='{0}' AND TG008='N'", SqlEscape(textBox0.Text)), id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI10 where TH001='{0}'", SqlEscape(textBox0.Text)), id) != -1)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from COPI09 where TG001=@p0 AND TG008='N'", id, textBox0.Text) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI10 where TH001=@p0", id, textBox0.Text) != -1)
             {
                 m_context.m_IDataBase.TransCommit(id);
                 ClearButtonText();

@@ -57,8 +57,8 @@ namespace DalveRa
             dataGridViewEx1.Rows.Clear();
             if (q_table.enable_view)
             {
-                string strWhere = strID == "" ? "" : string.Format(" where TI001='{0}'", SqlText(strID));
-                DataSet ds = m_context.m_IDataBase.GetDataSet("select TOP 1000 TI001,TI002,MA002,TI006,TI004,TI007,TI008,ADMI03.MD002,TI011,QADMI03.MD002,TI012 FROM ((COPI11 LEFT JOIN ADMI03 ON COPI11.TI010 = ADMI03.MD001) LEFT JOIN ADMI03 AS QADMI03 ON COPI11.TI009 = QADMI03.MD001) LEFT JOIN COPI01 ON COPI11.TI002 = COPI01.MA001" + strWhere + " order by TI004 DESC,TI001 DESC");
+                string strWhere = strID == "" ? "" : " where TI001=@p0";
+                DataSet ds = m_context.m_IDataBase.GetDataSet("select TOP 1000 TI001,TI002,MA002,TI006,TI004,TI007,TI008,ADMI03.MD002,TI011,QADMI03.MD002,TI012 FROM ((COPI11 LEFT JOIN ADMI03 ON COPI11.TI010 = ADMI03.MD001) LEFT JOIN ADMI03 AS QADMI03 ON COPI11.TI009 = QADMI03.MD001) LEFT JOIN COPI01 ON COPI11.TI002 = COPI01.MA001" + strWhere + " order by TI004 DESC,TI001 DESC", 0, strID);
                 if (ds != null)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -110,7 +110,7 @@ namespace DalveRa
             textBox4.Text = CellText(dataGridViewEx1, 7, rowIndex);
             textBox5.Text = CellText(dataGridViewEx1, 8, rowIndex);
             textBox8.Text = CellText(dataGridViewEx1, 9, rowIndex);
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TJ003,MB002,MB003,TJ004,TJ005,TH005,TJ006,TJ007,TJ010,MB013,TJ011,TJ012,MB005,MB006,MB007,MB008 FROM (COPI12 LEFT JOIN INVI15 ON COPI12.TJ003 = INVI15.MB001) LEFT JOIN COPI10 ON (COPI12.TJ011 = COPI10.TH001 AND COPI12.TJ012 = COPI10.TH002) where TJ001='{0}' order by TJ002", SqlText(textBox0.Text)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TJ003,MB002,MB003,TJ004,TJ005,TH005,TJ006,TJ007,TJ010,MB013,TJ011,TJ012,MB005,MB006,MB007,MB008 FROM (COPI12 LEFT JOIN INVI15 ON COPI12.TJ003 = INVI15.MB001) LEFT JOIN COPI10 ON (COPI12.TJ011 = COPI10.TH001 AND COPI12.TJ012 = COPI10.TH002) where TJ001=@p0 order by TJ002", 0, textBox0.Text);
             dataGridViewEx2.Rows.Clear();
             if (ds != null)
             {
@@ -230,7 +230,7 @@ namespace DalveRa
             textBox1.Text = frmSelect.m_TextSuplierID;
             comboBoxEx2.Text = frmSelect.m_TextCopPersionID;
             textBox3.Text = frmSelect.m_TextMemo;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TH003,MB002,MB003,TH004,TH005,TH007,TH010,MB013,TH002,MB005,MB006,MB007,MB008,(select SUM(TJ005) from COPI12 LEFT JOIN COPI11 ON COPI12.TJ001 = COPI11.TI001 where TJ011=TH001 AND TJ012=TH002 AND TI008<>'V') FROM COPI10 LEFT JOIN INVI15 ON COPI10.TH003 = INVI15.MB001 where TH001='{0}' order by TH002", SqlText(frmSelect.m_TextSelect)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TH003,MB002,MB003,TH004,TH005,TH007,TH010,MB013,TH002,MB005,MB006,MB007,MB008,(select SUM(TJ005) from COPI12 LEFT JOIN COPI11 ON COPI12.TJ001 = COPI11.TI001 where TJ011=TH001 AND TJ012=TH002 AND TI008<>'V') FROM COPI10 LEFT JOIN INVI15 ON COPI10.TH003 = INVI15.MB001 where TH001=@p0 order by TH002", 0, frmSelect.m_TextSelect);
             if (ds != null)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -292,8 +292,8 @@ namespace DalveRa
             if (textBox0.Text == "" || m_context.MessageBoxEx("你确定要删除退货单:" + textBox0.Text, "提示!", "2") != DialogResult.Yes)
                 return;
             int id = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI11 where TI001='{0}' AND TI008='N'", SqlText(textBox0.Text)), id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI12 where TJ001='{0}'", SqlText(textBox0.Text)), id) != -1)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from COPI11 where TI001=@p0 AND TI008='N'", id, textBox0.Text) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI12 where TJ001=@p0", id, textBox0.Text) != -1)
             {
                 m_context.m_IDataBase.TransCommit(id);
                 LoadData("");
@@ -314,8 +314,8 @@ namespace DalveRa
             int nRows = RowCount(dataGridViewEx2);
             for (int i = 0; i < nRows; i++)
             {
-                double dQty = double.Parse(SqlNumber(CellText(dataGridViewEx2, 4, i)), CultureInfo.InvariantCulture);
-                if (dQty <= 0 || dQty > double.Parse(SqlNumber(CellText(dataGridViewEx2, 5, i)), CultureInfo.InvariantCulture) || CellText(dataGridViewEx2, 8, i) == "")
+                double dQty = SqlNumber(CellText(dataGridViewEx2, 4, i));
+                if (dQty <= 0 || dQty > SqlNumber(CellText(dataGridViewEx2, 5, i)) || CellText(dataGridViewEx2, 8, i) == "")
                 {
                     m_context.MessageBoxEx(string.Format("第 {0} 行的退货数量必须大于零且不能超过出库数量,并选择退回仓库!", i + 1), "", "0");
                     return;
@@ -327,31 +327,32 @@ namespace DalveRa
                 return;
             }
             string strSql;
+            object[] values;
             if (m_oprType == 0)
             {
-                if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(TI001) from COPI11 where TI001='{0}'", SqlText(textBox0.Text))) > 0)
+                if (m_context.m_IDataBase.GetRecordCount("select count(TI001) from COPI11 where TI001=@p0", 0, textBox0.Text) > 0)
                 {
                     m_context.MessageBoxEx("该退货单号已经存在,请使用其他编号!", "", "0");
                     textBox0.ReadOnly = false;
                     return;
                 }
-                strSql = string.Format("insert into COPI11(TI001,TI002,TI004,TI006,TI007,TI008,TI009,TI012) Values('{0}','{1}','{2}','{3}','{4}','N','{5}','N')",
-                    SqlText(textBox0.Text), SqlText(textBox1.Text), dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlText(m_context.ErpUserID));
+                strSql = "insert into COPI11(TI001,TI002,TI004,TI006,TI007,TI008,TI009,TI012) Values(@p0,@p1,@p2,@p3,@p4,'N',@p5,'N')";
+                values = new object[] { textBox0.Text, textBox1.Text, dateTimePicker1.GetShortDateString(), comboBoxEx2.Text, textBox3.Text, m_context.ErpUserID };
             }
             else
             {
-                strSql = string.Format("update COPI11 set TI004='{0}',TI006='{1}',TI007='{2}' where TI001='{3}'",
-                    dateTimePicker1.GetShortDateString(), SqlText(comboBoxEx2.Text), SqlText(textBox3.Text), SqlText(textBox0.Text));
+                strSql = "update COPI11 set TI004=@p0,TI006=@p1,TI007=@p2 where TI001=@p3";
+                values = new object[] { dateTimePicker1.GetShortDateString(), comboBoxEx2.Text, textBox3.Text, textBox0.Text };
             }
             int id = m_context.m_IDataBase.TransBegin();
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI12 where TJ001='{0}'", SqlText(textBox0.Text)), id) != -1;
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id, values) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI12 where TJ001=@p0", id, textBox0.Text) != -1;
             for (int i = 0; bOK && i < nRows; i++)
             {
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into COPI12(TJ001,TJ002,TJ003,TJ004,TJ005,TJ006,TJ007,TJ010,TJ011,TJ012) values('{0}',{1},'{2}','{3}',{4},{5},{6},'{7}','{8}',{9})",
-                    SqlText(textBox0.Text), i + 1, SqlText(CellText(dataGridViewEx2, 0, i)), SqlText(CellText(dataGridViewEx2, 3, i)), SqlNumber(CellText(dataGridViewEx2, 4, i)),
-                    SqlNumber(CellText(dataGridViewEx2, 6, i)), SqlNumber(CellText(dataGridViewEx2, 7, i)), SqlText(CellText(dataGridViewEx2, 8, i)),
-                    SqlText(CellText(dataGridViewEx2, 10, i)), SqlNumber(CellText(dataGridViewEx2, 11, i))), id) > 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI12(TJ001,TJ002,TJ003,TJ004,TJ005,TJ006,TJ007,TJ010,TJ011,TJ012) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9)", id,
+                    textBox0.Text, i + 1, CellText(dataGridViewEx2, 0, i), CellText(dataGridViewEx2, 3, i), SqlNumber(CellText(dataGridViewEx2, 4, i)),
+                    SqlNumber(CellText(dataGridViewEx2, 6, i)), SqlNumber(CellText(dataGridViewEx2, 7, i)), CellText(dataGridViewEx2, 8, i),
+                    CellText(dataGridViewEx2, 10, i), SqlNumber(CellText(dataGridViewEx2, 11, i))) > 0;
             }
             if (!bOK)
             {
@@ -377,7 +378,7 @@ namespace DalveRa
         /// </summary>
         private bool VerifyData(string strID, int TransID, bool bAdd)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TJ003,TJ004,TJ005,TJ007,TJ010,TJ011,TJ012,MB005,MB006,MB007,MB008 FROM COPI12 LEFT JOIN INVI15 ON COPI12.TJ003 = INVI15.MB001 where TJ001='{0}'", SqlText(strID)), TransID);
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TJ003,TJ004,TJ005,TJ007,TJ010,TJ011,TJ012,MB005,MB006,MB007,MB008 FROM COPI12 LEFT JOIN INVI15 ON COPI12.TJ003 = INVI15.MB001 where TJ001=@p0", TransID, strID);
             if (ds == null)
                 return false;
             string strSign = bAdd ? "+" : "-";
@@ -391,12 +392,12 @@ namespace DalveRa
                     dQty *= int.Parse(dr[10].ToString(), NumberStyles.Number);
                     strUnit = dr[9].ToString();
                 }
-                string strMoney = dr[3].ToString() == "" ? "0" : SqlNumber(dr[3].ToString());
-                if (m_context.m_IDataBase.ExecuteNonquery(string.Format(CultureInfo.InvariantCulture, "update INVI99 set MC003=MC003{0}{1},MC004=MC004{0}{2},MC006='{3}' where MC001='{4}' and MC002='{5}' and MC005='{6}'",
-                    strSign, dQty, strMoney, strDate, SqlText(dr[0].ToString()), SqlText(dr[4].ToString()), SqlText(strUnit)), TransID) <= 0)
+                double dMoney = dr[3].ToString() == "" ? 0 : SqlNumber(dr[3].ToString());
+                if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update INVI99 set MC003=MC003{0}@p0,MC004=MC004{0}@p1,MC006=@p2 where MC001=@p3 and MC002=@p4 and MC005=@p5", strSign), TransID,
+                    dQty, dMoney, strDate, dr[0].ToString(), dr[4].ToString(), strUnit) <= 0)
                     return false;
-                if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI10 set TH006=TH006{0}{1} where TH001='{2}' and TH002={3}",
-                    strSign, SqlNumber(dr[2].ToString()), SqlText(dr[5].ToString()), SqlNumber(dr[6].ToString())), TransID) <= 0)
+                if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI10 set TH006=TH006{0}@p0 where TH001=@p1 and TH002=@p2", strSign), TransID,
+                    SqlNumber(dr[2].ToString()), dr[5].ToString(), SqlNumber(dr[6].ToString())) <= 0)
                     return false;
             }
             ds.Dispose();
@@ -423,7 +424,7 @@ namespace DalveRa
             string strDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             int id = m_context.m_IDataBase.TransBegin();
             bool bOK = type == 0 || strOld == "Y" ? VerifyData(textBox0.Text, id, type == 0) : true;
-            if (bOK && m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI11 set TI008='{0}',TI010='{1}',TI011='{2}' where TI001='{3}'", strV, SqlText(m_context.ErpUserID), strDate, SqlText(textBox0.Text)), id) > 0)
+            if (bOK && m_context.m_IDataBase.ExecuteNonquery("update COPI11 set TI008=@p0,TI010=@p1,TI011=@p2 where TI001=@p3", id, strV, m_context.ErpUserID, strDate, textBox0.Text) > 0)
             {
                 m_context.m_IDataBase.TransCommit(id);
                 dataGridViewEx1[6, rowIndex].Value = strV;

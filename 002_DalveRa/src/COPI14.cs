@@ -87,7 +87,7 @@ namespace DalveRa
             ShowVerifyInfo(CellText(dataGridViewEx1, 6, rowIndex));
             textBox4.Text = CellText(dataGridViewEx1, 7, rowIndex);
             textBox5.Text = CellText(dataGridViewEx1, 8, rowIndex);
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TB002,MB002,MB003,TB003,TB004,MB013,MB005,MB006,MB007,MB008 FROM COPI15 LEFT JOIN INVI15 ON COPI15.TB002 = INVI15.MB001 where TB001='{0}' order by TB005", SqlText(textBox0.Text)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TB002,MB002,MB003,TB003,TB004,MB013,MB005,MB006,MB007,MB008 FROM COPI15 LEFT JOIN INVI15 ON COPI15.TB002 = INVI15.MB001 where TB001=@p0 order by TB005", 0, textBox0.Text);
             dataGridViewEx2.Rows.Clear();
             if (ds != null)
             {
@@ -229,8 +229,8 @@ namespace DalveRa
             if (textBox0.Text == "" || m_context.MessageBoxEx("你确定要删除报价单:" + textBox0.Text, "提示!", "2") != DialogResult.Yes)
                 return;
             int id = m_context.m_IDataBase.TransBegin();
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI14 where TA001='{0}' AND TA005='N'", SqlText(textBox0.Text)), id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI15 where TB001='{0}'", SqlText(textBox0.Text)), id) != -1)
+            if (m_context.m_IDataBase.ExecuteNonquery("delete from COPI14 where TA001=@p0 AND TA005='N'", id, textBox0.Text) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI15 where TB001=@p0", id, textBox0.Text) != -1)
             {
                 m_context.m_IDataBase.TransCommit(id);
                 LoadData();
@@ -262,29 +262,30 @@ namespace DalveRa
                 return;
             }
             string strSql;
+            object[] values;
             if (m_oprType == 0)
             {
-                if (m_context.m_IDataBase.GetRecordCount(string.Format("select count(TA001) from COPI14 where TA001='{0}'", SqlText(textBox0.Text))) > 0)
+                if (m_context.m_IDataBase.GetRecordCount("select count(TA001) from COPI14 where TA001=@p0", 0, textBox0.Text) > 0)
                 {
                     m_context.MessageBoxEx("该报价单编号已经存在,请使用其他编号!", "", "0");
                     textBox0.ReadOnly = false;
                     return;
                 }
-                strSql = string.Format("insert into COPI14(TA001,TA002,TA003,TA004,TA005,TA006,TA007,TA010) Values('{0}','{1}','{2}','{3}','N','RMB','N','{4}')",
-                    SqlText(textBox0.Text), SqlText(textBox1.Text), SqlText(comboBoxEx2.Text), dateTimePicker1.GetShortDateString(), SqlText(textBox3.Text));
+                strSql = "insert into COPI14(TA001,TA002,TA003,TA004,TA005,TA006,TA007,TA010) Values(@p0,@p1,@p2,@p3,'N','RMB','N',@p4)";
+                values = new object[] { textBox0.Text, textBox1.Text, comboBoxEx2.Text, dateTimePicker1.GetShortDateString(), textBox3.Text };
             }
             else
             {
-                strSql = string.Format("update COPI14 set TA002='{0}',TA003='{1}',TA004='{2}',TA010='{3}' where TA001='{4}'", SqlText(textBox1.Text),
-                    SqlText(comboBoxEx2.Text), dateTimePicker1.GetShortDateString(), SqlText(textBox3.Text), SqlText(textBox0.Text));
+                strSql = "update COPI14 set TA002=@p0,TA003=@p1,TA004=@p2,TA010=@p3 where TA001=@p4";
+                values = new object[] { textBox1.Text, comboBoxEx2.Text, dateTimePicker1.GetShortDateString(), textBox3.Text, textBox0.Text };
             }
             int id = m_context.m_IDataBase.TransBegin();
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id) > 0
-                && m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI15 where TB001='{0}'", SqlText(textBox0.Text)), id) != -1;
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(strSql, id, values) > 0
+                && m_context.m_IDataBase.ExecuteNonquery("delete from COPI15 where TB001=@p0", id, textBox0.Text) != -1;
             for (int i = 0; bOK && i < nRows; i++)
             {
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into COPI15(TB001,TB002,TB003,TB004,TB005) values('{0}','{1}','{2}',{3},{4})",
-                    SqlText(textBox0.Text), SqlText(CellText(dataGridViewEx2, 0, i)), SqlText(CellText(dataGridViewEx2, 3, i)), SqlNumber(CellText(dataGridViewEx2, 6, i)), i), id) > 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI15(TB001,TB002,TB003,TB004,TB005) values(@p0,@p1,@p2,@p3,@p4)", id,
+                    textBox0.Text, CellText(dataGridViewEx2, 0, i), CellText(dataGridViewEx2, 3, i), SqlNumber(CellText(dataGridViewEx2, 6, i)), i) > 0;
             }
             if (!bOK)
             {
@@ -315,7 +316,7 @@ namespace DalveRa
                 return;
             string strV = type == 0 ? "Y" : (type == 1 ? "N" : "V");
             string strDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI14 set TA005='{0}',TA008='{1}',TA009='{2}' where TA001='{3}'", strV, SqlText(m_context.ErpUserID), strDate, SqlText(textBox0.Text))) <= 0)
+            if (m_context.m_IDataBase.ExecuteNonquery("update COPI14 set TA005=@p0,TA008=@p1,TA009=@p2 where TA001=@p3", 0, strV, m_context.ErpUserID, strDate, textBox0.Text) <= 0)
             {
                 m_context.MessageBoxEx("操作失败!\r\n" + m_context.m_IDataBase.GetLastError(), "", "0");
                 return;

@@ -98,7 +98,7 @@ namespace DalveRa
         /// </summary>
         private void LoadCOPI17(string strID)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TM003,MB002,MB003,TM004,TM005,TM006,TM007,TM008,TM010,MB013,TM011,TM012,TM013,MB005,MB006,MB007,MB008,TM025 FROM COPI17 LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001 where TM001='{0}' order by TM002 asc", EscapeSqlLiteral(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TM003,MB002,MB003,TM004,TM005,TM006,TM007,TM008,TM010,MB013,TM011,TM012,TM013,MB005,MB006,MB007,MB008,TM025 FROM COPI17 LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001 where TM001=@p0 order by TM002 asc", 0, strID);
             this.dataGridViewEx2.Rows.Clear();
             this.dataGridViewEx3.Rows.Clear();
             if (ds == null) return;
@@ -286,17 +286,17 @@ namespace DalveRa
         /// </summary>
         private int UpdateBodyData(string strID, int TransID)
         {
-            if (this.m_context.m_IDataBase.ExecuteNonquery(string.Format("delete from COPI17 where TM001='{0}'", EscapeSqlLiteral(strID)), TransID) == -1) return 0;
+            if (this.m_context.m_IDataBase.ExecuteNonquery("delete from COPI17 where TM001=@p0", TransID, strID) == -1) return 0;
             DataGridView grid = this.dataGridViewEx2;
             for (int i = 0; i < RowCount(grid); i++)
             {
                 string strGift = grid[0, i].Tag == null ? "" : grid[0, i].Tag.ToString();
-                string strCopRow = CellText(grid, 11, i) == "" ? "0" : SqlNumber(CellText(grid, 12, i));
-                string strSql = string.Format("insert into COPI17(TM001,TM002,TM003,TM004,TM005,TM006,TM007,TM008,TM010,TM011,TM012,TM013,TM018,TM023,TM025) values('{0}',{1},'{2}','{3}',{4},{5},{6},{7},'{8}','{9}','{10}',{11},'N','{12}','{13}')",
-                    EscapeSqlLiteral(strID), i + 1, EscapeSqlLiteral(CellText(grid, 0, i)), EscapeSqlLiteral(CellText(grid, 3, i)), SqlNumber(CellText(grid, 4, i)),
-                    SqlNumber(CellText(grid, 5, i)), SqlNumber(CellText(grid, 6, i)), SqlNumber(CellText(grid, 7, i)), EscapeSqlLiteral(CellText(grid, 8, i)),
-                    EscapeSqlLiteral(CellText(grid, 10, i)), EscapeSqlLiteral(CellText(grid, 11, i)), strCopRow, this.dateTimePicker1.GetShortDateString(), EscapeSqlLiteral(strGift));
-                if (this.m_context.m_IDataBase.ExecuteNonquery(strSql, TransID) == -1) return 0;
+                double dCopRow = CellText(grid, 11, i) == "" ? 0 : SqlNumber(CellText(grid, 12, i));
+                string strSql = "insert into COPI17(TM001,TM002,TM003,TM004,TM005,TM006,TM007,TM008,TM010,TM011,TM012,TM013,TM018,TM023,TM025) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,'N',@p12,@p13)";
+                if (this.m_context.m_IDataBase.ExecuteNonquery(strSql, TransID,
+                    strID, i + 1, CellText(grid, 0, i), CellText(grid, 3, i), SqlNumber(CellText(grid, 4, i)),
+                    SqlNumber(CellText(grid, 5, i)), SqlNumber(CellText(grid, 6, i)), SqlNumber(CellText(grid, 7, i)), CellText(grid, 8, i),
+                    CellText(grid, 10, i), CellText(grid, 11, i), dCopRow, this.dateTimePicker1.GetShortDateString(), strGift) == -1) return 0;
             }
             return 1;
         }
@@ -312,25 +312,26 @@ namespace DalveRa
                 return;
             }
             string strSql;
+            object[] values;
             if (this.m_oprType == 0)
             {
-                if (this.m_context.m_IDataBase.GetRecordCount(string.Format("select count(TL001) from COPI16 where TL001='{0}'", EscapeSqlLiteral(this.textBox0.Text))) > 0)
+                if (this.m_context.m_IDataBase.GetRecordCount("select count(TL001) from COPI16 where TL001=@p0", 0, this.textBox0.Text) > 0)
                 {
                     this.m_context.MessageBoxEx("该模版编号已经存在,请使用其他编号!", "", "0");
                     this.textBox0.ReadOnly = false;
                     return;
                 }
-                strSql = string.Format("insert into COPI16(TL001,TL002,TL003,TL004,TL006,TL007,TL008,TL009) Values('{0}','{1}','{2}','{3}','{4}','{5}','N','{6}')",
-                    EscapeSqlLiteral(this.textBox0.Text), EscapeSqlLiteral(this.textBox1.Text), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
-                    this.dateTimePicker1.GetShortDateString(), EscapeSqlLiteral(this.comboBoxEx2.Text), EscapeSqlLiteral(this.textBox3.Text), EscapeSqlLiteral(this.m_context.ErpUserID));
+                strSql = "insert into COPI16(TL001,TL002,TL003,TL004,TL006,TL007,TL008,TL009) Values(@p0,@p1,@p2,@p3,@p4,@p5,'N',@p6)";
+                values = new object[] { this.textBox0.Text, this.textBox1.Text, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+                    this.dateTimePicker1.GetShortDateString(), this.comboBoxEx2.Text, this.textBox3.Text, this.m_context.ErpUserID };
             }
             else
             {
-                strSql = string.Format("update COPI16 set TL002='{0}',TL004='{1}',TL006='{2}',TL007='{3}' where TL001='{4}'", EscapeSqlLiteral(this.textBox1.Text),
-                    this.dateTimePicker1.GetShortDateString(), EscapeSqlLiteral(this.comboBoxEx2.Text), EscapeSqlLiteral(this.textBox3.Text), EscapeSqlLiteral(this.textBox0.Text));
+                strSql = "update COPI16 set TL002=@p0,TL004=@p1,TL006=@p2,TL007=@p3 where TL001=@p4";
+                values = new object[] { this.textBox1.Text, this.dateTimePicker1.GetShortDateString(), this.comboBoxEx2.Text, this.textBox3.Text, this.textBox0.Text };
             }
             int id = this.m_context.m_IDataBase.TransBegin();
-            if (this.m_context.m_IDataBase.ExecuteNonquery(strSql, id) > 0 && this.UpdateBodyData(this.textBox0.Text, id) > 0)
+            if (this.m_context.m_IDataBase.ExecuteNonquery(strSql, id, values) > 0 && this.UpdateBodyData(this.textBox0.Text, id) > 0)
             {
                 this.m_context.m_IDataBase.TransCommit(id);
                 if (this.m_oprType == 0)

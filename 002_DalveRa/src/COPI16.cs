@@ -558,10 +558,10 @@ namespace DalveRa
                 // transaction committed and the screen updated.
                 if ((num3 > 0) && (this.m_context.m_IDataBase.ExecuteNonquery(sql, transID) > 0))
                 {
-                    sql = string.Format("update COPI08 set TD011='Y' where TD001 in (select TM012 from COPI17 where TM001='{0}') AND TD005<=TD006", EscapeSqlLiteral(strID));
-                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
-                    sql = string.Format("update COPI08 set TD011='N' where TD001 in (select TM012 from COPI17 where TM001='{0}') AND TD005>TD006", EscapeSqlLiteral(strID));
-                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
+                    sql = "update COPI08 set TD011='Y' where TD001 in (select TM012 from COPI17 where TM001=@p0) AND TD005<=TD006";
+                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID, strID);
+                    sql = "update COPI08 set TD011='N' where TD001 in (select TM012 from COPI17 where TM001=@p0) AND TD005>TD006";
+                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID, strID);
                     this.m_context.m_IDataBase.TransCommit(transID);
                     this.ShowVerifyInfo(str2);
                     this.textBox4.Text = this.GetPersionName(this.m_context.ErpUserID);

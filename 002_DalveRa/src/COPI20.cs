@@ -48,8 +48,8 @@ namespace DalveRa
                 m_context.MessageBoxEx("请输入不小于零的整数!", "", "0");
                 return;
             }
-            if (m_context.m_IDataBase.ExecuteNonquery(string.Format("update SystemInfo set N_0001={0},N_0002={1} where S_CLASS='INTEGRAL'", n1, n2)) <= 0)
-                m_context.m_IDataBase.ExecuteNonquery(string.Format("insert into SystemInfo(S_CLASS,N_0001,N_0002) values('INTEGRAL',{0},{1})", n1, n2));
+            if (m_context.m_IDataBase.ExecuteNonquery("update SystemInfo set N_0001=@p0,N_0002=@p1 where S_CLASS='INTEGRAL'", 0, n1, n2) <= 0)
+                m_context.m_IDataBase.ExecuteNonquery("insert into SystemInfo(S_CLASS,N_0001,N_0002) values('INTEGRAL',@p0,@p1)", 0, n1, n2);
             DialogResult = DialogResult.Yes;
             Close();
         }

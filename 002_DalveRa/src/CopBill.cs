@@ -14,24 +14,19 @@ namespace DalveRa
     /// </summary>
     internal static class CopBill
     {
-        internal static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         internal static string CellText(DataGridView grid, int col, int row)
         {
             return grid[col, row].Value == null ? "" : grid[col, row].Value.ToString().Trim();
         }
 
         /// <summary>
-        /// A number typed in the user's culture, written for SQL ("." decimal point); 0 when empty.
+        /// A number typed in the user's culture, as a value for SQL; 0 when empty.
         /// </summary>
-        internal static string SqlNumber(string value)
+        internal static double SqlNumber(string value)
         {
             double d = 0;
             double.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out d);
-            return d.ToString(CultureInfo.InvariantCulture);
+            return d;
         }
 
         internal static int RowCount(DataGridView grid)
@@ -148,9 +143,9 @@ namespace DalveRa
         /// </summary>
         internal static bool GetProductInfo(IPluginContext context, DataGridView grid, int rowIndex, string strID, object discount)
         {
-            string strSQL = string.Format("select MB001,MB002,MB003,MB005,MB006,MB007,MB008,MB013,MB018 FROM INVI15 WHERE MB023=0 AND (MB001='{0}'{1})", SqlText(strID),
-                strID.Length > 5 ? string.Format(" or MB009='{0}'", SqlText(strID)) : "");
-            DataSet ds = context.m_IDataBase.GetDataSet(strSQL);
+            string strSQL = string.Format("select MB001,MB002,MB003,MB005,MB006,MB007,MB008,MB013,MB018 FROM INVI15 WHERE MB023=0 AND (MB001=@p0{0})",
+                strID.Length > 5 ? " or MB009=@p1" : "");
+            DataSet ds = context.m_IDataBase.GetDataSet(strSQL, 0, strID, strID);
             if (ds == null || ds.Tables[0].Rows.Count == 0)
                 return false;
             DataRow dr = ds.Tables[0].Rows[0];
@@ -179,7 +174,7 @@ namespace DalveRa
 
         internal static string GetPersionName(IPluginContext context, string Id)
         {
-            DataSet ds = context.m_IDataBase.GetDataSet(string.Format("select MD002 from ADMI03 where MD001='{0}'", SqlText(Id)));
+            DataSet ds = context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);
             return (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
@@ -190,7 +185,7 @@ namespace DalveRa
         /// </summary>
         internal static DataRow GetCustomInfo(IPluginContext context, string strID, TextBox code, TextBox name)
         {
-            DataSet ds = context.m_IDataBase.GetDataSet(string.Format("select MA001,MA002,MA015,MK002 FROM COPI01 LEFT JOIN CMSI03 ON COPI01.MA010 = CMSI03.MK001 WHERE MA023=0 AND MA001='{0}'", SqlText(strID)));
+            DataSet ds = context.m_IDataBase.GetDataSet("select MA001,MA002,MA015,MK002 FROM COPI01 LEFT JOIN CMSI03 ON COPI01.MA010 = CMSI03.MK001 WHERE MA023=0 AND MA001=@p0", 0, strID);
             DataRow dr = (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0] : null;
             code.Text = strID;
             name.Text = dr != null ? dr[1].ToString() : "";

@@ -436,11 +436,11 @@ namespace DalveRa
             if (nRet > 0 && m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID) > 0)
             {
                 //若所有行已经出够货则关闭无法修改.
-                strSQL = string.Format("update COPI08 set TD011='Y' where TD001 in (select TH012 from COPI10 where TH001='{0}') AND TD005<=TD006", SqlEscape(strID));
-                m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID);
+                strSQL = "update COPI08 set TD011='Y' where TD001 in (select TH012 from COPI10 where TH001=@p0) AND TD005<=TD006";
+                m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID, strID);
 
-                strSQL = string.Format("update COPI08 set TD011='N' where TD001 in (select TH012 from COPI10 where TH001='{0}') AND TD005>TD006", SqlEscape(strID));
-                m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID);
+                strSQL = "update COPI08 set TD011='N' where TD001 in (select TH012 from COPI10 where TH001=@p0) AND TD005>TD006";
+                m_context.m_IDataBase.ExecuteNonquery(strSQL, nTransID, strID);
                 
                 // The grid and detail fields are changed only after the commit, so the screen
                 // never shows a state that was rolled back.

@@ -46,11 +46,6 @@ namespace DalveRa
             InitializeComponent();
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         private static double ToDouble(object value)
         {
             double d;
@@ -65,7 +60,7 @@ namespace DalveRa
         {
             m_payok = false;
             textBox1.Text = strID;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select TG002,MA002,TG016,TG017 from COPI09 LEFT JOIN COPI01 ON COPI09.TG002 = COPI01.MA001 where TG001='{0}'", SqlText(strID)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select TG002,MA002,TG016,TG017 from COPI09 LEFT JOIN COPI01 ON COPI09.TG002 = COPI01.MA001 where TG001=@p0", 0, strID);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 m_strCustomID = ds.Tables[0].Rows[0][0].ToString();
@@ -92,7 +87,7 @@ namespace DalveRa
 
         private string GetPersionName(string Id)
         {
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MD002 from ADMI03 where MD001='{0}'", SqlText(Id)));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);
             return (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
         }
 
@@ -122,19 +117,19 @@ namespace DalveRa
             if (ds != null && ds.Tables[0].Rows.Count > 0)
                 iSID = (int)ToDouble(ds.Tables[0].Rows[0][0]) + 1;
             double dbBalance = dbMoney;
-            ds = m_context.m_IDataBase.GetDataSet(string.Format("select SUM(MI008),SUM(MI009) from ACTI100 where MI003='{0}' AND MI011='Y'", SqlText(strAccount)), id);
+            ds = m_context.m_IDataBase.GetDataSet("select SUM(MI008),SUM(MI009) from ACTI100 where MI003=@p0 AND MI011='Y'", id, strAccount);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
                 dbBalance += ToDouble(ds.Tables[0].Rows[0][0]) - ToDouble(ds.Tables[0].Rows[0][1]);
-            string sql = string.Format(CultureInfo.InvariantCulture, "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
-                "Values('{0}','{1}','{2}','200','销售收款','{3}',{4},0,'{5}','Y','{6}','{7}',{8},'{9}',{10})",
-                SqlText(strNo == "" ? textBox1.Text : strNo), strDate, SqlText(strAccount), SqlText(textBox1.Text), dbMoney,
-                SqlText(GetPersionName(m_context.ErpUserID)), SqlText(m_context.ErpUserID), SqlText(textBox5.Text), dbBalance, SqlText(m_strCustomID), iSID);
-            bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
-            sql = string.Format(CultureInfo.InvariantCulture, "update COPI09 set TG017=TG017+{0},TG012='{1}' where TG001='{2}'", dbMoney, bPayAll ? "Y" : "N", SqlText(textBox1.Text));
-            bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id) > 0;
+            string sql = "Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI017,MI019,MI022,SID) " +
+                "Values(@p0,@p1,@p2,'200','销售收款',@p3,@p4,0,@p5,'Y',@p6,@p7,@p8,@p9,@p10)";
+            bool bOK = m_context.m_IDataBase.ExecuteNonquery(sql, id,
+                strNo == "" ? textBox1.Text : strNo, strDate, strAccount, textBox1.Text, dbMoney,
+                GetPersionName(m_context.ErpUserID), m_context.ErpUserID, textBox5.Text, dbBalance, m_strCustomID, iSID) > 0;
+            sql = "update COPI09 set TG017=TG017+@p0,TG012=@p1 where TG001=@p2";
+            bOK = bOK && m_context.m_IDataBase.ExecuteNonquery(sql, id, dbMoney, bPayAll ? "Y" : "N", textBox1.Text) > 0;
             if (bOK && bPayAll)
             {
-                bOK = m_context.m_IDataBase.ExecuteNonquery(string.Format("update COPI10 set TH018='Y' where TH001='{0}'", SqlText(textBox1.Text)), id) >= 0;
+                bOK = m_context.m_IDataBase.ExecuteNonquery("update COPI10 set TH018='Y' where TH001=@p0", id, textBox1.Text) >= 0;
             }
             if (!bOK)
             {

@@ -75,10 +75,10 @@ namespace DalveRa
         /// </summary>
         public void LoadData(int i = 0)
         {
-            string keyword = this.textBox1.Text.Replace("'", "''");
-            string searchtext = this.radioButton1.Checked ? " ( MA002 like '%" + keyword + "%' or MA001 like '%" + keyword + "%') " : " MA004 like '%" + keyword + "%' ";
+            string keyword = "%" + this.textBox1.Text + "%";
+            string searchtext = this.radioButton1.Checked ? " ( MA002 like @p0 or MA001 like @p0) " : " MA004 like @p0 ";
             string sql = string.Format("select {0} MA001,MA002,MA003,MA005,MA008,MA013,MA014,MA004 from COPI01 where MA023=0 and {1} order by MA001", i == 1 ? "" : "TOP 50", searchtext);
-            DataSet ds = this.m_context.m_IDataBase.GetDataSet(sql);
+            DataSet ds = this.m_context.m_IDataBase.GetDataSet(sql, 0, keyword);
             this.dataGridViewEx1.Rows.Clear();
             this.dataGridViewEx1.EnabledAutoSizeMode(false);
             if (ds != null)

@@ -81,15 +81,15 @@ namespace DalveRa
         /// </summary>
         public void LoadData(int i = 0)
         {
-            string keyword = this.textBox1.Text.Replace("'", "''");
-            string searchtext = this.radioButton1.Checked ? " TC001 like '%" + keyword + "%' " : " ( MA002 like '%" + keyword + "%' or MA001 like '%" + keyword + "%') ";
+            string keyword = "%" + this.textBox1.Text + "%";
+            string searchtext = this.radioButton1.Checked ? " TC001 like @p0 " : " ( MA002 like @p0 or MA001 like @p0) ";
             string sql = string.Format(@"select {0} TC001,TC004,TC002,MA002,MA010,TC006,TC007
                                             from (COPI08 
                                         left join COPI07 on COPI08.TD001 = COPI07.TC001)
                                         left join COPI01 on COPI07.TC002 = COPI01.MA001
                                         where TC008='Y' AND TD011<>'Y' and {1} GROUP BY TC001,TC004,TC002,MA002,MA010,TC006,TC007  order by TC004 DESC"
                                         , i == 1 ? "" : "TOP 50", searchtext);
-            DataSet ds = this.m_context.m_IDataBase.GetDataSet(sql);
+            DataSet ds = this.m_context.m_IDataBase.GetDataSet(sql, 0, keyword);
             this.dataGridViewEx1.Rows.Clear();
             this.dataGridViewEx1.EnabledAutoSizeMode(false);
             if (ds != null)

@@ -504,9 +504,9 @@ namespace ERP.Plugins
             //第1步:先确认INVI99 中有没有这个产品信息,如果没有,立即添加.
 
             //第3步,增加INVI99的信息
-            string strSql = string.Format("Select count(MC001) FROM INVI99 where MC001='{0}' AND MC002='{1}'", SqlText(strProductID), SqlText(strCKName));
+            string strSql = "Select count(MC001) FROM INVI99 where MC001=@p0 AND MC002=@p1";
             if
-            (m_context.m_IDataBase.GetRecordCount(strSql, iTransID) <= 0)
+            (m_context.m_IDataBase.GetRecordCount(strSql, iTransID, strProductID, strCKName) <= 0)
             {        //表示库中没有的时候添加默认都为Zero的.
                 strSql = string.Format("insert into INVI99(MC001,MC002,MC003,MC004,MC005) VALUES('{0}','{1}',0,0,'{2}')", SqlText(strProductID), SqlText(strCKName), SqlText(strMinUnitsName));
                 m_context.m_IDataBase.ExecuteNonquery(strSql, iTransID);
