@@ -158,13 +158,11 @@ namespace ErpKernel
                 strClass = "ROOT";
                 bShowMsg = false;
             }
-            string strUser = m_strErpUserID.Replace("'", "''");
-            string strMenu = strClass.Replace("'", "''");
             bool bAllowed = false;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MF005 from ADMI02 where MF001='{0}' AND MF002='{1}' AND MF003=0", strUser, strMenu));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MF005 from ADMI02 where MF001=@p0 AND MF002=@p1 AND MF003=0", 0, m_strErpUserID, strClass);
             if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1")
             {
-                ds = m_context.m_IDataBase.GetDataSet(string.Format("SELECT MF005,MJ004 FROM ADMI00 LEFT JOIN ADMI02 ON (ADMI02.MF004=ADMI00.MJ002 AND MF003=1 AND MF001='{0}' AND MF002='{1}') WHERE MJ002='{2}'", strUser, strMenu, checkType.Replace("'", "''")));
+                ds = m_context.m_IDataBase.GetDataSet("SELECT MF005,MJ004 FROM ADMI00 LEFT JOIN ADMI02 ON (ADMI02.MF004=ADMI00.MJ002 AND MF003=1 AND MF001=@p0 AND MF002=@p1) WHERE MJ002=@p2", 0, m_strErpUserID, strClass, checkType);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     string strOwn = ds.Tables[0].Rows[0][0].ToString();

@@ -20,11 +20,6 @@ namespace CmsPlugins
             InitializeComponent();
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// 读取设置,没有时先按打印预览的缺省值插入一行
         /// </summary>
@@ -49,9 +44,8 @@ namespace CmsPlugins
         {
             if (!m_context.evGetUserQuanXian("SET_ALL", "MODIFY"))
                 return;
-            string strSql = string.Format("update SystemInfo set S_0001='{0}',S_0002='{1}',S_0003='{2}',S_0004='{3}',S_0005='{4}',S_0006='{5}' where S_CLASS='ALL_SETTING'",
-                SqlText(textBoxEx1.Text), SqlText(textBoxEx2.Text), SqlText(textBoxEx3.Text), SqlText(textBoxEx4.Text), SqlText(textBoxEx5.Text), SqlText(textBoxEx6.Text));
-            if (m_context.m_IDataBase.ExecuteNonquery(strSql) <= 0)
+            string strSql = "update SystemInfo set S_0001=@p0,S_0002=@p1,S_0003=@p2,S_0004=@p3,S_0005=@p4,S_0006=@p5 where S_CLASS='ALL_SETTING'";
+            if (m_context.m_IDataBase.ExecuteNonquery(strSql, 0, textBoxEx1.Text, textBoxEx2.Text, textBoxEx3.Text, textBoxEx4.Text, textBoxEx5.Text, textBoxEx6.Text) <= 0)
             {
                 m_context.MessageBoxEx(m_context.m_IDataBase.GetLastError(), "保存失败", "0");
                 return;
