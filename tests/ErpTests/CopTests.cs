@@ -190,6 +190,37 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG008 from COPI09 where TG001='XS001'"));
         }
 
+        // Job: a product name and memos that hold a quote (') survive saving, verifying and paying
+        // a note, and read back in its window and in the database.
+        [Fact]
+        public void QuoteInProductNameAndMemoSurvivesSaveVerifyAndPayment()
+        {
+            MainFrame frame = NewShop();
+            Sql(frame, "update INVI15 set MB002='O''Neil 螺丝' where MB001='A01'");
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            DialogDriver.On<frmSelectVerifyCop>(d => Click(d, "vistaButton2_Click"));
+            Click(f, "btnAddFromCop_Click");
+            F<TextBox>(f, "textBox0").Text = "XS001";
+            F<TextBox>(f, "textBox3").Text = "周一's 送货";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            DialogDriver.On<frmPayment>(d => { F<TextBox>(d, "textBox5").Text = "it's paid"; Click(d, "vistaButton1_Click"); });
+            Click(f, "btnPayment_Click");
+
+            Assert.Equal("Y|周一's 送货|100|Y", Value(frame, "select TG008,TG007,TG017,TG012 from COPI09 where TG001='XS001'"));
+            Assert.Equal("it's paid|100", Value(frame, "select MI017,MI008 from ACTI100 where MI007='XS001'"));
+            Assert.Equal("45", Stock(frame, "A01"));
+            string shown = null;
+            DialogDriver.On<COPI09>(q =>
+            {
+                shown = F<TextBox>(q, "textBox3").Text + "|" + F<DataGridView>(q, "dataGridViewEx2")[1, 0].Value;
+                q.Close();
+            });
+            frame.ExecutePlugin("CopPlugin", "COPI09_QUERY", 1, "XS001");
+            Assert.Equal("周一's 送货|O'Neil 螺丝", shown);
+        }
+
         // Jobs: export to Excel (c:\123.xls, not opened) and print (the receipt of the note).
         [Fact]
         public void NoteIsExportedAndPrinted()
