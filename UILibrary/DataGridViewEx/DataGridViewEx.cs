@@ -93,6 +93,30 @@ namespace UILibrary.DataGridViewEx
             base.OnCellValueChanged(e);
         }
 
+        // Under Mono ending the edit of a cell in the new row commits the row even when nothing was
+        // typed, so a new row the user only passed through (left it, or pressed Enter in it) stayed
+        // as an empty line. As on Windows, such an untouched edit is cancelled instead.
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (columnIndex != CurrentCellAddress.X || rowIndex != CurrentCellAddress.Y)
+                CancelUntouchedNewRowEdit();
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+                CancelUntouchedNewRowEdit();
+            return base.ProcessDataGridViewKey(e);
+        }
+
+        private void CancelUntouchedNewRowEdit()
+        {
+            DataGridViewCell cell = CurrentCell;
+            if (IsCurrentCellInEditMode && cell.RowIndex == NewRowIndex && Convert.ToString(cell.EditedFormattedValue) == Convert.ToString(cell.FormattedValue))
+                CancelEdit();
+        }
+
         public void SetRowsColor(int rowIndex, Color color)
         {
             if (rowIndex >= 0 && rowIndex < Rows.Count)

@@ -171,6 +171,32 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH010'"));
         }
 
+        // Job: an order of two lines typed into the new line, its quantity cell each time entered
+        // and left untouched (and Enter pressed in it): saved with both lines, no empty line.
+        [Fact]
+        public void OrderLinesTypedPastTheUntouchedNewLineAreSavedWithoutAnEmptyLine()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006,MB016,MB018) values('A02','螺母','个',0,2,'主仓')");
+            frame.ExecutePlugin("PurPlugin", "PURI07");
+            PURI07 form = Cached<PURI07>(frame, "frmPuri07");
+            Click(form, "btnAdd_Click");
+            F<TextBox>(form, "textBox0").Text = "CG9";
+            F<TextBox>(form, "textBox1").Text = "S01";
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            foreach (string code in new[] { "A01", "A02" })
+            {
+                Edit(grid, 3, grid.NewRowIndex);
+                Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Enter));
+                Edit(grid, 0, grid.NewRowIndex).Text = code;
+                Edit(grid, 3, grid.NewRowIndex - 1).Text = "2";
+            }
+            Edit(grid, 3, grid.NewRowIndex);
+            Edit(grid, 3, 0);
+            Assert.Empty(DialogDriver.Answer(DialogResult.OK, () => Click(form, "btnOK_Click")));
+            Assert.Equal("A01 2,A02 2", Value(frame, "select group_concat(TD003||' '||cast(TD005 as int)) from (select TD003,TD005 from PURI08 where TD001='CG9' order by TD002)"));
+        }
+
         [Fact]
         public void ReceiptIsSavedAndItsVerifyRaisesTheStockItsCancelLowersIt()
         {
