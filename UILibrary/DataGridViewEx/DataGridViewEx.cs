@@ -94,8 +94,14 @@ namespace UILibrary.DataGridViewEx
         }
 
         // Under Mono ending the edit of a cell in the new row commits the row even when nothing was
-        // typed, so a new row the user only passed through (left it, or pressed Enter in it) stayed
-        // as an empty line. As on Windows, such an untouched edit is cancelled instead.
+        // typed, so a new row the user only passed through (clicked or moved away, or pressed Enter
+        // in it) stayed as an empty line. As on Windows, such an untouched edit is cancelled instead.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            CancelUntouchedNewRowEdit();
+            base.OnMouseDown(e);
+        }
+
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             if (columnIndex != CurrentCellAddress.X || rowIndex != CurrentCellAddress.Y)

@@ -171,8 +171,8 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH010'"));
         }
 
-        // Job: an order of two lines typed into the new line, its quantity cell each time entered
-        // and left untouched (and Enter pressed in it): saved with both lines, no empty line.
+        // Job: an order of two lines typed into the new line, whose untouched quantity cell is
+        // entered and left (moved away, Enter pressed, clicked away): saved with both lines only.
         [Fact]
         public void OrderLinesTypedPastTheUntouchedNewLineAreSavedWithoutAnEmptyLine()
         {
@@ -186,13 +186,16 @@ namespace ErpTests
             DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
             foreach (string code in new[] { "A01", "A02" })
             {
-                Edit(grid, 3, grid.NewRowIndex);
-                Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Enter));
                 Edit(grid, 0, grid.NewRowIndex).Text = code;
                 Edit(grid, 3, grid.NewRowIndex - 1).Text = "2";
             }
             Edit(grid, 3, grid.NewRowIndex);
             Edit(grid, 3, 0);
+            Edit(grid, 3, grid.NewRowIndex);
+            Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Enter));
+            Edit(grid, 3, grid.NewRowIndex);
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(3, 0, false);
+            Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
             Assert.Empty(DialogDriver.Answer(DialogResult.OK, () => Click(form, "btnOK_Click")));
             Assert.Equal("A01 2,A02 2", Value(frame, "select group_concat(TD003||' '||cast(TD005 as int)) from (select TD003,TD005 from PURI08 where TD001='CG9' order by TD002)"));
         }
