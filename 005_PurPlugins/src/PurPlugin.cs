@@ -152,6 +152,7 @@ namespace PurPlugins
 					if (frmPuri09 == null)
 					{
 						frmPuri09 = new PURI09(context);
+						frmPuri09.CheckDllMD5(true);
 					}
 					frmPuri09.m_context = context;
 					if (frmPuri09.Visible)

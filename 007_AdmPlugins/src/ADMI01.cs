@@ -336,9 +336,11 @@ namespace AdmPlugins
             {
                 if (!this.checkBox1.Checked)
                 {
-                    // Undoing the click is a programmatic change, so it comes back as Unknown and
-                    // does not loop.
+                    // Undoing the click comes back as Unknown on Windows but again as the click under
+                    // Mono, so the handler is off while it runs.
+                    this.treeViewEx1.AfterCheck -= new TreeViewEventHandler(this.treeViewEx1_AfterCheck);
                     e.Node.Checked = !e.Node.Checked;
+                    this.treeViewEx1.AfterCheck += new TreeViewEventHandler(this.treeViewEx1_AfterCheck);
                     this.m_context.MessageBoxEx("未进入修改模式,无法进行修改! \r\n\r\n(如果需要修改,请勾选<进入修改模式> )", "", "0");
                     return;
                 }

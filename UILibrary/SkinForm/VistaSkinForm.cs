@@ -108,6 +108,24 @@ namespace UILibrary.SkinForm
             }
         }
 
+        // Under Mono, ShowDialog enables the windows it disabled again only when the dialog really
+        // closes, and it disables a hidden window it shows again too. A dialog that hides itself
+        // on closing therefore closes, as hiding it ends ShowDialog on Windows, and a dialog is
+        // enabled when shown.
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (Modal && !Visible)
+                e.Cancel = false;
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Modal && Visible)
+                Enabled = true;
+            base.OnVisibleChanged(e);
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);

@@ -299,6 +299,27 @@ namespace ErpTests
             ledger.Close();
         }
 
+        // Issue 15: 收支单 opened from the menu and closed opens enabled from the ledger, twice, and
+        // the ledger is usable after.
+        [Fact]
+        public void VoucherOpenedFromTheMenuFirstOpensEnabledFromTheLedger()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            Accounts(frame);
+            Ledger(frame, "现金", "300", "工资", "SZ1", 10, 0, "Y");
+            frame.ExecutePlugin("ActPlugin", "ACTI98");
+            Cached<ACTI98>(frame, "m_frmActi98").Close();
+            frame.ExecutePlugin("ActPlugin", "INVI100");
+            ACTI100 ledger = Cached<ACTI100>(frame, "m_frmInvi100");
+            for (int i = 0; i < 2; i++)
+            {
+                DialogDriver.On<ACTI98>(v => v.Close());
+                ledger.GetType().GetMethod("dataGridViewEx1_CellMouseDoubleClick", All).Invoke(ledger,
+                    new object[] { null, new DataGridViewCellMouseEventArgs(3, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+            }
+            Assert.True(ledger.Enabled);
+        }
+
         // Job: the payments of one document, as the purchase note's 查看付款记录 asks for them.
         [Fact]
         public void DocumentPaymentsListOnlyThatDocumentsRows()

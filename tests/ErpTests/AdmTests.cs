@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using AdmPlugins;
@@ -175,6 +176,20 @@ namespace ErpTests
                 DialogDriver.Scalar(frame, "select count(*) from ADMI02 where MF001='T02'"));
             Assert.Null(DialogDriver.Scalar(frame, "select MF002 from ADMI02 where MF001='T02' and MF002='OLD'"));
             Assert.True(Allowed(frame, "T02", "PURI14", "MODIFY"));
+        }
+
+        // Issue 15: a box pressed outside 进入修改模式 goes back with one message (Mono reports the
+        // undo as the key or click again).
+        [Fact]
+        public void BoxPressedOutsideEditModeGoesBackWithOneMessage()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            frame.m_context.m_IDataBase.ExecuteNonquery("INSERT INTO ADMI03 (MD001, MD002, MD003, MD008) VALUES ('T03', '测试员', '1', 0)");
+            TreeNode node = Node(Open(frame, "T03"), "PURI14");
+            node.TreeView.SelectedNode = node;
+            List<string> texts = DialogDriver.Answer(DialogResult.OK, () => DialogDriver.Call(node.TreeView, "OnKeyDown", new KeyEventArgs(Keys.Space)));
+            Assert.StartsWith("未进入修改模式", Assert.Single(texts));
+            Assert.False(node.Checked);
         }
     }
 }

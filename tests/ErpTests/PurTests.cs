@@ -75,6 +75,14 @@ namespace ErpTests
             return null;
         }
 
+        // Makes receipt the window PurPlugin keeps, as after its licence check passed.
+        private static void Checked(MainFrame frame, PURI09 receipt)
+        {
+            foreach (IPlugin plugin in frame.m_plugins)
+                if (plugin.Name == "PurPlugin")
+                    plugin.GetType().GetField("frmPuri09", All).SetValue(plugin, receipt);
+        }
+
         // A supplier, a product sold by the box of 12 (箱) or singly (个) at 24 a box, a warehouse
         // and its empty stock row in the small unit.
         private static MainFrame NewFrame(ErpFixture fixture)
@@ -208,6 +216,7 @@ namespace ErpTests
             Assert.Matches("合计金额</Data>\\s*</Cell>\\s*<Cell>\\s*<Data ss:Type=\"String\">72.00<", xls);
 
             form.Hide();
+            Checked(frame, form);
             string shown = null;
             DialogDriver.On<PURI09>(f => { shown = F<TextBox>(f, "textBox0").Text + F<DataGridView>(f, "dataGridViewEx1").RowCount; f.Close(); });
             frame.ExecutePlugin("PurPlugin", "PURI09_QUERY", 1, "JH005");
@@ -217,6 +226,35 @@ namespace ErpTests
             File.Delete(printed);
             Click(form, "btnPrint_Click");
             Assert.Contains(File.ReadAllLines(printed), l => l.StartsWith("JH005"));
+        }
+
+        // Issue 15: closing the receipt opened from 采购入库查询 leaves the query usable, twice.
+        [Fact]
+        public void ReceiptClosedTwiceFromTheQueryLeavesTheQueryEnabled()
+        {
+            MainFrame frame = NewFrame(fixture);
+            PURI09 form = NewReceipt(frame, "JH009", "1");
+            form.Close();
+            Checked(frame, form);
+            frame.ExecutePlugin("PurPlugin", "PURI09Q");
+            PURI09Q query = Cached<PURI09Q>(frame, "frmPuri09Q");
+            for (int i = 0; i < 2; i++)
+            {
+                DialogDriver.On<PURI09>(f => f.Close());
+                Call(query, "dataGridViewEx1_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+            }
+            Assert.True(query.Enabled);
+            Assert.Equal("JH009", F<TextBox>(form, "textBox0").Text);
+        }
+
+        // Issue 15: the receipt window made first by PURI09_QUERY runs the licence check, which
+        // fails here, tells to reinstall and ends the program: the test stops it at the message.
+        [Fact]
+        public void ReceiptQueryRunsTheLicenceCheck()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            frame.m_context.evExcutePluginEx = (p, f, w, t1, t2, t3, t4, t5, t6, t7, t8) => { throw new OperationCanceledException(t1); };
+            Assert.Contains("请重新安装", Assert.Throws<OperationCanceledException>(() => frame.ExecutePlugin("PurPlugin", "PURI09_QUERY", 1, "JH001")).Message);
         }
 
         [Fact]
