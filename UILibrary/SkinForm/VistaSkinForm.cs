@@ -111,7 +111,7 @@ namespace UILibrary.SkinForm
         // Under Mono, ShowDialog enables the windows it disabled again only when the dialog really
         // closes, and it disables a hidden window it shows again too. A dialog that hides itself
         // on closing therefore closes, as hiding it ends ShowDialog on Windows, and a dialog is
-        // enabled when shown.
+        // enabled and in front when shown.
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
@@ -122,7 +122,10 @@ namespace UILibrary.SkinForm
         protected override void OnVisibleChanged(EventArgs e)
         {
             if (Modal && Visible)
+            {
                 Enabled = true;
+                BringToFront();
+            }
             base.OnVisibleChanged(e);
         }
 
