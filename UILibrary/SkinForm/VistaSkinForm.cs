@@ -124,7 +124,7 @@ namespace UILibrary.SkinForm
             if (Modal && Visible)
             {
                 Enabled = true;
-                BringToFront();
+                BeginInvoke((MethodInvoker)BringToFront);
             }
             base.OnVisibleChanged(e);
         }
