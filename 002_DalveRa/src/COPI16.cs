@@ -49,7 +49,7 @@ namespace DalveRa
                 // Column 9 holds the unit's list price, so each reprice starts from it rather than
                 // from column 6. Calling this again with a new rate replaces the old discount
                 // instead of stacking on it.
-                string s = this.dataGridViewEx2.Rows[i].Cells[9].Value.ToString();
+                string s = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[9].Value);
                 if (s == "")
                 {
                     s = "0";
@@ -62,7 +62,7 @@ namespace DalveRa
                 }
                 string str4 = string.Format("{0:f2}", double.Parse(s, System.Globalization.NumberStyles.Number) * num);
                 this.dataGridViewEx2.Rows[i].Cells[6].Value = str4;
-                string str5 = this.dataGridViewEx2.Rows[i].Cells[4].Value.ToString();
+                string str5 = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[4].Value);
                 if (str5 == "")
                 {
                     str5 = "0";
@@ -558,10 +558,10 @@ namespace DalveRa
                 // transaction committed and the screen updated.
                 if ((num3 > 0) && (this.m_context.m_IDataBase.ExecuteNonquery(sql, transID) > 0))
                 {
-                    sql = string.Format("update COPI08 set TD011='Y' where TD001 in (select TM012 from COPI17 where TM001='{0}') AND TD005<=TD006", EscapeSqlLiteral(strID));
-                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
-                    sql = string.Format("update COPI08 set TD011='N' where TD001 in (select TM012 from COPI17 where TM001='{0}') AND TD005>TD006", EscapeSqlLiteral(strID));
-                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID);
+                    sql = "update COPI08 set TD011='Y' where TD001 in (select TM012 from COPI17 where TM001=@p0) AND TD005<=TD006";
+                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID, strID);
+                    sql = "update COPI08 set TD011='N' where TD001 in (select TM012 from COPI17 where TM001=@p0) AND TD005>TD006";
+                    this.m_context.m_IDataBase.ExecuteNonquery(sql, transID, strID);
                     this.m_context.m_IDataBase.TransCommit(transID);
                     this.ShowVerifyInfo(str2);
                     this.textBox4.Text = this.GetPersionName(this.m_context.ErpUserID);
@@ -892,6 +892,7 @@ namespace DalveRa
             // rows are greyed after all rows exist.
             this.SetGiftMode();
             this.dataGridViewEx2.EnabledAutoSizeMode(true);
+            this.ShowTotalInfo();
         }
     }
 }

@@ -39,35 +39,36 @@ namespace ErpKernel
             { "采购管理", "采购报价单", "PurPlugin", "PURI14" },
             { "采购管理", "采购订单", "PurPlugin", "PURI07" },
             { "采购管理", "采购入库单", "PurPlugin", "PURI09" },
+            { "采购管理", "进货单模版", "PurPlugin", "PURI16" },
             { "采购管理", "采购退货单", "PurPlugin", "PURI11" },
             { "采购管理", "采购入库查询", "PurPlugin", "PURI09Q" },
             { "采购管理", "采购计划", "PurPlugin", "PURI09G" },
             { "库存管理", "商品资料", "InvPlugin", "INVI15" },
             { "库存管理", "商品查询", "InvPlugin", "INVI15Q" },
-            { "库存管理", "商品明细", "InvPlugin", "INVI15MX" },
+            { "库存管理", "INVI15MX", "InvPlugin", "INVI15MX" },
             { "库存管理", "导入商品", "InvPlugin", "IMPORT_DATA" },
-            { "库存管理", "商品类别", "InvPlugin", "INVI14" },
-            { "库存管理", "单位", "InvPlugin", "INVI11" },
-            { "库存管理", "品牌", "InvPlugin", "INVI10" },
-            { "库存管理", "产地", "InvPlugin", "INVI13" },
-            { "库存管理", "客户类别", "InvPlugin", "CMSI09" },
-            { "库存管理", "付款方式", "InvPlugin", "CMSI08" },
-            { "库存管理", "部门", "InvPlugin", "CMSI04" },
+            { "库存管理", "INVI14", "InvPlugin", "INVI14" },
+            { "库存管理", "INVI11", "InvPlugin", "INVI11" },
+            { "库存管理", "INVI10", "InvPlugin", "INVI10" },
+            { "库存管理", "INVI13", "InvPlugin", "INVI13" },
+            { "库存管理", "CMSI09", "InvPlugin", "CMSI09" },
+            { "库存管理", "CMSI08", "InvPlugin", "CMSI08" },
+            { "库存管理", "CMSI04", "InvPlugin", "CMSI04" },
             { "现金管理", "收支项目", "ActPlugin", "ACTI01" },
             { "现金管理", "资金帐户", "ActPlugin", "ACTI02" },
-            { "现金管理", "支出单", "ActPlugin", "ACTI03" },
-            { "现金管理", "转账单", "ActPlugin", "ACTI04" },
-            { "现金管理", "期初余额", "ActPlugin", "ACTI97" },
+            { "现金管理", "ACTI03", "ActPlugin", "ACTI03" },
+            { "现金管理", "ACTI04", "ActPlugin", "ACTI04" },
+            { "现金管理", "ACTI97", "ActPlugin", "ACTI97" },
             { "现金管理", "收支单", "ActPlugin", "ACTI98" },
             { "现金管理", "现金日记账", "ActPlugin", "INVI100" },
-            { "现金管理", "收支查询", "ActPlugin", "ACTQ01" },
-            { "现金管理", "收支汇总", "ActPlugin", "ACTQ02" },
+            { "现金管理", "ACTQ01", "ActPlugin", "ACTQ01" },
+            { "现金管理", "ACTQ02", "ActPlugin", "ACTQ02" },
             { "现金管理", "成本计算", "ActPlugin", "CALCPRICE" },
-            { "系统设置", "编码原则", "CmsPlugin", "CODING" },
-            { "系统设置", "会员等级", "CmsPlugin", "CMSI03" },
-            { "系统设置", "系统设置", "CmsPlugin", "SET_ALL" },
-            { "系统设置", "CMSI10", "CmsPlugin", "CMSI10" },
-            { "系统设置", "操作员权限", "AdmPlugin", "ADMI01" },
+            { "系统管理", "编码原则", "CmsPlugin", "CODING" },
+            { "系统管理", "会员等级", "CmsPlugin", "CMSI03" },
+            { "系统管理", "系统设置", "CmsPlugin", "SET_ALL" },
+            { "系统管理", "CMSI10", "CmsPlugin", "CMSI10" },
+            { "系统管理", "操作员权限", "AdmPlugin", "ADMI01" },
         };
 
         public MainFrame(int systemClass)
@@ -158,13 +159,11 @@ namespace ErpKernel
                 strClass = "ROOT";
                 bShowMsg = false;
             }
-            string strUser = m_strErpUserID.Replace("'", "''");
-            string strMenu = strClass.Replace("'", "''");
             bool bAllowed = false;
-            DataSet ds = m_context.m_IDataBase.GetDataSet(string.Format("select MF005 from ADMI02 where MF001='{0}' AND MF002='{1}' AND MF003=0", strUser, strMenu));
+            DataSet ds = m_context.m_IDataBase.GetDataSet("select MF005 from ADMI02 where MF001=@p0 AND MF002=@p1 AND MF003=0", 0, m_strErpUserID, strClass);
             if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1")
             {
-                ds = m_context.m_IDataBase.GetDataSet(string.Format("SELECT MF005,MJ004 FROM ADMI00 LEFT JOIN ADMI02 ON (ADMI02.MF004=ADMI00.MJ002 AND MF003=1 AND MF001='{0}' AND MF002='{1}') WHERE MJ002='{2}'", strUser, strMenu, checkType.Replace("'", "''")));
+                ds = m_context.m_IDataBase.GetDataSet("SELECT MF005,MJ004 FROM ADMI00 LEFT JOIN ADMI02 ON (ADMI02.MF004=ADMI00.MJ002 AND MF003=1 AND MF001=@p0 AND MF002=@p1) WHERE MJ002=@p2", 0, m_strErpUserID, strClass, checkType);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     string strOwn = ds.Tables[0].Rows[0][0].ToString();

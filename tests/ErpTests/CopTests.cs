@@ -124,6 +124,83 @@ namespace ErpTests
             Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[8, 0].Value);
         }
 
+        // Job: a note of two lines picked with "..." in the new line; the totals follow each
+        // quantity typed.
+        [Fact]
+        public void NoteOfTwoPickedLinesIsSavedWithBoth()
+        {
+            MainFrame frame = NewShop();
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            Click(f, "btnAdd_Click");
+            F<TextBox>(f, "textBox0").Text = "XS009";
+            F<TextBox>(f, "textBox1").Text = "C01";
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+            DialogDriver.On<InvPlugins.frmSelectProduct>(d =>
+            {
+                DataGridView list = F<DataGridView>(d, "dataGridViewEx1");
+                list.Rows[0].Selected = true;
+                list.Rows[1].Selected = true;
+                Click(d, "vistaButton1_Click");
+            });
+            PurTests.Edit(grid, 0, grid.NewRowIndex).GetType().GetMethod("OnButtonClick", All).Invoke(grid.EditingControl, new object[] { EventArgs.Empty });
+            PurTests.Edit(grid, 4, 0).Text = "3";
+            Assert.Equal("3|67.50", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            PurTests.Edit(grid, 4, 1).Text = "1";
+            Assert.Equal("4|175.50", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            Click(f, "btnOK_Click");
+            Assert.Equal("A01 3,B01 1", Value(frame, "select group_concat(TH003||' '||cast(TH005 as int)) from (select TH003,TH005 from COPI10 where TH001='XS009' order by TH002)"));
+        }
+
+        // Job: a note from a two-line sales order while the first line's 品号 is being edited:
+        // both codes are saved and the note verifies; the totals show the order.
+        [Fact]
+        public void NoteFromTwoLineOrderInEditIsSavedAndVerified()
+        {
+            MainFrame frame = NewShop();
+            Sql(frame, "insert into COPI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011) values('SO1',2,'B01','箱',1,0,100,100,'总仓','N')");
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+            Click(f, "btnAdd_Click");
+            PurTests.Edit(grid, 0, grid.NewRowIndex);
+            DialogDriver.On<frmSelectVerifyCop>(d => Click(d, "vistaButton2_Click"));
+            Click(f, "btnAddFromCop_Click");
+            Assert.Equal("6|200.00", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            F<TextBox>(f, "textBox0").Text = "XS001";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            Assert.Equal("A01,B01|Y", Value(frame, "select group_concat(TH003)||'|'||max(TG008) from COPI10 join COPI09 on TG001=TH001 where TH001='XS001'"));
+        }
+
+        // Job: a template made in COPI16 from a two-line sales order, chosen and loaded into a
+        // note whose first 品号 is in edit; the note is saved and verified.
+        [Fact]
+        public void TemplateFromOrderLoadedIntoANoteIsSavedAndVerified()
+        {
+            MainFrame frame = NewShop();
+            Sql(frame, "insert into COPI08(TD001,TD002,TD003,TD004,TD005,TD006,TD007,TD008,TD010,TD011) values('SO1',2,'B01','箱',1,0,100,100,'总仓','N')");
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            DialogDriver.On<COPI16>(d =>
+            {
+                DialogDriver.On<frmSelectVerifyCop>(o => Click(o, "vistaButton2_Click"));
+                Click(d, "btnAddFromCop_Click");
+                Assert.Equal("6", F<TextBox>(d, "textBox6").Text);
+                F<TextBox>(d, "textBox0").Text = "MB9";
+                Click(d, "btnOK_Click");
+                Click(d, "vistaButton1_Click");
+            });
+            Click(f, "btnAddFromTempl_Click");
+            DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+            PurTests.Edit(grid, 0, 0);
+            Assert.Equal("6|200.00", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            F<TextBox>(f, "textBox0").Text = "XS002";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            Assert.Equal("A01,B01|Y", Value(frame, "select group_concat(TH003)||'|'||max(TG008) from COPI10 join COPI09 on TG001=TH001 where TH001='XS002'"));
+        }
+
         // Job: 从出库单模版生成 — the template chosen in COPI16 gives the customer, salesperson and
         // lines; the number comes from the numbering rule; two boxes take 24 bottles out of stock.
         [Fact]
@@ -180,7 +257,7 @@ namespace ErpTests
             DialogDriver.On<frmPayment>(d => Click(d, "vistaButton1_Click"));
             Click(f, "btnPayment_Click");
             Assert.Equal("100|Y|Y", Value(frame, "select TG017,TG012,TH018 from COPI09 LEFT JOIN COPI10 ON TG001=TH001 where TG001='XS001'"));
-            Assert.Equal("200|现金|100|C01|Y", Value(frame, "select MI004,MI003,MI008,MI022,MI011 from ACTI100 where MI007='XS001'"));
+            Assert.Equal("200|现金|100|C01|Y|系统管理员", Value(frame, "select MI004,MI003,MI008,MI022,MI011,MI010 from ACTI100 where MI007='XS001'"));
             Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[12, 0].Value);
             Assert.False(F<ToolStripButton>(f, "btnPayment").Enabled);
 
@@ -188,6 +265,37 @@ namespace ErpTests
             Click(f, "btnVerifyCancel_Click");
             Assert.Contains("已经存在收款", msg[0]);
             Assert.Equal("Y", Value(frame, "select TG008 from COPI09 where TG001='XS001'"));
+        }
+
+        // Job: a product name and memos that hold a quote (') survive saving, verifying and paying
+        // a note, and read back in its window and in the database.
+        [Fact]
+        public void QuoteInProductNameAndMemoSurvivesSaveVerifyAndPayment()
+        {
+            MainFrame frame = NewShop();
+            Sql(frame, "update INVI15 set MB002='O''Neil 螺丝' where MB001='A01'");
+            frame.ExecutePlugin("CopPlugin", "COPI09");
+            COPI09 f = Cached<COPI09>(frame, "frmCopi09");
+            DialogDriver.On<frmSelectVerifyCop>(d => Click(d, "vistaButton2_Click"));
+            Click(f, "btnAddFromCop_Click");
+            F<TextBox>(f, "textBox0").Text = "XS001";
+            F<TextBox>(f, "textBox3").Text = "周一's 送货";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            DialogDriver.On<frmPayment>(d => { F<TextBox>(d, "textBox5").Text = "it's paid"; Click(d, "vistaButton1_Click"); });
+            Click(f, "btnPayment_Click");
+
+            Assert.Equal("Y|周一's 送货|100|Y", Value(frame, "select TG008,TG007,TG017,TG012 from COPI09 where TG001='XS001'"));
+            Assert.Equal("it's paid|100", Value(frame, "select MI017,MI008 from ACTI100 where MI007='XS001'"));
+            Assert.Equal("45", Stock(frame, "A01"));
+            string shown = null;
+            DialogDriver.On<COPI09>(q =>
+            {
+                shown = F<TextBox>(q, "textBox3").Text + "|" + F<DataGridView>(q, "dataGridViewEx2")[1, 0].Value;
+                q.Close();
+            });
+            frame.ExecutePlugin("CopPlugin", "COPI09_QUERY", 1, "XS001");
+            Assert.Equal("周一's 送货|O'Neil 螺丝", shown);
         }
 
         // Jobs: export to Excel (c:\123.xls, not opened) and print (the receipt of the note).
@@ -318,6 +426,70 @@ namespace ErpTests
             Assert.Contains("已经存在退货", msg[0]);
             Click(f, "btnVerifyCancel_Click");
             Assert.Equal("45|0", Stock(frame, "A01") + "|" + Value(frame, "select TH006 from COPI10 where TH001='XS001'"));
+        }
+
+        // The whole of the verified note XS001 (5 screws, 100) returned as TH1 and verified.
+        private static COPI11 VerifiedReturn(MainFrame frame)
+        {
+            NoteFromOrder(frame, true);
+            frame.ExecutePlugin("CopPlugin", "COPI11");
+            COPI11 f = Cached<COPI11>(frame, "frmCopi11");
+            DialogDriver.On<frmSelectVerifyCopIn>(d => Click(d, "vistaButton2_Click"));
+            Click(f, "btnAdd_Click");
+            F<TextBox>(f, "textBox0").Text = "TH1";
+            Click(f, "btnOK_Click");
+            Click(f, "btnVerify_Click");
+            return f;
+        }
+
+        private static void Refund(COPI11 f, string strMoney)
+        {
+            DialogDriver.On<frmPayment>(d => { F<TextBox>(d, "numTextBox1").Text = strMoney; Click(d, "vistaButton1_Click"); });
+            Click(f, "btnPayment_Click");
+        }
+
+        // Job: 退款 of a verified return in two parts: each is a 销售退货付款 row paid out of 现金,
+        // the second marks the return refunded; in 现金日记账 a row opens the return.
+        [Fact]
+        public void ReturnRefundedInTwoPartsOpensFromTheLedger()
+        {
+            MainFrame frame = NewShop();
+            COPI11 f = VerifiedReturn(frame);
+            Refund(f, "40");
+            Assert.True(F<ToolStripButton>(f, "btnPayment").Enabled);
+            Refund(f, "60");
+            Assert.Equal("Y", Value(frame, "select TI012 from COPI11 where TI001='TH1'"));
+            Assert.Equal("Y", F<DataGridView>(f, "dataGridViewEx1")[10, 0].Value);
+            Assert.False(F<ToolStripButton>(f, "btnPayment").Enabled);
+
+            frame.ExecutePlugin("ActPlugin", "INVI100");
+            ActPlugins.ACTI100 ledger = null;
+            foreach (IPlugin plugin in frame.m_plugins)
+                if (plugin.Name == "ActPlugin")
+                    ledger = F<ActPlugins.ACTI100>(plugin, "m_frmInvi100");
+            DataGridView grid = F<DataGridView>(ledger, "dataGridViewEx1");
+            string rows = "";
+            for (int i = 0; i < grid.RowCount; i++)
+                if ((string)grid[2, i].Value == "销售退货付款")
+                    rows += string.Join("|", grid[1, i].Value, grid[5, i].Value, grid[6, i].Value, grid[11, i].Value) + ";";
+            Assert.Equal("现金|40.00|-40.00|TH1;现金|60.00|-100.00|TH1;", rows);
+            string strOpened = null;
+            DialogDriver.On<COPI11>(d => { strOpened = F<TextBox>(d, "textBox0").Text; d.Close(); });
+            ledger.GetType().GetMethod("dataGridViewEx1_CellContentClick", All).Invoke(ledger, new object[] { null, new DataGridViewCellEventArgs(12, 0) });
+            Assert.Equal("TH1", strOpened);
+        }
+
+        // A return refunded in part can be neither un-verified nor voided.
+        [Fact]
+        public void PartlyRefundedReturnCannotBeUnverified()
+        {
+            MainFrame frame = NewShop();
+            COPI11 f = VerifiedReturn(frame);
+            Refund(f, "40");
+            string[] msg = DialogDriver.Message(DialogResult.OK);
+            Click(f, "btnVerifyCancel_Click");
+            Assert.Contains("已经退款", msg[0]);
+            Assert.Equal("Y|50", Value(frame, "select TI008 from COPI11 where TI001='TH1'") + "|" + Stock(frame, "A01"));
         }
 
         // The return picker compares in bottles: a note of 2 boxes with 12 bottles returned still

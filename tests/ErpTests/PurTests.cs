@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ERP.Plugins;
 using ErpKernel;
+using InvPlugins;
 using PurPlugins;
 using Xunit;
 
@@ -112,7 +113,7 @@ namespace ErpTests
         /// Opens PURI09, adds receipt no with the supplier picked from SPL01 and qty boxes of A01
         /// typed into a new line, saves it and leaves the edit, as a user does.
         /// </summary>
-        private static PURI09 NewReceipt(MainFrame frame, string no, string qty)
+        private static PURI09 NewReceipt(MainFrame frame, string no, string qty, string memo = "")
         {
             PURI09 form = new PURI09(frame.m_context);
             form.Show();
@@ -125,9 +126,57 @@ namespace ErpTests
             int row = grid.Rows.Add();
             form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
             SetQty(form, row, qty, "DataGridViewNumEdit4_TextChanged");
+            F<TextBox>(form, "textBox3").Text = memo;
             Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Click(form, "btnCancel_Click");
             return form;
+        }
+
+        /// <summary>Puts cell (col, row) in edit as a click does (EditOnEnter) and returns its editor.</summary>
+        internal static Control Edit(DataGridView grid, int col, int row)
+        {
+            grid.CurrentCell = grid[col, row];
+            if (!grid.IsCurrentCellInEditMode) grid.BeginEdit(true);
+            return grid.EditingControl;
+        }
+
+        // Job: a receipt with two lines typed into the new line and two picked with "...", saved
+        // and verified; the totals follow each quantity typed.
+        [Fact]
+        public void ReceiptLinesTypedAndPickedInTheNewLineAreSavedAndVerified()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006,MB016,MB018) values('A02','螺母','个',0,2,'主仓')");
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            Click(form, "btnAdd_Click");
+            F<TextBox>(form, "textBox0").Text = "JH010";
+            F<TextBox>(form, "textBox1").Text = "S01";
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            foreach (string code in new[] { "A01", "A02" })
+            {
+                int row = grid.NewRowIndex;
+                Edit(grid, 0, row).Text = code;
+                Edit(grid, 4, row).Text = "2";
+            }
+            Assert.Equal("4", F<TextBox>(form, "textBox6").Text);
+            DialogDriver.On<frmSelectProduct>(f =>
+            {
+                DataGridView list = F<DataGridView>(f, "dataGridViewEx1");
+                list.Rows[0].Selected = true;
+                list.Rows[1].Selected = true;
+                Click(f, "vistaButton1_Click");
+            });
+            Call(Edit(grid, 0, grid.NewRowIndex), "OnButtonClick", EventArgs.Empty);
+            Edit(grid, 4, 2).Text = "1";
+            Edit(grid, 4, 3).Text = "1";
+            Assert.Equal("6", F<TextBox>(form, "textBox6").Text);
+            Assert.Equal(new List<string>(), DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Assert.Equal("A01,A02,A01,A02", Value(frame, "select group_concat(TH003) from (select TH003 from PURI10 where TH001='JH010' order by TH002)"));
+            Click(form, "btnCancel_Click");
+            DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH010'"));
         }
 
         [Fact]
@@ -147,6 +196,22 @@ namespace ErpTests
             Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click")));
             Assert.Equal("N", Value(frame, "select TG008 from PURI09 where TG001='JH001'"));
             Assert.Equal("0", Stock(frame));
+        }
+
+        // Job: a receipt whose product name and memo hold a quote is saved, verified and read back.
+        [Fact]
+        public void ReceiptWithQuotesIsSavedVerifiedAndReadBack()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "update INVI15 set MB002='O''Neil 螺丝' where MB001='A01'");
+            PURI09 form = NewReceipt(frame, "JH009", "1", "老王's 备注");
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("老王's 备注", Value(frame, "select TG007 from PURI09 where TG001='JH009' AND TG008='Y'"));
+            Assert.Equal("12", Stock(frame));
+
+            form.LoadData("JH009");
+            Assert.Equal("老王's 备注", F<TextBox>(form, "textBox3").Text);
+            Assert.Equal("O'Neil 螺丝", F<DataGridView>(form, "dataGridViewEx2")[1, 0].Value);
         }
 
         [Fact]
@@ -172,6 +237,7 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG012 from PURI09 where TG001='JH003'"));
             Assert.Equal("24", Value(frame, "select TG017 from PURI09 where TG001='JH003'"));
             Assert.Equal("24", Value(frame, "select MI009 from ACTI100 where MI004='100' AND MI007='JH003' AND MI022='S01'"));
+            Assert.Equal("系统管理员", Value(frame, "select MI010 from ACTI100 where MI007='JH003'"));
             Assert.Equal("Y", Value(frame, "select TH018 from PURI10 where TH001='JH003'"));
 
             List<string> msgs = DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerifyCancel_Click"));
@@ -292,6 +358,45 @@ namespace ErpTests
             Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Assert.Equal("系统管理员", Value(frame, "select TG006 from PURI09 where TG001='JH006' AND TG002='S01'"));
             Assert.Equal("60", Value(frame, "select TH008 from PURI10 where TH001='JH006' AND TH004='个' AND TH005=30"));
+        }
+
+        // Job: a template of two lines made in 进货单模版 (PURI16, from the menu) is offered by
+        // 从进货单模版生成 and fills a receipt, whose verify books both lines into stock.
+        [Fact]
+        public void TemplateMadeInPuri16FillsAVerifiedReceipt()
+        {
+            MainFrame frame = NewFrame(fixture);
+            Sql(frame, "insert into INVI15(MB001,MB002,MB005,MB006,MB008,MB013,MB016,MB018) values('B02','螺母','包',0,1,8,5,'主仓')");
+            DialogDriver.On<PURI16>(f =>
+            {
+                Click(f, "btnAdd_Click");
+                F<TextBox>(f, "textBox0").Text = "MB2";
+                DialogDriver.On<frmSelectSupplier>(d => Click(d, "vistaButton2_Click"));
+                Click(f, "button1_Click");
+                DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
+                foreach (string strID in new string[] { "A01", "B02" })
+                {
+                    int row = grid.Rows.Add();
+                    f.DataGridViewEditButton_TextChanged(row, strID, EventArgs.Empty);
+                    SetQty(f, row, "2", "DataGridViewNumEdit4_TextChanged");
+                }
+                Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(f, "btnOK_Click")));
+                f.Close();
+            });
+            frame.ExecutePlugin("PurPlugin", "PURI16");
+
+            PURI09 form = new PURI09(frame.m_context);
+            form.Show();
+            form.LoadData("");
+            DialogDriver.On<PURI16>(f => Click(f, "vistaButton1_Click"));
+            Click(form, "btnAddFromTempl_Click");
+            F<TextBox>(form, "textBox0").Text = "JH009";
+            Assert.Empty(DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
+            Click(form, "btnCancel_Click");
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click")));
+            Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH009' AND TG002='S01'"));
+            Assert.Equal("24", Stock(frame));
+            Assert.Equal("2", Value(frame, "select MC003 from INVI99 where MC001='B02'"));
         }
 
         [Fact]
