@@ -93,6 +93,12 @@ namespace DalveRa
                     // The query gets a window of its own, so the note open in the cached window
                     // (perhaps being edited) stays as it is.
                     COPI09 frmQuery09 = new COPI09(context);
+                    if (frmQuery09.IsOverTimer() == 1)
+                    {
+                        context.MessageBoxEx("软件试用期已过,不能再使用销售出库单!", "提示", "0");
+                        frmQuery09.Dispose();
+                        break;
+                    }
                     frmQuery09.QueryCop(context.TransString1);
                     frmQuery09.ShowDialog();
                     frmQuery09.Dispose();

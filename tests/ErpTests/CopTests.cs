@@ -377,7 +377,7 @@ namespace ErpTests
             }
         }
 
-        // The trial period: 60 days after the oldest note 销售出库 stays closed, after 50 it warns.
+        // The trial period: 60 days after the oldest note 销售出库 stays closed, from the ledger too; after 50 it warns.
         [Fact]
         public void TrialPeriodOverKeepsDeliveryNotesClosed()
         {
@@ -394,6 +394,9 @@ namespace ErpTests
             frame.ExecutePlugin("CopPlugin", "COPI09");
             Assert.Contains("试用期已过", msg[0]);
             Assert.False(f.Visible);
+            msg = DialogDriver.Message(DialogResult.OK);
+            frame.ExecutePlugin("CopPlugin", "COPI09_QUERY", 1, "OLD");
+            Assert.Contains("试用期已过", msg[0]);
         }
 
         // Job: 销售退货 from a verified note: verified, the goods go back to stock and count as
