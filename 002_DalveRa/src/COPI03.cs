@@ -82,6 +82,8 @@ namespace DalveRa
             if (ds == null || ds.Tables[0].Rows.Count == 0 || CellText(dataGridViewEx1, 1, rowIndex) == ds.Tables[0].Rows[0][1].ToString())
                 return;
             DataRow dr = ds.Tables[0].Rows[0];
+            // Under Mono the new line reads back empty until its edit ends.
+            if (rowIndex == dataGridViewEx1.NewRowIndex) dataGridViewEx1.EndEdit();
             SetProduct(rowIndex, dr[0].ToString(), dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), dr[4].ToString());
             string strToday = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             dataGridViewEx1[3, rowIndex].Value = dr[5].ToString();
@@ -123,7 +125,7 @@ namespace DalveRa
                 m_context.MessageBoxEx("您没有修改的权限!", "", "0");
                 return;
             }
-            dataGridViewEx1.EndEdit();
+            dataGridViewEx1.EndEditForSave();
             int nRows = RowCount(dataGridViewEx1);
             for (int i = 0; i < nRows; i++)
             {

@@ -252,6 +252,7 @@ namespace DalveRa
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
+            dataGridViewEx2.EndEditForSave();
             int nRows = RowCount(dataGridViewEx2);
             for (int i = 0; i < nRows; i++)
             {

@@ -543,6 +543,7 @@ namespace DalveRa
 
         private void mbtnToExcel2003_Click(object sender, EventArgs e)
         {
+            dataGridViewEx2.EndEditForSave();
             if (!q_table.enable_print)
             {
                 m_context.MessageBoxEx("您没有打印输出的权限!", "", "0");                

@@ -317,7 +317,7 @@ namespace DalveRa
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            dataGridViewEx2.EndEdit();
+            dataGridViewEx2.EndEditForSave();
             int nRows = RowCount(dataGridViewEx2);
             for (int i = 0; i < nRows; i++)
             {

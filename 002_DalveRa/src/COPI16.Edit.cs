@@ -306,6 +306,7 @@ namespace DalveRa
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
+            this.dataGridViewEx2.EndEditForSave();
             if (this.textBox0.Text == "" || this.textBox2.Text == "" || RowCount(this.dataGridViewEx2) == 0)
             {
                 this.m_context.MessageBoxEx("模版编号、客户和商品明细不能为空!", "", "0");

@@ -250,6 +250,7 @@ namespace PurPlugins
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            dataGridViewEx2.EndEditForSave();
             if (textBox0.Text.Trim() == "" || textBox2.Text == "")
             {
                 m_context.MessageBoxEx("订单编号不能为空, 并请选择一个正确的供应商.", "", "0");

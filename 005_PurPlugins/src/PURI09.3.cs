@@ -155,6 +155,7 @@ namespace PurPlugins
         #region 汇出
         private void mbtnToExcel2003_Click(object sender, EventArgs e)
         {
+            dataGridViewEx2.EndEditForSave();
             // Export needs print permission.
             if (!q_table.enable_print)
             {

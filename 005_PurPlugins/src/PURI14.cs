@@ -2042,6 +2042,7 @@ namespace PurPlugins
         /// </summary>
         private void mbtnToExcel2003_Click(object sender, EventArgs e)
         {
+            dataGridViewEx2.EndEditForSave();
             if (q_table.enable_print == false)
             {
                 m_context.MessageBoxEx("您没有打印输出的权限!", "", "0");

@@ -123,6 +123,7 @@ namespace PurPlugins
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
+            this.dataGridViewEx2.EndEditForSave();
             if (this.textBox0.Text == "" || this.textBox2.Text == "" || RowCount(this.dataGridViewEx2) == 0)
             {
                 m_context.MessageBoxEx("模版编号、供应商和商品明细不能为空!", "", "0");

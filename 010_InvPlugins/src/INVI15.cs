@@ -60,7 +60,7 @@ namespace InvPlugins
         //保存
         private void vistaButton4_Click(object sender, EventArgs e)
         {
-            dataGridViewEx1.EndEdit();
+            dataGridViewEx1.EndEditForSave();
             bool bNewProduct = false;
             foreach (DataGridViewRow row in m_listChanged.ToArray())
             {

@@ -278,7 +278,7 @@ namespace InvPlugins
         //保存
         private void vistaButton3_Click(object sender, EventArgs e)
         {
-            dataGridViewEx2.EndEdit();
+            dataGridViewEx2.EndEditForSave();
             string strID = textBox1.Text.Trim();
             string strMsg = "";
             if (strID == "") strMsg = "单号不能为空";

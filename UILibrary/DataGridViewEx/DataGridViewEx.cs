@@ -116,6 +116,24 @@ namespace UILibrary.DataGridViewEx
             return base.ProcessDataGridViewKey(e);
         }
 
+        // Under Mono a current cell in the new row keeps that row being added after the grid leaves
+        // edit mode, so the new row is not put back and clearing the rows breaks painting. The
+        // windows turn the grid read-only to leave edit mode; the new row is cancelled first.
+        protected override void OnReadOnlyChanged(EventArgs e)
+        {
+            if (ReadOnly && CurrentCell != null && CurrentCell.RowIndex == NewRowIndex)
+                CancelEdit();
+            base.OnReadOnlyChanged(e);
+        }
+
+        // Ends the edit before a save or export reads the lines: the value being typed is committed,
+        // an untouched edit of the new row is cancelled, so no empty line is added.
+        public bool EndEditForSave()
+        {
+            CancelUntouchedNewRowEdit();
+            return EndEdit();
+        }
+
         private void CancelUntouchedNewRowEdit()
         {
             DataGridViewCell cell = CurrentCell;

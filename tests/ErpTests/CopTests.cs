@@ -188,13 +188,15 @@ namespace ErpTests
                 Click(d, "btnAddFromCop_Click");
                 Assert.Equal("6", F<TextBox>(d, "textBox6").Text);
                 F<TextBox>(d, "textBox0").Text = "MB9";
+                PurTests.Edit(F<DataGridView>(d, "dataGridViewEx2"), 4, 1).Text = "2";
                 Click(d, "btnOK_Click");
+                Assert.Equal("2", Value(frame, "select cast(TM005 as int) from COPI17 where TM001='MB9' and TM003='B01'"));
                 Click(d, "vistaButton1_Click");
             });
             Click(f, "btnAddFromTempl_Click");
             DataGridView grid = F<DataGridView>(f, "dataGridViewEx2");
             PurTests.Edit(grid, 0, 0);
-            Assert.Equal("6|200.00", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            Assert.Equal("7|300.00", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
             F<TextBox>(f, "textBox0").Text = "XS002";
             Click(f, "btnOK_Click");
             Click(f, "btnVerify_Click");
@@ -528,7 +530,7 @@ namespace ErpTests
             lines.CurrentCell = lines[4, 0];
             lines.BeginEdit(true);
             lines.EditingControl.Text = "4";
-            lines.EndEdit();
+            lines.CurrentCell = lines[4, lines.NewRowIndex];
             Click(f, "btnOK_Click");
             Assert.Equal("N|C01", Value(frame, "select TC008,TC002 from COPI07 where TC001='SO2'"));
             Assert.Equal("A01|个|4|22.5|90|总仓", Value(frame, "select TD003,TD004,TD005,TD007,TD008,TD010 from COPI08 where TD001='SO2'"));
@@ -539,6 +541,26 @@ namespace ErpTests
             Click(f, "btnVerifyCancel_Click");
             Assert.Contains("已经出库", msg[0]);
             Assert.Equal("Y", Value(frame, "select TC008 from COPI07 where TC001='SO2'"));
+            Click(f, "btnAdd_Click");
+            lines.DrawToBitmap(new System.Drawing.Bitmap(lines.Width, lines.Height), lines.ClientRectangle);
+            Assert.Equal(0, lines.NewRowIndex);
+        }
+
+        // Job: 报价单 — a quotation whose last price is still being typed when 保存 is clicked.
+        [Fact]
+        public void QuotationSavedWithThePriceBeingTyped()
+        {
+            MainFrame frame = NewShop();
+            frame.ExecutePlugin("CopPlugin", "COPI14");
+            COPI14 f = Cached<COPI14>(frame, "frmCopi14");
+            Click(f, "btnAdd_Click");
+            F<TextBox>(f, "textBox0").Text = "BJ1";
+            F<TextBox>(f, "textBox1").Text = "C01";
+            DataGridView lines = F<DataGridView>(f, "dataGridViewEx2");
+            PurTests.Edit(lines, 0, 0).Text = "A01";
+            PurTests.Edit(lines, 6, 0).Text = "5.8";
+            Click(f, "btnOK_Click");
+            Assert.Equal("A01|5.8", Value(frame, "select TB002,TB004 from COPI15 where TB001='BJ1'"));
         }
 
         // Job: POS销售 — two scans of a screw for a member: the sale is a verified, paid note, the
@@ -603,8 +625,10 @@ namespace ErpTests
             promo.CurrentCell = promo[3, 0];
             promo.BeginEdit(true);
             promo.EditingControl.Text = "18";
+            PurTests.Edit(promo, 0, promo.NewRowIndex).Text = "B01";
             Click(p, "btnOK_Click");
             Assert.Equal("A01|个|18|" + DateTime.Now.ToString("yyyy-MM-dd"), Value(frame, "select MF001,MF002,MF003,MF005 from COPI03"));
+            Assert.Equal("箱|120", Value(frame, "select MF002,MF003 from COPI03 where MF001='B01'"));
 
             COPI09 f = NoteFromOrder(frame, false);
             Click(f, "btnModify_Click");
