@@ -192,6 +192,7 @@ namespace DalveRa
             string strDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             double dTotal = SqlNumber(textBox4.Text);
             m_context.evExcutePluginEx("InvPlugin", "APTI99", 1, "", "", "", "", "", "", "", "");
+            string strName = GetPersionName(m_context, m_context.ErpUserID);
             int id = m_context.m_IDataBase.TransBegin();
             bool bOK = m_context.m_IDataBase.ExecuteNonquery("insert into COPI09(TG001,TG002,TG003,TG004,TG007,TG008,TG009,TG010,TG011,TG012,TG015,TG016,TG017) Values(@p0,@p1,@p2,@p3,'POS','Y',@p4,@p4,@p3,'Y','Y',@p5,@p5)", id,
                 strID, textBox1.Text, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), strDate, m_context.ErpUserID, dTotal) > 0;
@@ -234,8 +235,10 @@ namespace DalveRa
                 int iSID = 1;
                 if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() != "")
                     iSID = (int)double.Parse(ds.Tables[0].Rows[0][0].ToString(), NumberStyles.Number) + 1;
-                bOK = m_context.m_IDataBase.ExecuteNonquery("Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI022,SID) Values(@p0,@p1,'现金','200','销售收款',@p0,@p2,0,@p3,'Y',@p4,@p5,@p6)", id,
-                    strID, strDate, dTotal, GetPersionName(m_context, m_context.ErpUserID), m_context.ErpUserID, textBox1.Text, iSID) > 0;
+                ds = m_context.m_IDataBase.GetDataSet("select SUM(MI008),SUM(MI009) from ACTI100 where MI003=@p0 AND MI011='Y'", id, "现金");
+                double dBalance = dTotal + (ds != null && ds.Tables[0].Rows.Count > 0 ? SqlNumber(ds.Tables[0].Rows[0][0].ToString()) - SqlNumber(ds.Tables[0].Rows[0][1].ToString()) : 0);
+                bOK = m_context.m_IDataBase.ExecuteNonquery("Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI019,MI022,SID) Values(@p0,@p1,'现金','200','销售收款',@p0,@p2,0,@p3,'Y',@p4,@p7,@p5,@p6)", id,
+                    strID, strDate, dTotal, strName, m_context.ErpUserID, textBox1.Text, iSID, dBalance) > 0;
             }
             if (!bOK)
             {
@@ -372,6 +375,7 @@ namespace DalveRa
             this.numTextBox1.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.numTextBox1.Location = new Point(378, 399);
             this.numTextBox1.Name = "numTextBox1";
+            this.numTextBox1.DecimalLength = 2;
             this.numTextBox1.Size = new Size(100, 21);
             this.numTextBox1.TextChanged += new EventHandler(this.numTextBox1_TextChanged);
             this.label5.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;

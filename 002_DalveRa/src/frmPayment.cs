@@ -110,7 +110,7 @@ namespace DalveRa
             double dbMoney = ToDouble(numTextBox1.Text);
             if (dbMoney <= 0 || dbMoney > m_dbTotal - m_dbPayed + 0.001)
             {
-                m_context.MessageBoxEx(string.Format("收款金额必须大于零且不能超过未收金额 {0:f2}!", m_dbTotal - m_dbPayed), "", "0");
+                m_context.MessageBoxEx(string.Format(m_strType == "201" ? "退款金额必须大于零且不能超过未退金额 {0:f2}!" : "收款金额必须大于零且不能超过未收金额 {0:f2}!", m_dbTotal - m_dbPayed), "", "0");
                 return;
             }
             string strNo = "";
@@ -256,6 +256,7 @@ namespace DalveRa
             this.textBox4.Size = new Size(200, 21);
             this.numTextBox1.Location = new Point(96, 164);
             this.numTextBox1.Name = "numTextBox1";
+            this.numTextBox1.DecimalLength = 2;
             this.numTextBox1.Size = new Size(200, 21);
             this.numTextBox1.TabIndex = 0;
             this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;

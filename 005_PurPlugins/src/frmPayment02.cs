@@ -217,6 +217,7 @@ namespace PurPlugins
             this.textBox2.ReadOnly = true;
             this.textBox3.ReadOnly = true;
             this.textBox4.ReadOnly = true;
+            this.numTextBox1.DecimalLength = 2;
             this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.vistaButton1.ButtonText = "确定";
             this.vistaButton1.Location = new Point(96, 262);

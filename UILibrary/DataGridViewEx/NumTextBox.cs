@@ -16,7 +16,7 @@ namespace UILibrary.DataGridViewEx
             set { allowNegative = value; }
         }
 
-        internal int DecimalLength
+        public int DecimalLength
         {
             get { return decimalLength; }
             set { decimalLength = value < 0 ? 0 : value; }

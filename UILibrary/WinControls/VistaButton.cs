@@ -26,6 +26,7 @@ namespace UILibrary.WinControls
         private ContentAlignment textAlign = ContentAlignment.MiddleCenter;
         private bool hot;
         private bool pressed;
+        private Keys keyPressed;
 
         public VistaButton()
         {
@@ -152,9 +153,25 @@ namespace UILibrary.WinControls
             base.OnEnabledChanged(e);
         }
 
-        protected override void OnKeyUp(KeyEventArgs e)
+        // Space or Enter clicks on its key-up only when it was pressed while the button had the focus.
+        protected override void OnKeyDown(KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Space || e.KeyCode == Keys.Enter)
+                keyPressed = e.KeyCode;
+            base.OnKeyDown(e);
+        }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            keyPressed = Keys.None;
+            base.OnLostFocus(e);
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            bool click = e.KeyCode != Keys.None && e.KeyCode == keyPressed;
+            keyPressed = Keys.None;
+            if (click)
                 OnClick(EventArgs.Empty);
             base.OnKeyUp(e);
         }

@@ -216,7 +216,7 @@ namespace ErpTests
             f.Close();
         }
 
-        // Job: a voucher (menu 收支单) — an income entry goes into the ledger with the account balance.
+        // Job: a voucher (menu 收支单) — an income entry typed with cents goes into the ledger with the account balance.
         [Fact]
         public void VoucherBooksIncomeIntoTheLedger()
         {
@@ -230,12 +230,12 @@ namespace ErpTests
             F<TextBox>(f, "textBox0").Text = "SZ9";
             F<ComboBox>(f, "comboBox1").SelectedItem = "现金";
             Assert.Equal("工资", F<ComboBox>(f, "comboBox2").Text);
-            F<TextBox>(f, "numTextBox1").Text = "60.5";
+            DialogDriver.Type(F<TextBox>(f, "numTextBox1"), "12.34");
             Click(f, "vistaButton2_Click");
 
             DataTable t = Rows(frame, "select MI002,MI003,MI004,MI005,MI008,MI009,MI011,MI012,MI019 from ACTI100 where MI007='SZ9'");
             Assert.Equal(1, t.Rows.Count);
-            Assert.Equal(new object[] { Today, "现金", "300", "工资", 60.5, 0.0, "Y", "admin", 100.5 }, t.Rows[0].ItemArray);
+            Assert.Equal(new object[] { Today, "现金", "300", "工资", 12.34, 0.0, "Y", "admin", 52.34 }, t.Rows[0].ItemArray);
             Assert.Equal(2, F<DataGridView>(f, "dataGridViewEx1").Rows.Count);
             Assert.Equal("", F<TextBox>(f, "numTextBox1").Text);
             f.Close();
@@ -371,7 +371,7 @@ namespace ErpTests
             Assert.Contains("CG1", title);
         }
 
-        // Job: shift handover from the sales page — one ACTI08 row, then the next operator logs in.
+        // Job: shift handover from the sales page — one ACTI08 row of the amount typed with cents, then the next operator logs in.
         [Fact]
         public void HandoverRecordsTheShiftAndLogsInTheNextOperator()
         {
@@ -383,7 +383,7 @@ namespace ErpTests
             {
                 from = F<TextBox>(d, "textBox1").Text;
                 F<ComboBox>(d, "comboBox1").SelectedItem = "u2";
-                F<TextBox>(d, "numTextBox1").Text = "500";
+                DialogDriver.Type(F<TextBox>(d, "numTextBox1"), "88.50");
                 DialogDriver.On<LoginForm>(l =>
                 {
                     user = F<TextBox>(l, "textUser").Text;
@@ -402,7 +402,7 @@ namespace ErpTests
             Assert.Equal("u2", user);
             Assert.Equal("u2", frame.m_context.ErpUserID);
             DataTable t = Rows(frame, "select MI002,MI003,MI004 from ACTI08");
-            Assert.Equal(new object[] { "admin", "u2", 500.0 }, t.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "admin", "u2", 88.5 }, t.Rows[0].ItemArray);
         }
 
         // A cancelled handover keeps the operator; without an operator chosen nothing is written.

@@ -267,6 +267,24 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG008 from COPI09 where TG001='XS001'"));
         }
 
+        // Job: 收款 of 12.50 typed on a verified note of 100: booked with the cents, the note stays unpaid.
+        [Fact]
+        public void ReceiptWithCentsIsBookedInPart()
+        {
+            MainFrame frame = NewShop();
+            COPI09 f = NoteFromOrder(frame, true);
+            DialogDriver.On<frmPayment>(d =>
+            {
+                TextBox box = F<TextBox>(d, "numTextBox1");
+                box.Text = "";
+                DialogDriver.Type(box, "12.50");
+                Click(d, "vistaButton1_Click");
+            });
+            Click(f, "btnPayment_Click");
+            Assert.Equal("12.5|N", Value(frame, "select TG017,TG012 from COPI09 where TG001='XS001'"));
+            Assert.Equal("12.5|12.5", Value(frame, "select MI008,MI019 from ACTI100 where MI007='XS001'"));
+        }
+
         // Job: a product name and memos that hold a quote (') survive saving, verifying and paying
         // a note, and read back in its window and in the database.
         [Fact]
@@ -482,6 +500,17 @@ namespace ErpTests
             Assert.Equal("TH1", strOpened);
         }
 
+        // 退款 beyond what is left to refund is refused in refund words.
+        [Fact]
+        public void RefundBeyondTheReturnIsRefusedAsARefund()
+        {
+            COPI11 f = VerifiedReturn(NewShop());
+            string[] msg = DialogDriver.Message(DialogResult.OK);
+            DialogDriver.On<frmPayment>(d => { F<TextBox>(d, "numTextBox1").Text = "101"; Click(d, "vistaButton1_Click"); d.Close(); });
+            Click(f, "btnPayment_Click");
+            Assert.StartsWith("退款金额必须大于零且不能超过未退金额 100.00", msg[0]);
+        }
+
         // A return refunded in part can be neither un-verified nor voided.
         [Fact]
         public void PartlyRefundedReturnCannotBeUnverified()
@@ -542,11 +571,12 @@ namespace ErpTests
         }
 
         // Job: POS销售 — two scans of a screw for a member: the sale is a verified, paid note, the
-        // stock falls, the cash is booked and the member earns points.
+        // stock falls, the cash is booked with 经办人 and the 现金 balance, and the member earns points.
         [Fact]
         public void PosSaleBooksAVerifiedPaidNote()
         {
             MainFrame frame = NewShop();
+            Sql(frame, "insert into ACTI100(MI001,MI003,MI004,MI008,MI009,MI011) values('SZ1','现金','300',100,0,'Y')");
             frame.ExecutePlugin("CopPlugin", "COPI05");
             COPI05 f = Cached<COPI05>(frame, "frmCopi05");
             F<TextBox>(f, "textBox1").Text = "C01";
@@ -558,12 +588,14 @@ namespace ErpTests
                 keyDown.Invoke(f, new object[] { scan, new KeyEventArgs(Keys.Enter) });
             }
             Assert.Equal("45.00", F<TextBox>(f, "textBox4").Text);
+            DialogDriver.Type(F<TextBox>(f, "numTextBox1"), "50.5");
+            Assert.Equal("找零: 5.50", F<Label>(f, "label5").Text);
             Click(f, "vistaButton1_Click");
             string strID = Value(frame, "select TG001 from COPI09");
             Assert.Equal("Y|Y|45|C01", Value(frame, "select TG008,TG012,TG017,TG002 from COPI09"));
             Assert.Equal("A01|2|Y", Value(frame, "select TH003,TH005,TH018 from COPI10 where TH001='" + strID + "'"));
             Assert.Equal("48", Stock(frame, "A01"));
-            Assert.Equal("200|45", Value(frame, "select MI004,MI008 from ACTI100 where MI007='" + strID + "'"));
+            Assert.Equal("200|45|系统管理员|145", Value(frame, "select MI004,MI008,MI010,MI019 from ACTI100 where MI007='" + strID + "'"));
             Assert.Equal("4", Value(frame, "select MA013 from COPI01 where MA001='C01'"));
             Assert.Equal(0, F<DataGridView>(f, "dataGridViewEx1").RowCount);
         }

@@ -275,6 +275,25 @@ namespace ErpTests
             Assert.Equal("12", Stock(frame));
         }
 
+        // Job: 付款 of 0.75 typed on a verified receipt of 24: booked with the cents, the receipt stays unpaid.
+        [Fact]
+        public void PaymentWithCentsIsBookedInPart()
+        {
+            MainFrame frame = NewFrame(fixture);
+            PURI09 form = NewReceipt(frame, "JH005", "1");
+            DialogDriver.Answer(DialogResult.No, () => Click(form, "btnVerify_Click"));
+            DialogDriver.On<frmPayment02>(f =>
+            {
+                TextBox box = F<TextBox>(f, "numTextBox1");
+                box.Text = "";
+                DialogDriver.Type(box, "0.75");
+                Click(f, "vistaButton1_Click");
+            });
+            Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnPayment_Click")));
+            Assert.Equal("0.75|N", Value(frame, "select TG017 || '|' || TG012 from PURI09 where TG001='JH005'"));
+            Assert.Equal("0.75", Value(frame, "select MI009 from ACTI100 where MI007='JH005'"));
+        }
+
         [Fact]
         public void VerifyIsRefusedWithoutTheVerifyRight()
         {

@@ -93,7 +93,7 @@ namespace ErpTests
         }
 
         [Fact]
-        public void NumTextBoxTakesOnlyAWholeNumber()
+        public void NumTextBoxTakesOnlyANumberOfItsDecimals()
         {
             TypedNumTextBox box = new TypedNumTextBox();
             Assert.Equal("30", box.Type("3x0.-"));
@@ -101,6 +101,42 @@ namespace ErpTests
             TypedNumTextBox signed = new TypedNumTextBox();
             signed.AllowNegative = true;
             Assert.Equal("-12", signed.Type("-1-2"));
+
+            TypedNumTextBox money = new TypedNumTextBox();
+            money.DecimalLength = 2;
+            Assert.Equal("12.34", money.Type("12.345"));
+        }
+
+        private class KeyedButton : VistaButton
+        {
+            public int Clicks;
+
+            public void Key(Keys key, bool down)
+            {
+                if (down)
+                    OnKeyDown(new KeyEventArgs(key));
+                else
+                    OnKeyUp(new KeyEventArgs(key));
+            }
+
+            protected override void OnClick(EventArgs e)
+            {
+                Clicks++;
+                base.OnClick(e);
+            }
+        }
+
+        // The key-up of an Enter pressed elsewhere (that opened the button's message box) clicks
+        // nothing; Enter pressed and let go on the button clicks it once.
+        [Fact]
+        public void VistaButtonClicksOnlyOnAKeyPressedOnIt()
+        {
+            KeyedButton button = new KeyedButton();
+            button.Key(Keys.Enter, false);
+            Assert.Equal(0, button.Clicks);
+            button.Key(Keys.Enter, true);
+            button.Key(Keys.Enter, false);
+            Assert.Equal(1, button.Clicks);
         }
     }
 }
