@@ -235,8 +235,7 @@ namespace DalveRa
                 int iSID = 1;
                 if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() != "")
                     iSID = (int)double.Parse(ds.Tables[0].Rows[0][0].ToString(), NumberStyles.Number) + 1;
-                ds = m_context.m_IDataBase.GetDataSet("select SUM(MI008),SUM(MI009) from ACTI100 where MI003=@p0 AND MI011='Y'", id, "现金");
-                double dBalance = dTotal + (ds != null && ds.Tables[0].Rows.Count > 0 ? SqlNumber(ds.Tables[0].Rows[0][0].ToString()) - SqlNumber(ds.Tables[0].Rows[0][1].ToString()) : 0);
+                double dBalance = dTotal + AccountBalance(m_context, "现金", id);
                 bOK = m_context.m_IDataBase.ExecuteNonquery("Insert into ACTI100(MI001,MI002,MI003,MI004,MI005,MI007,MI008,MI009,MI010,MI011,MI012,MI019,MI022,SID) Values(@p0,@p1,'现金','200','销售收款',@p0,@p2,0,@p3,'Y',@p4,@p7,@p5,@p6)", id,
                     strID, strDate, dTotal, strName, m_context.ErpUserID, textBox1.Text, iSID, dBalance) > 0;
             }

@@ -175,6 +175,15 @@ namespace DalveRa
             return true;
         }
 
+        /// <summary>
+        /// The balance of fund account strAccount: its approved income (MI008) less expense (MI009).
+        /// </summary>
+        internal static double AccountBalance(IPluginContext context, string strAccount, int tranId)
+        {
+            DataSet ds = context.m_IDataBase.GetDataSet("select SUM(MI008),SUM(MI009) from ACTI100 where MI003=@p0 AND MI011='Y'", tranId, strAccount);
+            return ds != null && ds.Tables[0].Rows.Count > 0 ? SqlNumber(ds.Tables[0].Rows[0][0].ToString()) - SqlNumber(ds.Tables[0].Rows[0][1].ToString()) : 0;
+        }
+
         internal static string GetPersionName(IPluginContext context, string Id)
         {
             DataSet ds = context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);

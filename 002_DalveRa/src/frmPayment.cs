@@ -98,12 +98,6 @@ namespace DalveRa
             comboBox1.SelectedIndex = 0;
         }
 
-        private string GetPersionName(string Id)
-        {
-            DataSet ds = m_context.m_IDataBase.GetDataSet("select MD002 from ADMI03 where MD001=@p0", 0, Id);
-            return (ds != null && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0][0].ToString() : "";
-        }
-
         // 确定
         private void vistaButton1_Click(object sender, EventArgs e)
         {
@@ -125,16 +119,13 @@ namespace DalveRa
             string strAccount = comboBox1.Text;
             bool bPayAll = m_dbPayed + dbMoney >= m_dbTotal - 0.001;
             // 经办人 is read before the transaction, on the connection it would otherwise share.
-            string strName = GetPersionName(m_context.ErpUserID);
+            string strName = CopBill.GetPersionName(m_context, m_context.ErpUserID);
             int id = m_context.m_IDataBase.TransBegin();
             int iSID = 1;
             DataSet ds = m_context.m_IDataBase.GetDataSet("select MAX(SID) from ACTI100", id);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
                 iSID = (int)ToDouble(ds.Tables[0].Rows[0][0]) + 1;
-            double dbBalance = m_strType == "201" ? -dbMoney : dbMoney;
-            ds = m_context.m_IDataBase.GetDataSet("select SUM(MI008),SUM(MI009) from ACTI100 where MI003=@p0 AND MI011='Y'", id, strAccount);
-            if (ds != null && ds.Tables[0].Rows.Count > 0)
-                dbBalance += ToDouble(ds.Tables[0].Rows[0][0]) - ToDouble(ds.Tables[0].Rows[0][1]);
+            double dbBalance = (m_strType == "201" ? -dbMoney : dbMoney) + CopBill.AccountBalance(m_context, strAccount, id);
             bool bOK;
             if (m_strType == "201")
             {

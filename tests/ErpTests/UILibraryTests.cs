@@ -77,34 +77,22 @@ namespace ErpTests
             }
         }
 
-        private class TypedNumTextBox : NumTextBox
-        {
-            public string Type(string keys)
-            {
-                foreach (char c in keys)
-                {
-                    KeyPressEventArgs e = new KeyPressEventArgs(c);
-                    OnKeyPress(e);
-                    if (!e.Handled)
-                        SelectedText = c.ToString();
-                }
-                return Text;
-            }
-        }
-
         [Fact]
         public void NumTextBoxTakesOnlyANumberOfItsDecimals()
         {
-            TypedNumTextBox box = new TypedNumTextBox();
-            Assert.Equal("30", box.Type("3x0.-"));
+            NumTextBox box = new NumTextBox();
+            DialogDriver.Type(box, "3x0.-");
+            Assert.Equal("30", box.Text);
 
-            TypedNumTextBox signed = new TypedNumTextBox();
+            NumTextBox signed = new NumTextBox();
             signed.AllowNegative = true;
-            Assert.Equal("-12", signed.Type("-1-2"));
+            DialogDriver.Type(signed, "-1-2");
+            Assert.Equal("-12", signed.Text);
 
-            TypedNumTextBox money = new TypedNumTextBox();
+            NumTextBox money = new NumTextBox();
             money.DecimalLength = 2;
-            Assert.Equal("12.34", money.Type("12.345"));
+            DialogDriver.Type(money, "12.345");
+            Assert.Equal("12.34", money.Text);
         }
 
         private class KeyedButton : VistaButton
