@@ -83,7 +83,7 @@ namespace DalveRa
                 return;
             DataRow dr = ds.Tables[0].Rows[0];
             // Under Mono the new line reads back empty until its edit ends.
-            if (rowIndex == dataGridViewEx1.NewRowIndex) dataGridViewEx1.EndEdit();
+            dataGridViewEx1.EndEditOfNewRow(rowIndex);
             SetProduct(rowIndex, dr[0].ToString(), dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), dr[4].ToString());
             string strToday = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             dataGridViewEx1[3, rowIndex].Value = dr[5].ToString();

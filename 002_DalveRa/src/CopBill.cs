@@ -117,13 +117,13 @@ namespace DalveRa
         /// Opens the product picker (InvPlugin SPT01) for line rowIndex; each further product chosen
         /// gets a new line.
         /// </summary>
-        internal static void SelectProducts(IPluginContext context, DataGridView grid, int rowIndex, string strText, object discount)
+        internal static void SelectProducts(IPluginContext context, UILibrary.DataGridViewEx.DataGridViewEx grid, int rowIndex, string strText, object discount)
         {
             IPluginReturn ret = context.evExcutePluginEx("InvPlugin", "SPT01", 1, strText, "", "", "", "", "", "", "");
             if (ret == null || !ret.ResultOK || string.IsNullOrEmpty(ret.ResultString1))
                 return;
             // Under Mono the new line reads back empty until its edit ends.
-            if (rowIndex == grid.NewRowIndex) grid.EndEdit();
+            grid.EndEditOfNewRow(rowIndex);
             int ii = 0;
             foreach (string strID in ret.ResultString1.Split(';'))
             {
@@ -143,7 +143,7 @@ namespace DalveRa
         /// default warehouse, or the warehouse of the line above. false when no product matches or
         /// the line holds it already.
         /// </summary>
-        internal static bool GetProductInfo(IPluginContext context, DataGridView grid, int rowIndex, string strID, object discount)
+        internal static bool GetProductInfo(IPluginContext context, UILibrary.DataGridViewEx.DataGridViewEx grid, int rowIndex, string strID, object discount)
         {
             string strSQL = string.Format("select MB001,MB002,MB003,MB005,MB006,MB007,MB008,MB013,MB018 FROM INVI15 WHERE MB023=0 AND (MB001=@p0{0})",
                 strID.Length > 5 ? " or MB009=@p1" : "");
@@ -153,7 +153,7 @@ namespace DalveRa
             DataRow dr = ds.Tables[0].Rows[0];
             if (dr[1].ToString() == CellText(grid, 1, rowIndex))
                 return false;
-            if (rowIndex == grid.NewRowIndex) grid.EndEdit();
+            grid.EndEditOfNewRow(rowIndex);
             DataGridViewRow row = grid.Rows[rowIndex];
             row.Cells[0].Value = dr[0].ToString();
             row.Cells[1].Value = dr[1].ToString();

@@ -152,7 +152,7 @@ namespace DalveRa
             if (!bOK)
             {
                 m_context.m_IDataBase.TransRollback(id);
-                m_context.MessageBoxEx("收款失败!\r\n" + m_context.m_IDataBase.GetLastError(), "", "0");
+                m_context.MessageBoxEx((m_strType == "201" ? "退款失败!\r\n" : "收款失败!\r\n") + m_context.m_IDataBase.GetLastError(), "", "0");
                 return;
             }
             m_context.m_IDataBase.TransCommit(id);

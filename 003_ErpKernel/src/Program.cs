@@ -25,79 +25,79 @@ namespace ErpKernel
             string strPath = "";
 
             // 需要拷贝的DLL
-            strPath = string.Format( "{0}\\_DatabaseFactory.dll", Application.StartupPath.ToLower() );
+            strPath = string.Format( "{0}\\_DatabaseFactory.dll", Application.StartupPath );
             if ( !File.Exists( strPath ) )
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\ActPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\ActPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\AstPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\AstPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\AdmPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\AdmPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\AxInterop.grbroLib.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\AxInterop.grbroLib.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\AxInterop.grdesLib.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\AxInterop.grdesLib.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\AxInterop.grproLib.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\AxInterop.grproLib.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\CmsPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\CmsPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\DalveRa.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\DalveRa.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\grdes50.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\grdes50.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\gregn50.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\gregn50.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\Interop.grdesLib.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\Interop.grdesLib.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\Interop.grproLib.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\Interop.grproLib.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\InvPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\InvPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\PluginSDK.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\PluginSDK.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\PrintPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\PrintPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\PurPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\PurPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\UILibrary.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\UILibrary.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
             // 需要拷贝的DLL
-            strPath = string.Format("{0}\\WsckPlugins.dll", Application.StartupPath.ToLower());
+            strPath = string.Format("{0}\\WsckPlugins.dll", Application.StartupPath);
             if (!File.Exists(strPath))
                 return false;
 

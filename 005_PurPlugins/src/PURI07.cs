@@ -425,7 +425,7 @@ namespace PurPlugins
             this.dataGridViewEx2.Columns.Add("Column2", "品名");
             this.dataGridViewEx2.Columns.Add(new DataGridViewComboBoxColumn());
             this.dataGridViewEx2.Columns.Add(new DataGridViewNumTextBoxColumn());
-            this.dataGridViewEx2.Columns.Add(new DataGridViewNumTextBoxColumn());
+            this.dataGridViewEx2.Columns.Add(new DataGridViewNumTextBoxColumn { DecimalLength = 2 });
             this.dataGridViewEx2.Columns.Add("Column6", "金额");
             this.dataGridViewEx2.Columns.Add(new DataGridViewComboBoxColumn());
             this.dataGridViewEx2.Columns.Add("Column8", "已交数量");

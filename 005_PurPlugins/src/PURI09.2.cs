@@ -135,7 +135,7 @@ namespace PurPlugins
 				ds=null;
                 //填充商品信息到列表中
 				bRet=true;
-				if(rowIndex==dataGridViewEx2.NewRowIndex) dataGridViewEx2.EndEdit();
+				dataGridViewEx2.EndEditOfNewRow(rowIndex);
 				dataGridViewEx2[0,rowIndex].Value=MB001;
 			}
 			// If the name cell already holds the found name, the row is left as it is. This also

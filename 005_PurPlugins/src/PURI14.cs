@@ -1619,7 +1619,7 @@ namespace PurPlugins
 
                 bFind = true;
 
-                if (rowIndex == dataGridViewEx2.NewRowIndex) dataGridViewEx2.EndEdit();
+                dataGridViewEx2.EndEditOfNewRow(rowIndex);
                 //将编码填充到<商品编号>.
                 this.dataGridViewEx2[0, rowIndex].Value = ghjID;
             }

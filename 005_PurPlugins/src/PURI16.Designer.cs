@@ -119,7 +119,7 @@ namespace PurPlugins
                 DataGridViewColumn column;
                 if (i == 0) column = new DataGridViewEditButtonColumn();
                 else if (i == 3 || i == 8) column = new DataGridViewComboBoxColumn();
-                else if (i == 4 || i == 6) column = new DataGridViewNumTextBoxColumn();
+                else if (i == 4 || i == 6) column = new DataGridViewNumTextBoxColumn { DecimalLength = i == 6 ? 2 : 0 };
                 else column = new DataGridViewTextBoxColumn();
                 column.HeaderText = headers[i];
                 column.Name = "Column" + i;

@@ -642,7 +642,7 @@ namespace PurPlugins
                 ds = null;
                 bFind = true;
 
-                if (rowIndex == dataGridViewEx2.NewRowIndex) dataGridViewEx2.EndEdit();
+                dataGridViewEx2.EndEditOfNewRow(rowIndex);
                 // 替换原始编码，可能是条码
                 dataGridViewEx2[0, rowIndex].Value = val1;
             }

@@ -53,7 +53,7 @@ namespace PrintPlugins
         }
         public static string GetSampleRootPath()
         {
-            string baseDir = System.Windows.Forms.Application.StartupPath.ToLower();
+            string baseDir = System.Windows.Forms.Application.StartupPath;
             return baseDir + "\\" + @"Report\";
         }
 

@@ -16,7 +16,6 @@ namespace InvPlugins
     {
         /// <summary>MB0xx columns written as numbers (grid index): MB006, MB008, MB013-MB017, MB019, MB023.</summary>
         private static readonly int[] m_NumberFields = { 5, 7, 12, 13, 14, 15, 16, 18, 22 };
-        private List<DataGridViewRow> m_listChanged = new List<DataGridViewRow>();
         private bool m_bFirestRun = true;           //首次运行提示
         private UILibrary.WinControls.VistaButton vistaButton3;
         private UILibrary.WinControls.VistaButton vistaButton4;

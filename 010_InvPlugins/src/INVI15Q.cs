@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -16,6 +17,8 @@ namespace InvPlugins
         public IPluginContext m_context = null;
         protected bool m_bLoading = false;
         protected string m_strQueryNow = "";
+        /// <summary>The rows of the grid edited since it was loaded, which INVI15's 保存 writes.</summary>
+        protected List<DataGridViewRow> m_listChanged = new List<DataGridViewRow>();
         /// <summary>
         /// Column headers, in the order of frmQueryInv's SQL: MB001..MB023, MB027, MB028.
         /// </summary>
@@ -42,6 +45,7 @@ namespace InvPlugins
         protected void ShowDataSet(string strSql)
         {
             m_bLoading = true;
+            m_listChanged.Clear();
             dataGridViewEx1.Rows.Clear();
             DataSet ds = m_context.m_IDataBase.GetDataSet(strSql);
             if (ds != null)

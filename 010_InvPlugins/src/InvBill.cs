@@ -597,7 +597,7 @@ namespace InvPlugins
             this.dataGridViewEx2.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             foreach (string strHeader in new string[] { "商品编号", "商品名称", "规格", "单位", "数量", "实盘数量", "盈亏数量" })
             {
-                DataGridViewColumn column = strHeader == "单位" ? (DataGridViewColumn)new DataGridViewComboBoxColumn() : new DataGridViewTextBoxColumn();
+                DataGridViewColumn column = strHeader == "单位" ? new DataGridViewComboBoxColumn() : strHeader == "数量" || strHeader == "实盘数量" ? new UILibrary.DataGridViewEx.DataGridViewNumTextBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                 column.HeaderText = strHeader;
                 column.Width = strHeader == "商品名称" ? 180 : 100;
                 this.dataGridViewEx2.Columns.Add(column);

@@ -134,6 +134,23 @@ namespace UILibrary.DataGridViewEx
             return EndEdit();
         }
 
+        // Under Mono the new row reads back empty until its edit ends, and ending it makes the row a
+        // line and moves the current cell down to the next new row. A lookup that fills the new row
+        // ends its edit here: a cell being typed in that row stays current and in edit, so Tab goes
+        // on to the same line's next cell.
+        public void EndEditOfNewRow(int rowIndex)
+        {
+            if (rowIndex != NewRowIndex)
+                return;
+            Point cell = CurrentCellAddress;
+            EndEdit();
+            if (cell.Y == rowIndex && CurrentCellAddress.Y != rowIndex)
+            {
+                CurrentCell = this[cell.X, rowIndex];
+                BeginEdit(false);
+            }
+        }
+
         private void CancelUntouchedNewRowEdit()
         {
             DataGridViewCell cell = CurrentCell;

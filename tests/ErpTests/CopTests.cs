@@ -556,8 +556,7 @@ namespace ErpTests
             lines.CurrentCell = lines[0, 0];
             lines.BeginEdit(true);
             lines.EditingControl.Text = "A01";
-            lines.CurrentCell = lines[4, 0];
-            lines.BeginEdit(true);
+            DialogDriver.Tab(lines, 4);
             lines.EditingControl.Text = "4";
             lines.CurrentCell = lines[4, lines.NewRowIndex];
             Click(f, "btnOK_Click");
@@ -654,13 +653,14 @@ namespace ErpTests
             promo.CurrentCell = promo[0, 0];
             promo.BeginEdit(true);
             promo.EditingControl.Text = "A01";
-            promo.CurrentCell = promo[3, 0];
-            promo.BeginEdit(true);
+            DialogDriver.Tab(promo, 3);
             promo.EditingControl.Text = "18";
             PurTests.Edit(promo, 0, promo.NewRowIndex).Text = "B01";
+            DialogDriver.Tab(promo, 3);
+            promo.EditingControl.Text = "110";
             Click(p, "btnOK_Click");
             Assert.Equal("A01|个|18|" + DateTime.Now.ToString("yyyy-MM-dd"), Value(frame, "select MF001,MF002,MF003,MF005 from COPI03"));
-            Assert.Equal("箱|120", Value(frame, "select MF002,MF003 from COPI03 where MF001='B01'"));
+            Assert.Equal("箱|110", Value(frame, "select MF002,MF003 from COPI03 where MF001='B01'"));
 
             COPI09 f = NoteFromOrder(frame, false);
             Click(f, "btnModify_Click");

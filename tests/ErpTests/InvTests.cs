@@ -156,7 +156,7 @@ namespace ErpTests
         }
 
         // Job: a stock document whose number, warehouse and product name hold a quote is saved,
-        // verified and shown again by its number.
+        // verified and shown again by its number; its quantity takes whole numbers only (3.5 typed is 35).
         [Fact]
         public void StockDocumentWithQuotesIsSavedVerifiedAndShown()
         {
@@ -177,17 +177,17 @@ namespace ErpTests
                 Click(f, "vistaButton1");
             });
             Click(form, "vistaButton2");
-            Find<DataGridView>(form, "dataGridViewEx2")[4, 0].Value = "3";
+            DialogDriver.Type((TextBox)PurTests.Edit(Find<DataGridView>(form, "dataGridViewEx2"), 4, 0), "3.5");
             Click(form, "vistaButton3");
             DataGridView list = Find<DataGridView>(form, "dataGridViewEx1");
             list.CurrentCell = list[0, 0];
             Click(form, "vistaButton4");
 
             Assert.Equal(new[] { "S'1|W'1|Y" }, Rows(frame, "select IA001,IA004,IA005 from INVI91"));
-            Assert.Equal(new[] { "3" }, Rows(frame, "select MC003 from INVI99 where MC001='P''1' and MC002='W''1'"));
+            Assert.Equal(new[] { "35" }, Rows(frame, "select MC003 from INVI99 where MC001='P''1' and MC002='W''1'"));
             form.Query("S'1");
             Assert.Equal(new[] { "S'1|W'1|Y" }, Cells(form, "dataGridViewEx1", 0, 2, 4));
-            Assert.Equal(new[] { "P'1|O'Neil 螺丝|个|3" }, Cells(form, "dataGridViewEx2", 0, 1, 3, 4));
+            Assert.Equal(new[] { "P'1|O'Neil 螺丝|个|35" }, Cells(form, "dataGridViewEx2", 0, 1, 3, 4));
             form.Close();
         }
 
@@ -265,6 +265,24 @@ namespace ErpTests
 
             Assert.Equal(new[] { "", "W1|18,W2|20", "", "W1|18,W2|15" }, warehouses);
             Assert.Equal(new[] { "W1|18|18|0", "W2|20|15|-5" }, Rows(frame, "select IA004,IB004,IB007,IB005 from INVI93 JOIN INVI94 ON IB001=IA001 order by IA004"));
+        }
+
+        // Job: 商品资料 — an edit thrown away by 刷新 is not written when a new product is saved.
+        [Fact]
+        public void ProductSavedAfterRefreshKeepsTheEditThrownAway()
+        {
+            MainFrame frame = NewFrame(false);
+            frame.ExecutePlugin("InvPlugin", "INVI15");
+            INVI15 form = Shown<INVI15>();
+            DataGridView grid = Find<DataGridView>(form, "dataGridViewEx1");
+            PurTests.Edit(grid, 1, 0).Text = "Changed";
+            grid.EndEdit();
+            DialogDriver.Click(form, "刷新");
+            PurTests.Edit(grid, 0, grid.NewRowIndex).Text = "P3";
+            PurTests.Edit(grid, 1, 2).Text = "螺母";
+            DialogDriver.Click(form, "保存");
+
+            Assert.Equal(new[] { "P1|螺丝", "P2|啤酒", "P3|螺母" }, Rows(frame, "select MB001,MB002 from INVI15 order by MB001"));
         }
 
         [Fact]

@@ -180,7 +180,8 @@ namespace ErpTests
         }
 
         // Job: an order of two lines typed into the new line, whose untouched quantity cell is
-        // entered and left (moved away, Enter pressed, clicked away): saved with both lines only.
+        // entered and left (moved away, Enter pressed, clicked away): saved with both lines only,
+        // at the prices typed with their decimals.
         [Fact]
         public void OrderLinesTypedPastTheUntouchedNewLineAreSavedWithoutAnEmptyLine()
         {
@@ -196,6 +197,7 @@ namespace ErpTests
             {
                 Edit(grid, 0, grid.NewRowIndex).Text = code;
                 Edit(grid, 3, grid.NewRowIndex - 1).Text = "2";
+                DialogDriver.Type((TextBox)Edit(grid, 4, grid.NewRowIndex - 1), "27.5");
             }
             Edit(grid, 3, grid.NewRowIndex);
             Edit(grid, 3, 0);
@@ -205,7 +207,7 @@ namespace ErpTests
             System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(3, 0, false);
             Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
             Assert.Empty(DialogDriver.Answer(DialogResult.OK, () => Click(form, "btnOK_Click")));
-            Assert.Equal("A01 2,A02 2", Value(frame, "select group_concat(TD003||' '||cast(TD005 as int)) from (select TD003,TD005 from PURI08 where TD001='CG9' order by TD002)"));
+            Assert.Equal("A01 2 27.5 55.0,A02 2 27.5 55.0", Value(frame, "select group_concat(TD003||' '||cast(TD005 as int)||' '||TD007||' '||TD008) from (select TD003,TD005,TD007,TD008 from PURI08 where TD001='CG9' order by TD002)"));
         }
 
         [Fact]
@@ -428,7 +430,9 @@ namespace ErpTests
                     f.DataGridViewEditButton_TextChanged(row, strID, EventArgs.Empty);
                     SetQty(f, row, "2", "DataGridViewNumEdit4_TextChanged");
                 }
+                DialogDriver.Type((TextBox)Edit(grid, 6, 1), "14.5");
                 Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(f, "btnOK_Click")));
+                Assert.Equal("14.5", Value(frame, "select TM007 from PURI17 where TM001='MB2' AND TM003='B02'"));
                 f.Close();
             });
             frame.ExecutePlugin("PurPlugin", "PURI16");
