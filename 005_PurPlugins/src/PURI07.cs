@@ -154,7 +154,7 @@ namespace PurPlugins
             if (ds == null || ds.Tables[0].Rows.Count == 0) return;
             DataRow dr = ds.Tables[0].Rows[0];
             if (CellText(dataGridViewEx2[1, rowIndex]) == dr[1].ToString()) return;
-            dataGridViewEx2.EndEdit();
+            dataGridViewEx2.EndEditOfNewRow(rowIndex);
             FillProduct(rowIndex, dr[0].ToString(), dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), dr[4].ToString(), dr[2].ToString(), dr[6].ToString());
             dataGridViewEx2[3, rowIndex].Value = "0";
             dataGridViewEx2[4, rowIndex].Value = string.Format("{0:f2}", dr[5]);

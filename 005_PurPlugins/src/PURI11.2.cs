@@ -824,7 +824,7 @@ namespace PurPlugins
             if (ds == null || ds.Tables[0].Rows.Count == 0) return false;
             DataRow dr = ds.Tables[0].Rows[0];
             if (CellText(dataGridViewEx2[0, rowIndex]) == dr[0].ToString() && CellText(dataGridViewEx2[1, rowIndex]) == dr[1].ToString()) return false;
-            dataGridViewEx2.EndEdit();
+            dataGridViewEx2.EndEditOfNewRow(rowIndex);
             DataGridViewRow row = dataGridViewEx2.Rows[rowIndex];
             row.Cells[0].Value = dr[0].ToString();
             row.Cells[1].Value = dr[1].ToString();

@@ -179,9 +179,9 @@ namespace ErpTests
             Assert.Equal("Y", Value(frame, "select TG008 from PURI09 where TG001='JH010'"));
         }
 
-        // Job: an order of two lines typed into the new line, whose untouched quantity cell is
-        // entered and left (moved away, Enter pressed, clicked away): saved with both lines only,
-        // at the prices typed with their decimals.
+        // Job: an order of two lines typed into the new line (code, Tab to the quantity), whose
+        // untouched quantity cell is entered and left (moved away, Enter pressed, clicked away):
+        // saved with both lines only, at the prices typed with their decimals.
         [Fact]
         public void OrderLinesTypedPastTheUntouchedNewLineAreSavedWithoutAnEmptyLine()
         {
@@ -196,7 +196,8 @@ namespace ErpTests
             foreach (string code in new[] { "A01", "A02" })
             {
                 Edit(grid, 0, grid.NewRowIndex).Text = code;
-                Edit(grid, 3, grid.NewRowIndex - 1).Text = "2";
+                DialogDriver.Tab(grid, 3);
+                grid.EditingControl.Text = "2";
                 DialogDriver.Type((TextBox)Edit(grid, 4, grid.NewRowIndex - 1), "27.5");
             }
             Edit(grid, 3, grid.NewRowIndex);
