@@ -84,7 +84,7 @@ namespace PurPlugins
 						// Several IDs separated by ';' may come back. The first fills the current
 						// row and each further ID gets a new row.
 						string [] strTemp=strMJID.Split(';');
-						dataGridViewEx2.EndEdit();
+						dataGridViewEx2.EndEditOfNewRow(rowIndex);
 						int ii=0;
 						foreach(string strID in strTemp)
 						{

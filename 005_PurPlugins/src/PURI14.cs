@@ -1563,7 +1563,7 @@ namespace PurPlugins
                     {
                         string input = strID;
                         string[] words = input.Split(';');
-                        dataGridViewEx2.EndEdit();
+                        dataGridViewEx2.EndEditOfNewRow(rowIndex);
                         int auu = 0;
                         foreach (string word in words)
                         {

@@ -579,7 +579,7 @@ namespace PurPlugins
                         // newly appended row.
                         int i = 0;
                         //新增加的商品必须从第一有开始追加，不用随机值rowIndex
-                        dataGridViewEx2.EndEdit();
+                        dataGridViewEx2.EndEditOfNewRow(rowIndex);
 
                         foreach (string strText in strTexts)
                         {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -140,8 +140,8 @@ namespace ErpTests
             return grid.EditingControl;
         }
 
-        // Job: a receipt with two lines typed into the new line and two picked with "...", saved
-        // and verified; the totals follow each quantity typed.
+        // Job: a receipt with two lines typed into the new line and two picked with "..." (Tab from
+        // the picked code to its quantity), saved and verified; the totals follow each quantity typed.
         [Fact]
         public void ReceiptLinesTypedAndPickedInTheNewLineAreSavedAndVerified()
         {
@@ -169,7 +169,8 @@ namespace ErpTests
                 Click(f, "vistaButton1_Click");
             });
             Call(Edit(grid, 0, grid.NewRowIndex), "OnButtonClick", EventArgs.Empty);
-            Edit(grid, 4, 2).Text = "1";
+            DialogDriver.Tab(grid, 4);
+            grid.EditingControl.Text = "1";
             Edit(grid, 4, 3).Text = "1";
             Assert.Equal("6", F<TextBox>(form, "textBox6").Text);
             Assert.Equal(new List<string>(), DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
