@@ -54,7 +54,7 @@ namespace _DatabaseFactory.DB_CLASS
 				Conn = new OleDbConnection(strInit);
 				Conn.Open();
 			}
-			catch (SqlException ex)
+			catch (OleDbException ex)
 			{
 				// 显示可能出现的异常信息
 				for (int i = 0; i < ex.Errors.Count; i++)
@@ -62,7 +62,7 @@ namespace _DatabaseFactory.DB_CLASS
 					// Appends one block per provider error, so each failed connect adds to
 					// errInfo; nothing in this class clears it.
 					errInfo = errInfo + "错误序号：" + i + "\n" + "出错信息：" + ex.Errors[i].Message + "\n" +
-					  "出错来源：" + ex.Errors[i].Source + "\n" + "程序：" + ex.Errors[i].Procedure;
+					  "出错来源：" + ex.Errors[i].Source + "\n" + "SQL状态：" + ex.Errors[i].SQLState;
 				}
 				Conn.Close();
 				return null;
