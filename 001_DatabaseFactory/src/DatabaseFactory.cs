@@ -152,9 +152,7 @@ namespace _DatabaseFactory
                 i++;
                 des = String.Format("{0}({1}).bak.mdb", des, i);
             }
-            // Clears the stored password field for this object, so later Compact or
-            // CreateIDatabase calls on it use an empty password.
-            m_userPassword = "";
+            // Uses the stored password for both the source and the compacted copy.
             string src = String.Format("provider=microsoft.jet.oledb.4.0;Jet OLEDB:Database Password={0};data source={1};Jet OLEDB:Engine Type=5", m_userPassword, mdbPath);
             string desConn = String.Format("provider=microsoft.jet.oledb.4.0;Jet OLEDB:Database Password={0};data source={1};Jet OLEDB:Engine Type=5", m_userPassword, des);
             JRO.JetEngine engine = new JRO.JetEngineClass();
@@ -276,6 +274,17 @@ namespace _DatabaseFactory
             }
             catch
             {
+                if (File.Exists(strBakDir))
+                {
+                    try
+                    {
+                        File.Copy(strBakDir, strToPath, true);
+                        File.Delete(strBakDir);
+                    }
+                    catch
+                    {
+                    }
+                }
             }
 
             return bOk;
