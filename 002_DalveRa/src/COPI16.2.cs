@@ -153,7 +153,7 @@ namespace DalveRa
                 string strPrice2 = string.Format("{0:f2}",double.Parse(strPrice, System.Globalization.NumberStyles.Number) * dTax);
                 this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex4].Value = strPrice2;
 
-                string strQty = this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex3].Value.ToString();
+                string strQty = this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex3].Value == null ? "0" : this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex3].Value.ToString();
                 if (strQty == "") strQty = "0";
                 // The amount is quantity × price × tax factor, for example 3 × 10.00 × 1.13 =
                 // 33.90. The quantity is parsed with int.Parse, so a value such as "2.5" throws a
