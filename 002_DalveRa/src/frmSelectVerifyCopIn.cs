@@ -189,6 +189,7 @@ namespace DalveRa
 					mb006 = ds.Tables[0].Rows[i][4].ToString();
 					mb007 = ds.Tables[0].Rows[i][5].ToString();
 					mb008 = ds.Tables[0].Rows[i][6].ToString();
+					singeNumber = 0;
 
 					try
 					{
