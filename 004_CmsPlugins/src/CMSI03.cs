@@ -148,7 +148,7 @@ namespace CmsPlugins
                 if (info.ShowDialog() == DialogResult.OK)
                 {
                     //重复检查
-                    string sql = string.Format("select count(MK001) AS TNUM from CMSI03 where MK001='{0}' order by MK004 asc", SqlText(info.m_strText1));
+                    string sql = string.Format("select count(MK001) AS TNUM from CMSI03 where MK001='{0}'", SqlText(info.m_strText1));
                     // Duplicates are checked against the database, not the grid.
                     if (IsExistRecord(sql))
                     {
