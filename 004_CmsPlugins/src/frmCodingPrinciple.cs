@@ -292,7 +292,9 @@ namespace CmsPlugins
 
         private void vistaButton3_Click(object sender, EventArgs e)
         {
-            UseCodeing("PURI07", textBoxEx4.Text, -1);
+            int nIndex;
+            if (Int32.TryParse(textBoxEx4.Text, out nIndex))
+                UseCodeing("PURI07", nIndex.ToString(), -1);
         }
 
         private void treeViewEx1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -360,18 +362,23 @@ namespace CmsPlugins
 
             // Saving requires MODIFY permission on CMSI02.
             if (!m_context.evGetUserQuanXian("CMSI02", "MODIFY")) return;
+            if (this.groupBox1.Tag == null) return;
+
+            int nCodeLen;
+            if (!Int32.TryParse(this.numTextBox1.Text, out nCodeLen))
+                nCodeLen = 3;
 
             // Updates the existing rule first and inserts one only when no row matched, so each
-            // key has one row. The insert leaves MJ007 and MJ008 to column defaults, and
-            // numTextBox1.Text goes into the SQL unquoted.
+            // key has one row. The insert leaves MJ007 and MJ008 to column defaults, and an
+            // empty or non-numeric length is saved as 3, as in the preview.
             szSql = string.Format("UPDATE CMSI02 SET MJ002={0}, MJ003='{1}', MJ004='{2}', MJ005={3}, MJ006={4} WHERE MJ001='{5}'", 
                 this.comboBoxEx1.SelectedIndex, SqlEscape(this.textBoxEx1.Text), SqlEscape(textBoxEx2.Text), checkBox1.Checked ? 1 : 0,
-                this.numTextBox1.Text, SqlEscape(this.groupBox1.Tag.ToString()));
+                nCodeLen, SqlEscape(this.groupBox1.Tag.ToString()));
             if (m_context.m_IDataBase.ExecuteNonquery(szSql) <= 0)
             {
                 szSql = string.Format("INSERT INTO CMSI02(MJ001, MJ002, MJ003, MJ004, MJ005, MJ006) VALUES('{0}',{1},'{2}', '{3}', {4}, {5})", SqlEscape(this.groupBox1.Tag.ToString()),
                 this.comboBoxEx1.SelectedIndex, SqlEscape(this.textBoxEx1.Text), SqlEscape(textBoxEx2.Text), checkBox1.Checked ? 1 : 0,
-                this.numTextBox1.Text);
+                nCodeLen);
                 m_context.m_IDataBase.ExecuteNonquery(szSql);
             }
         }

@@ -65,6 +65,10 @@ namespace ErpTests
                 DialogDriver.Field<TextBox>(f, "textBoxEx2").Text = "-";
                 strPreview = DialogDriver.Field<TextBox>(f, "textBoxEx3").Text;
                 DialogDriver.Click(f, "应用");
+                node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == "PURI09");
+                DialogDriver.Call(f, "treeViewEx1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+                DialogDriver.Field<ComboBox>(f, "comboBoxEx1").SelectedIndex = 2;
+                DialogDriver.Click(f, "应用");
                 f.Close();
             } : null, delegate
             {
@@ -73,6 +77,7 @@ namespace ErpTests
             string strNumber = "CG" + DateTime.Now.Year + "-001";
             Assert.Equal(strNumber, strPreview);
             Assert.Equal(strNumber, GetCoding(frame, "PURI07"));
+            Assert.Equal(DateTime.Now.Year + "001", GetCoding(frame, "PURI09"));
         }
 
         [Fact]
