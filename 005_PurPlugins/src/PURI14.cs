@@ -1422,9 +1422,13 @@ namespace PurPlugins
                     {
                         string strCost = cost;
                         string strxiaoshu = xiaoshu;
-                        double cost1 = double.Parse(strCost, System.Globalization.NumberStyles.Number);
-                        int xiaoshu1 = int.Parse(strxiaoshu, System.Globalization.NumberStyles.Number);
-                        dataGridViewEx2[5, rowIndex].Value = string.Format("{0:f2}", cost1 / xiaoshu1);
+                        double cost1;
+                        double xiaoshu1;
+                        if (double.TryParse(strCost, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.CurrentInfo, out cost1)
+                            && double.TryParse(strxiaoshu, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.CurrentInfo, out xiaoshu1))
+                        {
+                            dataGridViewEx2[5, rowIndex].Value = string.Format("{0:f2}", cost1 / xiaoshu1);
+                        }
                     }
 
                 }//end for
