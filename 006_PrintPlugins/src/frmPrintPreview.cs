@@ -194,11 +194,11 @@ namespace PrintPlugins
                             qty = dr.GetValue(10) == null ? "" : dr.GetValue(10).ToString();
                             qty_value = pairs[i].grField.Value.ToString();
 
-                            rate = int.Parse(sunit);
+                            int.TryParse(sunit, out rate);
                             qty_int = int.Parse(qty_value, NumberStyles.Number);
 
                             string q = "";
-                            if (bunit == "1" && transNum == qty)
+                            if (bunit == "1" && transNum == qty && rate != 0)
                             {
 
                                 qty2_int = qty_int / rate;
@@ -384,7 +384,7 @@ namespace PrintPlugins
                     )
                 {
                     //从INVI94出来特殊处理  INVI94调价单和小票不打印12瓶的形式
-                    FillRecordToReport_INVI93(this.Report, drSubClass);
+                    FillRecordToReport_INVI93(this.Report, bHaveMC015 ? (IDataReader)dtTemp.CreateDataReader() : drSubClass);
                 }
                 else
                 {
@@ -567,15 +567,19 @@ namespace PrintPlugins
                 {
                     case "0":
                         strReportTempName = string.Format("{0}copi05_58mm.grf", m_strReportPath);
+                        m_strReportTemplBakPath = string.Format("{0}backup\\copi05_58mm.grf", m_strReportPath);
                         break;
                     case "1":
                         strReportTempName = string.Format("{0}copi05_80mm.grf", m_strReportPath);
+                        m_strReportTemplBakPath = string.Format("{0}backup\\copi05_80mm.grf", m_strReportPath);
                         break;
                     case "2":
                         strReportTempName = string.Format("{0}copi09_A4.grf", m_strReportPath);
+                        m_strReportTemplBakPath = string.Format("{0}backup\\copi09_A4.grf", m_strReportPath);
                         break;
                     default:
                         strReportTempName = string.Format("{0}copi05_80mm.grf", m_strReportPath);
+                        m_strReportTemplBakPath = string.Format("{0}backup\\copi05_80mm.grf", m_strReportPath);
                         break;
                 }
 
