@@ -175,6 +175,8 @@ namespace AdmPlugins
             }
 
             int fNum = oDataSet.Tables[0].Rows.Count;
+            //清空明细之前,保存当前明细的改动
+            UpdateMXTable();
             this.dataGridViewEx1.Rows.Clear();
             // The detail grid belongs to the previous operator and menu, so it is emptied with the
             // list.
@@ -199,6 +201,15 @@ namespace AdmPlugins
             this.dataGridViewEx1.EnabledAutoSizeMode(true);
 
             this.m_bLoading3 = false;
+
+            if (this.dataGridViewEx1.CurrentCell != null)
+            {
+                // The detail grid edits on enter, which under Mono takes the focus from the
+                // search box while the user types in it.
+                bool bSearching = this.textBoxEx1.Focused;
+                SelectAUser(this.dataGridViewEx1.CurrentCell.RowIndex);
+                if (bSearching) this.textBoxEx1.Focus();
+            }
         }
 
         /// <summary>
@@ -741,6 +752,8 @@ namespace AdmPlugins
 
                 // FillTopQX runs before m_strUserID is updated, and FillQxMXB runs after it, so
                 // the detail grid reads the new operator.
+                //切换操作员之前,保存当前明细的改动
+                UpdateMXTable();
                 this.FillTopQX(strUserID);//生成树的所有节点的勾选位置
                 m_strUserID = strUserID;
                 this.FillQxMXB();

@@ -104,6 +104,31 @@ namespace ErpTests
         }
 
         [Fact]
+        public void DetailEditsStayWithTheirOperatorWhenAnotherIsChosenOrTheListFiltered()
+        {
+            MainFrame frame = fixture.NewMainFrame();
+            frame.m_context.m_IDataBase.ExecuteNonquery("INSERT INTO ADMI03 (MD001, MD002, MD003, MD008) VALUES ('T01', '测试员', '1', 0)");
+            frame.m_context.m_IDataBase.ExecuteNonquery("INSERT INTO ADMI03 (MD001, MD002, MD003, MD008) VALUES ('T02', '复核员', '1', 0)");
+            ADMI01 form = Open(frame, "T01");
+            DialogDriver.Call(DialogDriver.Field<CheckBox>(form, "checkBox1"), "OnClick", EventArgs.Empty);
+            TreeNode node = Node(form, "PURI14");
+            ClickCheck(form, node);
+            SetDetail(form, "ADD", true);
+            form = Open(frame, "T02");
+            Assert.True(Allowed(frame, "T01", "PURI14", "ADD"));
+            Assert.False(Allowed(frame, "T02", "PURI14", "VIEW"));
+
+            ClickCheck(form, node);
+            SetDetail(form, "ADD", true);
+            DialogDriver.Field<TextBox>(form, "textBoxEx1").Text = "T01";
+            node.TreeView.SelectedNode = Node(form, "PURI07");
+            Assert.True(Allowed(frame, "T02", "PURI14", "ADD"));
+            ClickCheck(form, Node(form, "PURI07"));
+            Assert.True(Allowed(frame, "T01", "PURI07", "VIEW"));
+            Assert.False(Allowed(frame, "T02", "PURI07", "VIEW"));
+        }
+
+        [Fact]
         public void GroupCheckCascadesToItsItemsAndTheLastItemTicksTheGroup()
         {
             MainFrame frame = fixture.NewMainFrame();
