@@ -246,7 +246,7 @@ namespace ActPlugins
                             dataGridViewEx1.Rows[r].Cells[0].Value = strA;
                             dataGridViewEx1.Rows[r].Cells[1].Value = form.m_strText1;
                             dataGridViewEx1.Rows[r].Cells[2].Value = form.m_strText2;
-                            dataGridViewEx1.Rows[r].Cells[3].Value = form.m_strNum1;
+                            dataGridViewEx1.Rows[r].Cells[3].Value = SqlNumber(form.m_strNum1);
                             // Tells the caller that categories changed while the window was open.
                             // It is set only after the database write succeeds.
                             m_bDataChanged = true;
@@ -307,7 +307,7 @@ namespace ActPlugins
                             dataGridViewEx1.Rows[r].Cells[0].Value = strA;
                             dataGridViewEx1.Rows[r].Cells[1].Value = form.m_strText1;
                             dataGridViewEx1.Rows[r].Cells[2].Value = form.m_strText2;
-                            dataGridViewEx1.Rows[r].Cells[3].Value = form.m_strNum1;
+                            dataGridViewEx1.Rows[r].Cells[3].Value = SqlNumber(form.m_strNum1);
                             m_bDataChanged = true;
                         }
                         else
