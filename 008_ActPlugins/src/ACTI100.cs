@@ -124,8 +124,7 @@ namespace ActPlugins {
         }
         /// <summary>
         /// Builds the WHERE clause from the date pickers, the selected tree node and the void
-        /// checkbox, then refills the grid. A node must be selected, because t is dereferenced
-        /// without a check.
+        /// checkbox, then refills the grid. When no node is selected, no search runs.
         /// </summary>
         private void Search() {
             if (!m_bEnableSerch) return;
@@ -137,6 +136,7 @@ namespace ActPlugins {
             // nodes are filtered by their visible text against MI003. Category mode uses its own
             // tags, listed below.
             TreeNode t = treeViewEx1.SelectedNode;
+            if (t == null) return;
             string Tag = t.Tag == null ? "" : t.Tag.ToString();
             string Text = t.Text;
             string strWhere = "";
