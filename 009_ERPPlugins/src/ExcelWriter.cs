@@ -1,6 +1,7 @@
 namespace ERP.Plugins
 {
     using System;
+    using System.Globalization;
     using System.Text;
     using System.Xml;
 
@@ -78,7 +79,7 @@ namespace ERP.Plugins
             attr.Value = Type;
             innerNode.Attributes.Append(attr);
             // value must not be null.
-            innerNode.InnerText = value.ToString();
+            innerNode.InnerText = Type == "Number" ? Convert.ToString(value, CultureInfo.InvariantCulture) : value.ToString();
             node.AppendChild(innerNode);
         }
 
