@@ -75,7 +75,9 @@ namespace ERP.Plugins
             byte[] byteArray = new byte[inputByteArray.Length];
             MemoryStream ms = new MemoryStream(inputByteArray);
             CryptoStream cs = new CryptoStream(ms, sa.CreateDecryptor(), CryptoStreamMode.Read);
-            int readLength = cs.Read(byteArray, 0, byteArray.Length);
+            int readLength = 0, n;
+            while ((n = cs.Read(byteArray, readLength, byteArray.Length - readLength)) > 0)
+                readLength += n;
             cs.Close();
             ms.Close();
             return UTF8Encoding.UTF8.GetString(byteArray, 0, readLength);
