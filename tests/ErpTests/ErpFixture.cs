@@ -42,7 +42,7 @@ namespace ErpTests
             ProcessStartInfo info = new ProcessStartInfo("dotnet");
             info.Arguments = string.Format("\"{0}\" --port {1} --data \"{2}\" --create \"{3}\"",
                 Path.Combine(RepoRoot, "bin", "SqlServerStub", "SqlServerStub.dll"), Port, m_dataDir,
-                Path.Combine(RepoRoot, "003_ErpKernel", "Database", "ErpDatabase.sql"));
+                Path.Combine(RepoRoot, "ErpKernel", "Database", "ErpDatabase.sql"));
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             m_server = Process.Start(info);
@@ -60,7 +60,7 @@ namespace ErpTests
         public MainFrame NewMainFrame(string strUser = "admin")
         {
             string config = typeof(MainFrame).Assembly.Location + ".config";
-            File.Copy(Path.Combine(RepoRoot, "003_ErpKernel", "App.config"), config, true);
+            File.Copy(Path.Combine(RepoRoot, "ErpKernel", "App.config"), config, true);
             File.WriteAllText(config, File.ReadAllText(config)
                 .Replace("127.0.0.1,14330", "127.0.0.1," + Port)
                 .Replace("value=\"erp\"", "value=\"t" + Guid.NewGuid().ToString("N") + "\""));

@@ -4,7 +4,7 @@
 -- inferred from the SQL in the code (0*/src/**/*.cs), file:line references point at it.
 -- Version 1 means: SystemInfo 'VERSION' row with S_0001=1, no INVI17, no ACTI08,
 -- INVI94 without IB008 and COPI03 with a primary key on MF001, so that
--- frmUpdateDatabase (003_ErpKernel/src/frmUpdateDatabase.cs) upgrades it to 2 once.
+-- frmUpdateDatabase (ErpKernel/src/frmUpdateDatabase.cs) upgrades it to 2 once.
 -- Format: plain T-SQL that SQL Server accepts and SQLite runs, one statement per
 -- line group, each ending with ';' at the end of a line, comments on their own lines.
 -- Types: text columns default '', numeric columns default 0 (the code adds to them in
@@ -49,7 +49,7 @@ CREATE TABLE BackupLog (
 );
 
 -- ===================================================================
--- Operators and rights (007_AdmPlugins/src/ADMI01.cs)
+-- Operators and rights (AdmPlugins/src/ADMI01.cs)
 -- ===================================================================
 
 -- Operators.  MD001 login id, MD002 name, MD003 password in plain text (MsSql.LogonSystem
@@ -101,7 +101,7 @@ CREATE TABLE ADMI02 (
 );
 
 -- ===================================================================
--- Settings of the CMS plugin (004_CmsPlugins)
+-- Settings of the CMS plugin (CmsPlugins)
 -- ===================================================================
 
 -- Numbering rule per document type (frmCodingPrinciple.cs:39-393).  MJ001 document type (PURI09, COPI09, ...),
