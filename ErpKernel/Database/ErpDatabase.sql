@@ -53,7 +53,7 @@ CREATE TABLE BackupLog (
 -- ===================================================================
 
 -- Operators.  MD001 login id, MD002 name, MD003 password in plain text (MsSql.LogonSystem
--- compares MD003=@loginPwd, DatabaseFactory.2.cs:299), MD008 0 = may log in.
+-- compares MD003=@loginPwd, MsSqlAndOracle.cs:299), MD008 0 = may log in.
 CREATE TABLE ADMI03 (
     MD001 varchar(32) NOT NULL,
     MD002 nvarchar(50) DEFAULT '',
@@ -143,7 +143,7 @@ CREATE TABLE CMSI03 (
 -- MB017 last purchase price, MB018 default warehouse, MB019 stock-alert level, MB020 last stocktake
 -- date, MB021/MB022 last stock-in/stock-out dates, MB023 1 = stopped, MB027 stock quantity,
 -- MB028 stock value, MB029 quantity sold, MB030 amount sold.
--- (frmQueryInv.cs:516, 702-724, PURI09.2.cs:113, 558-571, copi09_add.cs:215-226, GlobalFunction.cs:75-683, PURI09G.cs:143-376)
+-- (frmQueryInv.cs:516, 702-724, PURI09.LinesAndVerify.cs:113, 558-571, copi09_add.cs:215-226, GlobalFunction.cs:75-683, PURI09G.cs:143-376)
 CREATE TABLE INVI15 (
     MB001 varchar(50) NOT NULL,
     MB002 nvarchar(100) DEFAULT '',
@@ -184,7 +184,7 @@ CREATE TABLE INVI12 (
 
 -- Stock per product, warehouse and unit.  MC001 product, MC002 warehouse, MC003 quantity,
 -- MC004 value, MC005 unit, MC006 date of the last change.  Rows come from Invi99System (APTI99,
--- Invi99System.cs:31-41) and are updated with MC003=MC003+n (copi09_add.cs:161, PURI09.2.cs:514).
+-- Invi99System.cs:31-41) and are updated with MC003=MC003+n (copi09_add.cs:161, PURI09.LinesAndVerify.cs:514).
 CREATE TABLE INVI99 (
     MC001 varchar(50) NOT NULL,
     MC002 nvarchar(50) NOT NULL,
@@ -407,7 +407,7 @@ CREATE TABLE COPI15 (
     TB005 int DEFAULT 0
 );
 
--- Sales order, header (copi09_add.cs:182, PURI09.2.cs:532, frmPrintPreview.cs:604, 701).  TC001 number,
+-- Sales order, header (copi09_add.cs:182, PURI09.LinesAndVerify.cs:532, frmPrintPreview.cs:604, 701).  TC001 number,
 -- TC002 partner, TC008 'Y' verified / 'N' / 'V' void, TC009 clerk, TC010 verifier (ADMI03.MD001);
 -- as in the note header TG: TC003 time written, TC004 order date, TC006 salesperson, TC007 remark,
 -- TC011 verify date (DalveRa COPI07.cs, frmSelectVerifyCop.cs, the note takes TC006/TC007).
@@ -425,7 +425,7 @@ CREATE TABLE COPI07 (
     PRIMARY KEY (TC001)
 );
 
--- Sales order, lines (copi09_add.cs:197-199, 439-442, 759, PURI09.2.cs:543-545, 754-757).  TD001 number,
+-- Sales order, lines (copi09_add.cs:197-199, 439-442, 759, PURI09.LinesAndVerify.cs:543-545, 754-757).  TD001 number,
 -- TD002 line number (compared unquoted and quoted), TD003 product, TD004 unit, TD005 quantity ordered,
 -- TD006 quantity delivered (TD006=TD006+n), TD007 price, TD008 amount, TD009 read but not used
 -- (type not shown by the code), TD010 warehouse, TD011 'Y' = fully delivered, TD012 'GIFT' = gift line.
@@ -444,7 +444,7 @@ CREATE TABLE COPI08 (
     TD012 varchar(10) DEFAULT ''
 );
 
--- Sales delivery (销售出库单, also the POS sale COPI05) note, header (copi09_add.cs:430, 545, 1033, PURI09.2.cs:609, 747, frmPrintPreview.cs:516-560, 726).
+-- Sales delivery (销售出库单, also the POS sale COPI05) note, header (copi09_add.cs:430, 545, 1033, PURI09.LinesAndVerify.cs:609, 747, frmPrintPreview.cs:516-560, 726).
 -- TG001 number, TG002 customer (COPI01.MA001), TG003 document date and time (DateTime.Parse, oldest one checked),
 -- TG004 date, TG005 ticket number, TG006 salesperson, TG007 remark, TG008 'N' / 'Y' verified / 'V' void,
 -- TG009 clerk, TG010 verifier (ADMI03.MD001), TG011 verify date, TG012 'Y' paid, TG015 status before
@@ -470,7 +470,7 @@ CREATE TABLE COPI09 (
     PRIMARY KEY (TG001)
 );
 
--- Sales delivery (销售出库单, also the POS sale COPI05) note, lines (copi09_add.cs:48, 296, 682, PURI09.2.cs:442, 638, GlobalFunction.cs:541).  TH001 number,
+-- Sales delivery (销售出库单, also the POS sale COPI05) note, lines (copi09_add.cs:48, 296, 682, PURI09.LinesAndVerify.cs:442, 638, GlobalFunction.cs:541).  TH001 number,
 -- TH002 line number, TH003 product, TH004 unit, TH005 quantity, TH006 quantity returned, TH007 price,
 -- TH008 amount, TH009 not read (kept as in the template lines TM009), TH010 warehouse, TH011 package
 -- unit, TH012 order number, TH013 order line (COPI08/PURI08.TD002), TH018 'Y' paid, TH023 date
@@ -598,7 +598,7 @@ CREATE TABLE SCOPI09 (
 -- Suppliers and purchasing (PurPlugins)
 -- ===================================================================
 
--- Suppliers (PURI09.cs:670, PURI09.2.cs:230, 585-586, PURI14.cs:988, frmPrintPreview.cs:653-755).
+-- Suppliers (PURI09.cs:670, PURI09.LinesAndVerify.cs:230, 585-586, PURI14.cs:988, frmPrintPreview.cs:653-755).
 -- MA001 code, MA002 short name, MA003 name, MA005/MA006/MA010 printed texts, MA020 date of the
 -- last receipt, MA022 running amount (MA022=MA022+n), MA023 1 = stopped, MA031 1 = default supplier.
 CREATE TABLE PURI01 (
@@ -642,7 +642,7 @@ CREATE TABLE PURI15 (
     TB005 int DEFAULT 0
 );
 
--- Purchase order, header (copi09_add.cs:182, PURI09.2.cs:532, frmPrintPreview.cs:604, 701).  TC001 number,
+-- Purchase order, header (copi09_add.cs:182, PURI09.LinesAndVerify.cs:532, frmPrintPreview.cs:604, 701).  TC001 number,
 -- TC002 partner, TC008 'Y' verified / 'N' / 'V' void, TC009 clerk, TC010 verifier (ADMI03.MD001).
 -- PURI07.cs: TC003 entry date and time, TC004 order date, TC005 supplier's number, TC006 purchaser,
 -- TC007 remark, TC011 verify date, TC016 total.
@@ -662,7 +662,7 @@ CREATE TABLE PURI07 (
     PRIMARY KEY (TC001)
 );
 
--- Purchase order, lines (copi09_add.cs:197-199, 439-442, 759, PURI09.2.cs:543-545, 754-757).  TD001 number,
+-- Purchase order, lines (copi09_add.cs:197-199, 439-442, 759, PURI09.LinesAndVerify.cs:543-545, 754-757).  TD001 number,
 -- TD002 line number (compared unquoted and quoted), TD003 product, TD004 unit, TD005 quantity ordered,
 -- TD006 quantity delivered (TD006=TD006+n), TD007 price, TD008 amount, TD009 read but not used
 -- (type not shown by the code), TD010 warehouse, TD011 'Y' = fully delivered, TD012 'GIFT' = gift line.
@@ -681,7 +681,7 @@ CREATE TABLE PURI08 (
     TD012 varchar(10) DEFAULT ''
 );
 
--- Purchase receipt (采购进货单) note, header (copi09_add.cs:430, 545, 1033, PURI09.2.cs:609, 747, frmPrintPreview.cs:516-560, 726).
+-- Purchase receipt (采购进货单) note, header (copi09_add.cs:430, 545, 1033, PURI09.LinesAndVerify.cs:609, 747, frmPrintPreview.cs:516-560, 726).
 -- TG001 number, TG002 supplier (PURI01.MA001), TG003 document date and time (DateTime.Parse, oldest one checked),
 -- TG004 date, TG005 ticket number, TG006 salesperson, TG007 remark, TG008 'N' / 'Y' verified / 'V' void,
 -- TG009 clerk, TG010 verifier (ADMI03.MD001), TG011 verify date, TG012 'Y' paid, TG015 status before
@@ -707,7 +707,7 @@ CREATE TABLE PURI09 (
     PRIMARY KEY (TG001)
 );
 
--- Purchase receipt (采购进货单) note, lines (copi09_add.cs:48, 296, 682, PURI09.2.cs:442, 638, GlobalFunction.cs:541).  TH001 number,
+-- Purchase receipt (采购进货单) note, lines (copi09_add.cs:48, 296, 682, PURI09.LinesAndVerify.cs:442, 638, GlobalFunction.cs:541).  TH001 number,
 -- TH002 line number, TH003 product, TH004 unit, TH005 quantity, TH006 quantity returned, TH007 price,
 -- TH008 amount, TH009 not read (kept as in the template lines TM009), TH010 warehouse, TH011 package
 -- unit, TH012 order number, TH013 order line (COPI08/PURI08.TD002), TH018 'Y' paid, TH023 date
@@ -733,7 +733,7 @@ CREATE TABLE PURI10 (
 
 -- Purchase return, header (frmSelectVerifyCopIn.cs:105, PURI09G.cs:143, GlobalFunction.cs:565, frmPrintPreview.cs:628, 751).
 -- TI001 number, TI002 partner, TI004 date, TI008 'Y' verified / 'N' / 'V' void, TI010 verifier,
--- TI012 'Y' refunded.  PURI11.2.cs, frmPayment02.cs: the TG layout of PURI09 (TI003 entry date and time,
+-- TI012 'Y' refunded.  PURI11.Edit.cs, frmPayment02.cs: the TG layout of PURI09 (TI003 entry date and time,
 -- TI005 supplier's number, TI006 purchaser, TI007 remark, TI009 clerk, TI011 verify date,
 -- TI015 status before the last change, TI016 total, TI017 amount refunded).
 CREATE TABLE PURI11 (
@@ -757,7 +757,7 @@ CREATE TABLE PURI11 (
 
 -- Purchase return, lines.  TJ001 number, TJ003 product, TJ004 unit, TJ005 quantity, TJ006 read, not used
 -- (typed like TH006), TJ007 amount, TJ011 source delivery note, TJ012 source line (COPI10.TH002).
--- PURI11.2.cs: TJ002 line number, TJ006 price, TJ010 warehouse, TJ025 'GIFT' = gift line.
+-- PURI11.Edit.cs: TJ002 line number, TJ006 price, TJ010 warehouse, TJ025 'GIFT' = gift line.
 CREATE TABLE PURI12 (
     TJ001 varchar(50) NOT NULL,
     TJ002 int DEFAULT 0,
