@@ -325,8 +325,8 @@ namespace ErpTests
             ledger.Close();
         }
 
-        // Issue 15: 收支单 opened from the menu and closed opens enabled from the ledger, twice, and
-        // the ledger is usable after.
+        // 收支单 opened from the menu and closed opens enabled from the ledger, twice, and the
+        // ledger is usable after.
         [Fact]
         public void VoucherOpenedFromTheMenuFirstOpensEnabledFromTheLedger()
         {

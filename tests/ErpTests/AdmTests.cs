@@ -203,8 +203,8 @@ namespace ErpTests
             Assert.True(Allowed(frame, "T02", "PURI14", "MODIFY"));
         }
 
-        // Issue 15: a box pressed outside 进入修改模式 goes back with one message (Mono reports the
-        // undo as the key or click again).
+        // A box pressed outside 进入修改模式 goes back with one message (Mono reports the undo as
+        // the key or click again).
         [Fact]
         public void BoxPressedOutsideEditModeGoesBackWithOneMessage()
         {

@@ -346,7 +346,7 @@ namespace ErpTests
             Assert.Contains(File.ReadAllLines(printed), l => l.StartsWith("JH005"));
         }
 
-        // Issue 15: closing the receipt opened from 采购入库查询 leaves the query usable, twice.
+        // Closing the receipt opened from 采购入库查询 leaves the query usable, twice.
         [Fact]
         public void ReceiptClosedTwiceFromTheQueryLeavesTheQueryEnabled()
         {
@@ -365,8 +365,8 @@ namespace ErpTests
             Assert.Equal("JH009", F<TextBox>(form, "textBox0").Text);
         }
 
-        // Issue 15: the receipt window made first by PURI09_QUERY runs the licence check, which
-        // fails here, tells to reinstall and ends the program: the test stops it at the message.
+        // The receipt window made first by PURI09_QUERY runs the licence check, which fails here,
+        // tells to reinstall and ends the program: the test stops it at the message.
         [Fact]
         public void ReceiptQueryRunsTheLicenceCheck()
         {
