@@ -225,7 +225,7 @@ namespace ErpTests
             return null;
         }
 
-        // The case: picked while the combo shows W2 (book 20), saved in W1 (stock 18) and
+        // Picked while the combo shows W2 (book 20), saved in W1 (stock 18) and
         // counted 18; then a second stocktaking, which starts without a warehouse, in W2.
         [Fact]
         public void StocktakingCountsAgainstTheStockOfTheDocumentsWarehouse()
