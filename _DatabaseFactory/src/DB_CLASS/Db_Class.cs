@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Data.SqlClient;
 using System.Data.OleDb;
 
 namespace _DatabaseFactory.DB_CLASS
