@@ -23,73 +23,72 @@ namespace DalveRa
 
         private void ChangePrices()
         {
-            double num;
-            string str = (this.textBox2.Tag == null) ? "100" : this.textBox2.Tag.ToString();
-            if (str == "")
+            double dRate;
+            string strRate = (this.textBox2.Tag == null) ? "100" : this.textBox2.Tag.ToString();
+            if (strRate == "")
             {
-                str = "100";
+                strRate = "100";
             }
             // The tag holds a percentage; a missing or empty tag means 100, so prices stay as they
             // are. For example, a tag of "85" gives 0.85, and a list price of 20.00 becomes 17.00.
-            num = double.Parse(str, System.Globalization.NumberStyles.Number) / 100.0;
-            int num2 = this.dataGridViewEx2.Rows.Count;
+            dRate = double.Parse(strRate, System.Globalization.NumberStyles.Number) / 100.0;
+            int nRowCount = this.dataGridViewEx2.Rows.Count;
             if (this.dataGridViewEx2.AllowUserToAddRows)
             {
                 // The placeholder new row has no values, and ToString on its cells would throw, so
                 // it is left out.
-                num2--;
+                nRowCount--;
             }
-            if (num2 > 0)
+            if (nRowCount > 0)
             {
                 this.dataGridViewEx2.SetCurrentCell(0, 1);
             }
-            for (int i = 0; i < num2; i++)
+            for (int i = 0; i < nRowCount; i++)
             {
-                string str2 = (this.dataGridViewEx2[0, i].Tag == null) ? "" : this.dataGridViewEx2[0, i].Tag.ToString();
+                string strTag = (this.dataGridViewEx2[0, i].Tag == null) ? "" : this.dataGridViewEx2[0, i].Tag.ToString();
                 // Column 9 holds the unit's list price, so each reprice starts from it rather than
                 // from column 6. Calling this again with a new rate replaces the old discount
                 // instead of stacking on it.
-                string s = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[9].Value);
-                if (s == "")
+                string strListPrice = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[9].Value);
+                if (strListPrice == "")
                 {
-                    s = "0";
+                    strListPrice = "0";
                 }
 
                 // Gift rows are always priced and totalled at 0.00, whatever their list price.
-                if (str2 == "GIFT")
+                if (strTag == "GIFT")
                 {
-                    s = "0.00";
+                    strListPrice = "0.00";
                 }
-                string str4 = string.Format("{0:f2}", double.Parse(s, System.Globalization.NumberStyles.Number) * num);
-                this.dataGridViewEx2.Rows[i].Cells[6].Value = str4;
-                string str5 = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[4].Value);
-                if (str5 == "")
+                this.dataGridViewEx2.Rows[i].Cells[6].Value = string.Format("{0:f2}", double.Parse(strListPrice, System.Globalization.NumberStyles.Number) * dRate);
+                string strQty = Convert.ToString(this.dataGridViewEx2.Rows[i].Cells[4].Value);
+                if (strQty == "")
                 {
-                    str5 = "0";
+                    strQty = "0";
                 }
                 // Line amount is quantity times list price times rate. For example, 3 × 20.00 ×
                 // 0.85 gives 51.00. The quantity must parse as a whole number or the parse throws.
-                this.dataGridViewEx2.Rows[i].Cells[7].Value = string.Format("{0:f2}", (((double)int.Parse(str5, System.Globalization.NumberStyles.Number)) * double.Parse(s, System.Globalization.NumberStyles.Number)) * num);
+                this.dataGridViewEx2.Rows[i].Cells[7].Value = string.Format("{0:f2}", int.Parse(strQty, System.Globalization.NumberStyles.Number) * double.Parse(strListPrice, System.Globalization.NumberStyles.Number) * dRate);
             }
             this.ShowTotalInfo();
         }
 
         private void SetGiftMode()
         {
-            int num = this.dataGridViewEx2.Rows.Count;
-            for (int i = 0; i < num; i++)
+            int nRowCount = this.dataGridViewEx2.Rows.Count;
+            for (int i = 0; i < nRowCount; i++)
             {
-                string str = (this.dataGridViewEx2[0, i].Tag == null) ? "" : this.dataGridViewEx2[0, i].Tag.ToString();
-                if (str == "GIFT")
+                string strTag = (this.dataGridViewEx2[0, i].Tag == null) ? "" : this.dataGridViewEx2[0, i].Tag.ToString();
+                if (strTag == "GIFT")
                 {
                     this.dataGridViewEx2.SetIsGiftRow(i, 6, true, Color.FromArgb(234, 234, 234));
                 }
             }
-            num = this.dataGridViewEx3.Rows.Count;
-            for (int j = 0; j < num; j++)
+            nRowCount = this.dataGridViewEx3.Rows.Count;
+            for (int j = 0; j < nRowCount; j++)
             {
-                string str2 = (this.dataGridViewEx3[0, j].Tag == null) ? "" : this.dataGridViewEx3[0, j].Tag.ToString();
-                if (str2 == "GIFT")
+                string strTag = (this.dataGridViewEx3[0, j].Tag == null) ? "" : this.dataGridViewEx3[0, j].Tag.ToString();
+                if (strTag == "GIFT")
                 {
                     this.dataGridViewEx3.SetIsGiftRow(j, 6, true, Color.FromArgb(234, 234, 234));
                 }
@@ -98,8 +97,7 @@ namespace DalveRa
 
         private void SelectCustom()
         {
-            string text = this.textBox1.Text;
-            IPluginReturn rtn = this.m_context.evExcutePluginEx("CopPlugin", "SPL01", 1, text, "", "", "", "", "", "", "");
+            IPluginReturn rtn = this.m_context.evExcutePluginEx("CopPlugin", "SPL01", 1, this.textBox1.Text, "", "", "", "", "", "", "");
             if ((rtn != null) && rtn.ResultOK)
             {
                 string strCus = rtn.ResultString1;
@@ -235,14 +233,14 @@ namespace DalveRa
         {
             string cmdText = string.Format("select MD002 from ADMI03 where MD001='{0}'", EscapeSqlLiteral(Id));
             DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(cmdText);
-            string str3 = "";
+            string strName = "";
             if ((dataSet != null) && (dataSet.Tables[0].Rows.Count > 0))
             {
-                str3 = dataSet.Tables[0].Rows[0][0].ToString();
+                strName = dataSet.Tables[0].Rows[0][0].ToString();
                 dataSet.Dispose();
                 dataSet = null;
             }
-            return str3;
+            return strName;
         }
 
         /// <summary>
@@ -252,7 +250,7 @@ namespace DalveRa
         private int GetIntegral()
         {
             string sql = "select N_0001,N_0002 from SystemInfo where S_CLASS='INTEGRAL'";
-            int num = 0;
+            int nPointsRate = 0;
             if (this.m_context == null)
             {
                 return 0;
@@ -266,15 +264,15 @@ namespace DalveRa
                     {
                         return 0;
                     }
-                    int num2 = dataSet.Tables[0].Rows.Count;
-                    if (num2 > 0)
+                    int nRowCount = dataSet.Tables[0].Rows.Count;
+                    if (nRowCount > 0)
                     {
-                        string s = dataSet.Tables[0].Rows[0][0].ToString();
-                        if (s == "")
+                        string strRate = dataSet.Tables[0].Rows[0][0].ToString();
+                        if (strRate == "")
                         {
-                            s = "0";
+                            strRate = "0";
                         }
-                        num = int.Parse(s, System.Globalization.NumberStyles.Number);
+                        nPointsRate = int.Parse(strRate, System.Globalization.NumberStyles.Number);
                     }
                     dataSet.Dispose();
                     dataSet = null;
@@ -284,7 +282,7 @@ namespace DalveRa
                     this.m_context.MessageBoxEx(exception.ToString(), "", "0");
                 }
             }
-            return num;
+            return nPointsRate;
         }
 
         /// <summary>
@@ -293,7 +291,7 @@ namespace DalveRa
         /// </summary>
         private int VerifyData(string strID, int TransID, bool bAdd)
         {
-            int num = 0;
+            int nResult = 0;
             try
             {
                 string sql = string.Format("select TM003,MB002,MB003,TM004,TM005,TM006,TM007,TM008,TM010,MB013,TM011,TM012,TM013,MB005,MB006,MB007,MB008,TM023 FROM COPI17 LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001 where TM001='{0}' order by TM002 asc", EscapeSqlLiteral(strID));
@@ -302,154 +300,148 @@ namespace DalveRa
                 {
                     return 0;
                 }
-                int num2 = dataSet.Tables[0].Rows.Count;
-                int num3 = 0;
-                int num4 = 0;
-                int num5 = 0;
-                double num6 = 0.0;
-                double num7 = 0.0;
-                string str2 = "";
-                string str3 = string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-                string str4 = "";
-                string str5 = "";
-                int num8 = 0;
-                while (num8 < num2)
+                int nRowCount = dataSet.Tables[0].Rows.Count;
+                int nPackFlag = 0;
+                int nQty = 0;
+                int nFactor = 0;
+                double dPrice = 0.0;
+                double dTotalAmount = 0.0;
+                string strStockUnit = "";
+                string strToday = string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+                string strItemID = "";
+                int i = 0;
+                while (i < nRowCount)
                 {
-                    str4 = dataSet.Tables[0].Rows[num8][0].ToString();
-                    string str6 = dataSet.Tables[0].Rows[num8][1].ToString();
-                    string str7 = dataSet.Tables[0].Rows[num8][2].ToString();
-                    string str8 = dataSet.Tables[0].Rows[num8][3].ToString();
-                    string s = dataSet.Tables[0].Rows[num8][4].ToString();
-                    string str10 = dataSet.Tables[0].Rows[num8][5].ToString();
-                    string str11 = dataSet.Tables[0].Rows[num8][6].ToString();
-                    string str12 = dataSet.Tables[0].Rows[num8][7].ToString();
-                    string str13 = dataSet.Tables[0].Rows[num8][8].ToString();
-                    string str14 = dataSet.Tables[0].Rows[num8][9].ToString();
-                    string str15 = dataSet.Tables[0].Rows[num8][10].ToString();
-                    string str16 = dataSet.Tables[0].Rows[num8][11].ToString();
-                    string str17 = dataSet.Tables[0].Rows[num8][12].ToString();
-                    string str18 = dataSet.Tables[0].Rows[num8][13].ToString();
-                    string str19 = dataSet.Tables[0].Rows[num8][14].ToString();
-                    string str20 = dataSet.Tables[0].Rows[num8][15].ToString();
-                    string str21 = dataSet.Tables[0].Rows[num8][0x10].ToString();
-                    string str22 = dataSet.Tables[0].Rows[num8][0x11].ToString();
-                    str2 = str8;
+                    strItemID = dataSet.Tables[0].Rows[i][0].ToString();
+                    string strUnit = dataSet.Tables[0].Rows[i][3].ToString();
+                    string strQty = dataSet.Tables[0].Rows[i][4].ToString();
+                    string strPrice = dataSet.Tables[0].Rows[i][6].ToString();
+                    string strAmount = dataSet.Tables[0].Rows[i][7].ToString();
+                    string strWarehouse = dataSet.Tables[0].Rows[i][8].ToString();
+                    string strOrderID = dataSet.Tables[0].Rows[i][11].ToString();
+                    string strOrderLine = dataSet.Tables[0].Rows[i][12].ToString();
+                    string strMainUnit = dataSet.Tables[0].Rows[i][13].ToString();
+                    string strPackFlag = dataSet.Tables[0].Rows[i][14].ToString();
+                    string strPackUnit = dataSet.Tables[0].Rows[i][15].ToString();
+                    string strFactor = dataSet.Tables[0].Rows[i][0x10].ToString();
+                    string strMB022 = dataSet.Tables[0].Rows[i][0x11].ToString();
+                    strStockUnit = strUnit;
                     // MB006 and MB008 are parsed for every line. An item with no INVI15 row yields
                     // empty text, which throws; the catch below then returns 0 and the caller
                     // rolls back.
-                    num3 = int.Parse(str19, System.Globalization.NumberStyles.Number);
-                    num4 = int.Parse(s, System.Globalization.NumberStyles.Number);
-                    num5 = int.Parse(str21, System.Globalization.NumberStyles.Number);
-                    num6 = double.Parse(str11, System.Globalization.NumberStyles.Number);
-                    if (str12 == "")
+                    nPackFlag = int.Parse(strPackFlag, System.Globalization.NumberStyles.Number);
+                    nQty = int.Parse(strQty, System.Globalization.NumberStyles.Number);
+                    nFactor = int.Parse(strFactor, System.Globalization.NumberStyles.Number);
+                    dPrice = double.Parse(strPrice, System.Globalization.NumberStyles.Number);
+                    if (strAmount == "")
                     {
-                        str12 = "0";
+                        strAmount = "0";
                     }
                     // TM008 amounts of all lines are summed for the points below. An empty amount
                     // counts as 0.
-                    num7 += double.Parse(str12, System.Globalization.NumberStyles.Number);
+                    dTotalAmount += double.Parse(strAmount, System.Globalization.NumberStyles.Number);
                     // A line entered in unit MB005 of an item with MB006 = "1" is converted to
                     // unit MB007 before stock is touched. For example, 3 at factor MB008 = 12
                     // moves 36 on the MB007 stock row. Other lines keep their own unit.
-                    if ((str18 == str8) && (str19 == "1"))
+                    if ((strMainUnit == strUnit) && (strPackFlag == "1"))
                     {
-                        num4 *= num5;
-                        str2 = str20;
+                        nQty *= nFactor;
+                        strStockUnit = strPackUnit;
                     }
                     else
                     {
-                        num6 *= num5;
+                        dPrice *= nFactor;
                     }
-                    string str23 = "";
+                    string strSql = "";
                     if (bAdd)
                     {
                         // bAdd is false on approval, which takes stock out, and true on unapprove
                         // or void, which puts it back. The two branches must stay exact mirrors so
                         // a reversal restores the same quantities and amounts.
-                        str23 = string.Format("update INVI99 set MC003=MC003+{0},MC004=MC004+{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'", new object[] { num4, str12, str3, EscapeSqlLiteral(str4), EscapeSqlLiteral(str13), EscapeSqlLiteral(str2) });
+                        strSql = string.Format("update INVI99 set MC003=MC003+{0},MC004=MC004+{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'", new object[] { nQty, strAmount, strToday, EscapeSqlLiteral(strItemID), EscapeSqlLiteral(strWarehouse), EscapeSqlLiteral(strStockUnit) });
                     }
                     else
                     {
-                        str23 = string.Format("update INVI99 set MC003=MC003-{0},MC004=MC004-{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'", new object[] { num4, str12, str3, EscapeSqlLiteral(str4), EscapeSqlLiteral(str13), EscapeSqlLiteral(str2) });
+                        strSql = string.Format("update INVI99 set MC003=MC003-{0},MC004=MC004-{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'", new object[] { nQty, strAmount, strToday, EscapeSqlLiteral(strItemID), EscapeSqlLiteral(strWarehouse), EscapeSqlLiteral(strStockUnit) });
                     }
                     // Each line must match an existing stock row for item, warehouse and unit.
                     // Otherwise the whole order fails and is rolled back.
-                    if (this.m_context.m_IDataBase.ExecuteNonquery(str23, TransID) <= 0)
+                    if (this.m_context.m_IDataBase.ExecuteNonquery(strSql, TransID) <= 0)
                     {
                         return 0;
                     }
                     // Only lines tied to a sales order number and line are checked. That sales
                     // order must exist and be approved (TC008 = 'Y'), or the whole operation
                     // stops.
-                    if ((str16 != "") && (str17 != ""))
+                    if ((strOrderID != "") && (strOrderLine != ""))
                     {
-                        string str24 = string.Format("select count(TC008) from COPI07 where TC001='{0}' and TC008='Y'", EscapeSqlLiteral(str16));
-                        int recordCount = this.m_context.m_IDataBase.GetRecordCount(str24, TransID);
+                        string strCountSql = string.Format("select count(TC008) from COPI07 where TC001='{0}' and TC008='Y'", EscapeSqlLiteral(strOrderID));
+                        int recordCount = this.m_context.m_IDataBase.GetRecordCount(strCountSql, TransID);
                         if (recordCount <= 0)
                         {
-                            this.m_context.MessageBoxEx("更新已出数量失败,销售订单不存在或者未审核,销售订单号为:" + str16, "", "0");
+                            this.m_context.MessageBoxEx("更新已出数量失败,销售订单不存在或者未审核,销售订单号为:" + strOrderID, "", "0");
                             return 0;
                         }
                         if (!bAdd)
                         {
                             // Shipped quantity TD006 moves opposite to stock: approval raises it
                             // and reversal lowers it, by the same converted quantity.
-                            str23 = string.Format("update COPI08 set TD006=TD006+{0} where TD001='{1}' and TD002={2}", num4, EscapeSqlLiteral(str16), long.Parse(str17, System.Globalization.NumberStyles.Number));
+                            strSql = string.Format("update COPI08 set TD006=TD006+{0} where TD001='{1}' and TD002={2}", nQty, EscapeSqlLiteral(strOrderID), long.Parse(strOrderLine, System.Globalization.NumberStyles.Number));
                         }
                         else
                         {
-                            str23 = string.Format("update COPI08 set TD006=TD006-{0} where TD001='{1}' and TD002={2}", num4, EscapeSqlLiteral(str16), long.Parse(str17, System.Globalization.NumberStyles.Number));
+                            strSql = string.Format("update COPI08 set TD006=TD006-{0} where TD001='{1}' and TD002={2}", nQty, EscapeSqlLiteral(strOrderID), long.Parse(strOrderLine, System.Globalization.NumberStyles.Number));
                         }
-                        if (this.m_context.m_IDataBase.ExecuteNonquery(str23, TransID) <= 0)
+                        if (this.m_context.m_IDataBase.ExecuteNonquery(strSql, TransID) <= 0)
                         {
-                            this.m_context.MessageBoxEx("更新已出数量失败,销售订单号:" + str16 + "-" + str17, "", "0");
+                            this.m_context.MessageBoxEx("更新已出数量失败,销售订单号:" + strOrderID + "-" + strOrderLine, "", "0");
                             return 0;
                         }
                     }
                     if (bAdd)
                     {
                         // MB022 is set from TM023 only when stock goes back in.
-                        string str25 = string.Format("UPDATE INVI15 set MB022='{0}' where MB001='{1}'", EscapeSqlLiteral(str22), EscapeSqlLiteral(str4));
-                        if (this.m_context.m_IDataBase.ExecuteNonquery(str25, TransID) <= 0)
+                        string strItemSql = string.Format("UPDATE INVI15 set MB022='{0}' where MB001='{1}'", EscapeSqlLiteral(strMB022), EscapeSqlLiteral(strItemID));
+                        if (this.m_context.m_IDataBase.ExecuteNonquery(strItemSql, TransID) <= 0)
                         {
                         }
                     }
-                    num8++;
+                    i++;
                 }
-                int num9 = 0;
+                int nPoints = 0;
                 if (this.m_IntegralPerRMB != 0)
                 {
                     // Points are whole units of the summed amounts divided by the rate, truncated.
                     // For example, a total of 1234.56 at 100 per point gives 12. A rate of 0 or a
                     // total under one rate gives none.
-                    num9 = ((int)num7) / this.m_IntegralPerRMB;
+                    nPoints = ((int)dTotalAmount) / this.m_IntegralPerRMB;
                 }
-                if (num9 > 0)
+                if (nPoints > 0)
                 {
-                    string str26 = "";
+                    string strPointsSql = "";
                     if (!bAdd)
                     {
                         // Approval adds the points and stamps the date; reversal removes the same
                         // count. Only customers with MA015 = 1 are changed, and the customer is
                         // the one in textBox1 at the time.
-                        str26 = string.Format("UPDATE COPI01 set MA013=MA013+{0},MA014='{1}' where MA001='{2}' AND MA015=1", num9, string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day), EscapeSqlLiteral(this.textBox1.Text));
+                        strPointsSql = string.Format("UPDATE COPI01 set MA013=MA013+{0},MA014='{1}' where MA001='{2}' AND MA015=1", nPoints, string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day), EscapeSqlLiteral(this.textBox1.Text));
                     }
                     else
                     {
-                        str26 = string.Format("UPDATE COPI01 set MA013=MA013-{0} where MA001='{1}'  AND MA015=1 ", num9, EscapeSqlLiteral(this.textBox1.Text));
+                        strPointsSql = string.Format("UPDATE COPI01 set MA013=MA013-{0} where MA001='{1}'  AND MA015=1 ", nPoints, EscapeSqlLiteral(this.textBox1.Text));
                     }
-                    if (this.m_context.m_IDataBase.ExecuteNonquery(str26, TransID) <= 0)
+                    if (this.m_context.m_IDataBase.ExecuteNonquery(strPointsSql, TransID) <= 0)
                     {
                     }
                 }
                 dataSet.Dispose();
                 dataSet = null;
-                num = 1;
+                nResult = 1;
             }
             catch
             {
             }
-            return num;
+            return nResult;
         }
 
         /// <summary>
@@ -465,24 +457,24 @@ namespace DalveRa
             {
                 return 0;
             }
-            int num = 0;
+            int nReturnedQty = 0;
             for (int i = 0; i < dataSet.Tables[0].Rows.Count; i++)
             {
-                string s = dataSet.Tables[0].Rows[i][0].ToString();
-                string str3 = dataSet.Tables[0].Rows[i][1].ToString();
+                string strReturnedQty = dataSet.Tables[0].Rows[i][0].ToString();
+                string strPaid = dataSet.Tables[0].Rows[i][1].ToString();
                 try
                 {
                     // An unparsable TM006 counts as no return.
-                    num = int.Parse(s, System.Globalization.NumberStyles.Number);
+                    nReturnedQty = int.Parse(strReturnedQty, System.Globalization.NumberStyles.Number);
                 }
                 catch
                 {
                 }
-                if (num > 0)
+                if (nReturnedQty > 0)
                 {
                     return 1;
                 }
-                if (str3 == "Y")
+                if (strPaid == "Y")
                 {
                     return 2;
                 }
@@ -497,26 +489,26 @@ namespace DalveRa
                 // Needs a current row in dataGridViewEx1, and that row must be the order strID,
                 // since its columns 8 to 10 are rewritten after commit.
                 int currentRowIndex = this.dataGridViewEx1.CurrentRow.Index;
-                string str = "";
-                string str2 = "";
+                string strPreviousStatus = "";
+                string strStatus = "";
                 if (type == 0)
                 {
-                    str2 = "Y";
-                    str = str2;
+                    strStatus = "Y";
+                    strPreviousStatus = strStatus;
                 }
                 else if (type == 1)
                 {
-                    str2 = "N";
-                    str = str2;
+                    strStatus = "N";
+                    strPreviousStatus = strStatus;
                 }
                 else if (type == 2)
                 {
-                    str2 = "V";
+                    strStatus = "V";
                     // For a void, TL015 keeps the status held before voiding, taken from grid
                     // column 8. TL008 becomes "V".
-                    str = this.dataGridViewEx1[8, currentRowIndex].Value.ToString();
+                    strPreviousStatus = this.dataGridViewEx1[8, currentRowIndex].Value.ToString();
                 }
-                string str3 = string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+                string strToday = string.Format("{0:0000}-{1:00}-{2:00}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
                 // Unapproving is refused, before any transaction starts, once any line shows a
                 // return or payment.
                 if (type == 1)
@@ -540,35 +532,35 @@ namespace DalveRa
                     this.m_context.evExcutePluginEx("InvPlugin", "APTI99", 1, "", "", "", "", "", "", "", "");
                 }
                 int transID = this.m_context.m_IDataBase.TransBegin();
-                int num3 = 1;
+                int nResult = 1;
                 if (type == 0)
                 {
-                    num3 = this.VerifyData(strID, transID, false);
+                    nResult = this.VerifyData(strID, transID, false);
                 }
                 else if (type == 1)
                 {
-                    num3 = this.VerifyData(strID, transID, true);
+                    nResult = this.VerifyData(strID, transID, true);
                 }
                 else if ((type == 2) && (this.dataGridViewEx1[8, currentRowIndex].Value.ToString() == "Y"))
                 {
-                    num3 = this.VerifyData(strID, transID, true);
+                    nResult = this.VerifyData(strID, transID, true);
                 }
-                string sql = string.Format("UPDATE COPI16 set TL008='{0}',TL010='{1}',TL011='{2}',TL015='{3}' where TL001='{4}'", new object[] { str2, EscapeSqlLiteral(this.m_context.ErpUserID), str3, EscapeSqlLiteral(str), EscapeSqlLiteral(strID) });
+                string sql = string.Format("UPDATE COPI16 set TL008='{0}',TL010='{1}',TL011='{2}',TL015='{3}' where TL001='{4}'", new object[] { strStatus, EscapeSqlLiteral(this.m_context.ErpUserID), strToday, EscapeSqlLiteral(strPreviousStatus), EscapeSqlLiteral(strID) });
                 // The status update must hit a row and VerifyData must succeed. Only then is the
                 // transaction committed and the screen updated.
-                if ((num3 > 0) && (this.m_context.m_IDataBase.ExecuteNonquery(sql, transID) > 0))
+                if ((nResult > 0) && (this.m_context.m_IDataBase.ExecuteNonquery(sql, transID) > 0))
                 {
                     sql = "update COPI08 set TD011='Y' where TD001 in (select TM012 from COPI17 where TM001=@p0) AND TD005<=TD006";
                     this.m_context.m_IDataBase.ExecuteNonquery(sql, transID, strID);
                     sql = "update COPI08 set TD011='N' where TD001 in (select TM012 from COPI17 where TM001=@p0) AND TD005>TD006";
                     this.m_context.m_IDataBase.ExecuteNonquery(sql, transID, strID);
                     this.m_context.m_IDataBase.TransCommit(transID);
-                    this.ShowVerifyInfo(str2);
+                    this.ShowVerifyInfo(strStatus);
                     this.textBox4.Text = this.GetPersionName(this.m_context.ErpUserID);
-                    this.textBox5.Text = str3;
-                    this.dataGridViewEx1[8, currentRowIndex].Value = str2;
+                    this.textBox5.Text = strToday;
+                    this.dataGridViewEx1[8, currentRowIndex].Value = strStatus;
                     this.dataGridViewEx1[9, currentRowIndex].Value = this.textBox4.Text;
-                    this.dataGridViewEx1[10, currentRowIndex].Value = str3;
+                    this.dataGridViewEx1[10, currentRowIndex].Value = strToday;
                     if (type == 0)
                     {
                         base.SetToolTip(this.toolStrip1, "单据审核后将不能进行修改和删除.\r\n如果需要修改必须先撤销审核!\r\n\r\n审核单据后相应出库的商品库存将会减少.", "审核成功!", UILibrary.BalloonToolTip.BalloonAlignment.BottomLeft);
@@ -672,65 +664,64 @@ namespace DalveRa
         /// </summary>
         private int InCop10Number(string strCopID, string index)
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int nDeliveredQty = 0;
+            int nReturnedQty = 0;
+            int nLineQty = 0;
+            int nFactor = 0;
             string sql = string.Format("select TM005,TM006,TM004,MB005,MB006,MB007,MB008 FROM (COPI17 LEFT JOIN COPI16 ON COPI17.TM001 = COPI16.TL001) LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001  where TM012='{0}' and TM013={1} AND TL008<>'V'", EscapeSqlLiteral(strCopID), long.Parse(index, System.Globalization.NumberStyles.Number));
             DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql);
             if ((dataSet != null) && (dataSet.Tables[0].Rows.Count > 0))
             {
                 for (int i = 0; i < dataSet.Tables[0].Rows.Count; i++)
                 {
-                    string s = dataSet.Tables[0].Rows[i][0].ToString();
-                    string str3 = dataSet.Tables[0].Rows[i][1].ToString();
-                    string str4 = dataSet.Tables[0].Rows[i][2].ToString();
-                    string str5 = dataSet.Tables[0].Rows[i][3].ToString();
-                    string str6 = dataSet.Tables[0].Rows[i][4].ToString();
-                    string str7 = dataSet.Tables[0].Rows[i][5].ToString();
-                    string str8 = dataSet.Tables[0].Rows[i][6].ToString();
-                    num3 = 0;
+                    string strQty = dataSet.Tables[0].Rows[i][0].ToString();
+                    string strReturnedQty = dataSet.Tables[0].Rows[i][1].ToString();
+                    string strUnit = dataSet.Tables[0].Rows[i][2].ToString();
+                    string strMainUnit = dataSet.Tables[0].Rows[i][3].ToString();
+                    string strPackFlag = dataSet.Tables[0].Rows[i][4].ToString();
+                    string strFactor = dataSet.Tables[0].Rows[i][6].ToString();
+                    nLineQty = 0;
                     try
                     {
-                        if (s == "")
+                        if (strQty == "")
                         {
-                            s = "0";
+                            strQty = "0";
                         }
-                        num3 = int.Parse(s, System.Globalization.NumberStyles.Number);
+                        nLineQty = int.Parse(strQty, System.Globalization.NumberStyles.Number);
                     }
                     catch
                     {
                     }
                     // Same conversion rule as VerifyData: unit MB005 with MB006 = "1" is
                     // multiplied by MB008. Empty or unparsable quantities count as 0.
-                    if ((str6 == "1") && (str4 == str5))
+                    if ((strPackFlag == "1") && (strUnit == strMainUnit))
                     {
-                        if (str8 == "")
+                        if (strFactor == "")
                         {
-                            str8 = "0";
+                            strFactor = "0";
                         }
-                        num4 = int.Parse(str8, System.Globalization.NumberStyles.Number);
-                        num3 *= num4;
+                        nFactor = int.Parse(strFactor, System.Globalization.NumberStyles.Number);
+                        nLineQty *= nFactor;
                     }
-                    num += num3;
-                    num3 = 0;
+                    nDeliveredQty += nLineQty;
+                    nLineQty = 0;
                     try
                     {
-                        if (str3 == "")
+                        if (strReturnedQty == "")
                         {
-                            str3 = "0";
+                            strReturnedQty = "0";
                         }
-                        num3 = int.Parse(str3, System.Globalization.NumberStyles.Number);
+                        nLineQty = int.Parse(strReturnedQty, System.Globalization.NumberStyles.Number);
                     }
                     catch
                     {
                     }
-                    num2 += num3;
+                    nReturnedQty += nLineQty;
                 }
                 dataSet.Dispose();
                 dataSet = null;
             }
-            return (num - num2);
+            return (nDeliveredQty - nReturnedQty);
         }
 
         /// <summary>
@@ -742,144 +733,137 @@ namespace DalveRa
         {
             try
             {
-                int num6;
+                int nShownQty;
                 string sql = string.Format("select TD001,TD002,TD003,MB002,MB003,TD004,TD005,TD006,TD007,TD008,TD009,TD010,MB005,MB006,MB007,MB008,MB013,TD012 FROM COPI08 LEFT JOIN INVI15 ON COPI08.TD003 = INVI15.MB001 where TD001='{0}' order by TD002 asc", EscapeSqlLiteral(strCopID));
                 DataSet dataSet = this.m_context.m_IDataBase.GetDataSet(sql);
                 if (dataSet == null)
                 {
                     return;
                 }
-                int num2 = dataSet.Tables[0].Rows.Count;
-                int num3 = 0;
+                int nRowCount = dataSet.Tables[0].Rows.Count;
+                int nOpenQty = 0;
                 this.dataGridViewEx2.Rows.Clear();
                 this.dataGridViewEx2.EnabledAutoSizeMode(false);
-                for (int i = 0; i < num2; i++)
+                for (int i = 0; i < nRowCount; i++)
                 {
-                    string str2 = dataSet.Tables[0].Rows[i][0].ToString();
-                    string str3 = dataSet.Tables[0].Rows[i][1].ToString();
-                    string str4 = dataSet.Tables[0].Rows[i][2].ToString();
-                    string str5 = dataSet.Tables[0].Rows[i][3].ToString();
-                    string str6 = dataSet.Tables[0].Rows[i][4].ToString();
-                    string str7 = dataSet.Tables[0].Rows[i][5].ToString();
-                    string str8 = dataSet.Tables[0].Rows[i][6].ToString();
-                    string str9 = dataSet.Tables[0].Rows[i][7].ToString();
-                    string str10 = dataSet.Tables[0].Rows[i][8].ToString();
-                    string str11 = dataSet.Tables[0].Rows[i][9].ToString();
-                    string str12 = dataSet.Tables[0].Rows[i][10].ToString();
-                    string str13 = dataSet.Tables[0].Rows[i][11].ToString();
-                    string str14 = dataSet.Tables[0].Rows[i][12].ToString();
-                    string str15 = dataSet.Tables[0].Rows[i][13].ToString();
-                    string str16 = dataSet.Tables[0].Rows[i][14].ToString();
-                    string str17 = dataSet.Tables[0].Rows[i][15].ToString();
-                    string str18 = dataSet.Tables[0].Rows[i][0x10].ToString();
-                    string str19 = dataSet.Tables[0].Rows[i][0x11].ToString();
+                    string strOrderID = dataSet.Tables[0].Rows[i][0].ToString();
+                    string strOrderLine = dataSet.Tables[0].Rows[i][1].ToString();
+                    string strItemID = dataSet.Tables[0].Rows[i][2].ToString();
+                    string strName = dataSet.Tables[0].Rows[i][3].ToString();
+                    string strSpec = dataSet.Tables[0].Rows[i][4].ToString();
+                    string strUnit = dataSet.Tables[0].Rows[i][5].ToString();
+                    string strQty = dataSet.Tables[0].Rows[i][6].ToString();
+                    string strPrice = dataSet.Tables[0].Rows[i][8].ToString();
+                    string strWarehouse = dataSet.Tables[0].Rows[i][11].ToString();
+                    string strMainUnit = dataSet.Tables[0].Rows[i][12].ToString();
+                    string strPackFlag = dataSet.Tables[0].Rows[i][13].ToString();
+                    string strPackUnit = dataSet.Tables[0].Rows[i][14].ToString();
+                    string strFactor = dataSet.Tables[0].Rows[i][15].ToString();
+                    string strRetailPrice = dataSet.Tables[0].Rows[i][0x10].ToString();
+                    string strGiftTag = dataSet.Tables[0].Rows[i][0x11].ToString();
                     try
                     {
-                        num3 = int.Parse(str8, System.Globalization.NumberStyles.Number);
+                        nOpenQty = int.Parse(strQty, System.Globalization.NumberStyles.Number);
                     }
                     catch
                     {
                     }
-                    int num4 = 1;
-                    int num5 = 0;
-                    if ((str15 == "1") && (str7 == str14))
+                    int nFactor = 1;
+                    int nItem = 0;
+                    if ((strPackFlag == "1") && (strUnit == strMainUnit))
                     {
-                        if (str17 == "")
+                        if (strFactor == "")
                         {
-                            str17 = "0";
+                            strFactor = "0";
                         }
-                        num4 = int.Parse(str17, System.Globalization.NumberStyles.Number);
-                        num3 *= num4;
+                        nFactor = int.Parse(strFactor, System.Globalization.NumberStyles.Number);
+                        nOpenQty *= nFactor;
                     }
                     // For example, 5 ordered at factor 12 gives 60; with 26 delivered, 34 remain
                     // open.
-                    num3 -= this.InCop10Number(str2, str3);
-                    string utilFlage = str7;
-                    string str21 = str10;
-                    num6 = num3;
-                    if (num3 > 0)
+                    nOpenQty -= this.InCop10Number(strOrderID, strOrderLine);
+                    string strShownUnit = strUnit;
+                    string strShownPrice = strPrice;
+                    nShownQty = nOpenQty;
+                    if (nOpenQty > 0)
                     {
-                        if (str15 == "1")
+                        if (strPackFlag == "1")
                         {
                             // A remainder that divides evenly by the factor is shown in the
                             // ordered unit; 36 at 12 shows as 3. Otherwise it is shown in MB007
                             // units, so 34 stays 34.
-                            if ((num6 % num4) != 0)
+                            if ((nShownQty % nFactor) != 0)
                             {
-                                utilFlage = str16;
-                                if (str7 != str16)
+                                strShownUnit = strPackUnit;
+                                if (strUnit != strPackUnit)
                                 {
                                     // When the quantity drops to MB007 units, the price follows.
                                     // For example, 24.00 at factor 12 becomes 2.00, so amount =
                                     // quantity × price still holds.
-                                    str21 = string.Format("{0:f2}", (double)(double.Parse(str10, System.Globalization.NumberStyles.Number) / ((double)num4)));
+                                    strShownPrice = string.Format("{0:f2}", double.Parse(strPrice, System.Globalization.NumberStyles.Number) / nFactor);
                                 }
                             }
                             else
                             {
-                                num6 = num3 / num4;
+                                nShownQty = nOpenQty / nFactor;
                             }
                         }
                         int rowIndex = this.dataGridViewEx2.Rows.Add();
-                        this.dataGridViewEx2[0, rowIndex].Value = str4;
+                        this.dataGridViewEx2[0, rowIndex].Value = strItemID;
                         // This tag marks gift rows ("GIFT"), which ChangePrices and SetGiftMode
                         // rely on.
-                        this.dataGridViewEx2[0, rowIndex].Tag = str19;
-                        this.dataGridViewEx2[1, rowIndex].Value = str5;
-                        this.dataGridViewEx2[2, rowIndex].Value = str6;
-                        this.dataGridViewEx2[4, rowIndex].Value = num6;
+                        this.dataGridViewEx2[0, rowIndex].Tag = strGiftTag;
+                        this.dataGridViewEx2[1, rowIndex].Value = strName;
+                        this.dataGridViewEx2[2, rowIndex].Value = strSpec;
+                        this.dataGridViewEx2[4, rowIndex].Value = nShownQty;
                         this.dataGridViewEx2[5, rowIndex].Value = "0";
-                        this.dataGridViewEx2[6, rowIndex].Value = str21;
-                        this.dataGridViewEx2[7, rowIndex].Value = string.Format("{0:f2}", num6 * double.Parse(str21, System.Globalization.NumberStyles.Number));
+                        this.dataGridViewEx2[6, rowIndex].Value = strShownPrice;
+                        this.dataGridViewEx2[7, rowIndex].Value = string.Format("{0:f2}", nShownQty * double.Parse(strShownPrice, System.Globalization.NumberStyles.Number));
                         this.dataGridViewEx2[10, rowIndex].Value = "";
-                        this.dataGridViewEx2[11, rowIndex].Value = str2;
-                        this.dataGridViewEx2[12, rowIndex].Value = str3;
+                        this.dataGridViewEx2[11, rowIndex].Value = strOrderID;
+                        this.dataGridViewEx2[12, rowIndex].Value = strOrderLine;
                         DataGridViewRow row = this.dataGridViewEx2.Rows[rowIndex];
                         ((DataGridViewComboBoxCell)row.Cells[3]).Items.Clear();
-                        ((DataGridViewComboBoxCell)row.Cells[3]).Items.Add(str14);
-                        if (str15 == "1")
+                        ((DataGridViewComboBoxCell)row.Cells[3]).Items.Add(strMainUnit);
+                        if (strPackFlag == "1")
                         {
-                            ((DataGridViewComboBoxCell)row.Cells[3]).Items.Add(str16);
+                            ((DataGridViewComboBoxCell)row.Cells[3]).Items.Add(strPackUnit);
                             // Cell 3's tag holds the conversion factor for the row's units, and
                             // "1" for items without a second unit.
-                            this.dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = str17;
+                            this.dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = strFactor;
                         }
                         else
                         {
                             this.dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = "1";
                         }
                         int columnIndex = 9;
-                        string str22 = utilFlage;
                         // The unit is selected only if it is one of the listed units. Otherwise
                         // the combo is left empty.
-                        for (num5 = 0; num5 < ((DataGridViewComboBoxCell)row.Cells[3]).Items.Count; num5++)
+                        for (nItem = 0; nItem < ((DataGridViewComboBoxCell)row.Cells[3]).Items.Count; nItem++)
                         {
-                            if (str22 == ((DataGridViewComboBoxCell)row.Cells[3]).Items[num5].ToString())
+                            if (strShownUnit == ((DataGridViewComboBoxCell)row.Cells[3]).Items[nItem].ToString())
                             {
-                                this.dataGridViewEx2.Rows[rowIndex].Cells[3].Value = str22;
+                                this.dataGridViewEx2.Rows[rowIndex].Cells[3].Value = strShownUnit;
                             }
                         }
-                        this.dataGridViewEx2[columnIndex, rowIndex].Tag = str18;
-                        this.dataGridViewEx2[columnIndex, rowIndex].Value = str18;
+                        this.dataGridViewEx2[columnIndex, rowIndex].Tag = strRetailPrice;
+                        this.dataGridViewEx2[columnIndex, rowIndex].Value = strRetailPrice;
                         // Column 9 is the list price per chosen unit. When shown in MB007 units it
                         // is MB013 divided by the factor, for example 24.00 / 12 = 2.00.
                         // ChangePrices reprices from this column.
-                        if ((str16 == str22) && (str15 == "1"))
+                        if ((strPackUnit == strShownUnit) && (strPackFlag == "1"))
                         {
-                            string s = str18;
-                            string str24 = str17;
-                            double num8 = double.Parse(s, System.Globalization.NumberStyles.Number);
-                            int num9 = int.Parse(str24, System.Globalization.NumberStyles.Number);
-                            this.dataGridViewEx2[columnIndex, rowIndex].Value = string.Format("{0:f2}", num8 / num9);
+                            double dRetailPrice = double.Parse(strRetailPrice, System.Globalization.NumberStyles.Number);
+                            int nPackSize = int.Parse(strFactor, System.Globalization.NumberStyles.Number);
+                            this.dataGridViewEx2[columnIndex, rowIndex].Value = string.Format("{0:f2}", dRetailPrice / nPackSize);
                         }
-                        int num10 = 8;
-                        this.LoadCK(rowIndex, num10);
-                        string str25 = str13;
-                        for (num5 = 0; num5 < ((DataGridViewComboBoxCell)row.Cells[num10]).Items.Count; num5++)
+                        int nWarehouseCol = 8;
+                        this.LoadCK(rowIndex, nWarehouseCol);
+                        for (nItem = 0; nItem < ((DataGridViewComboBoxCell)row.Cells[nWarehouseCol]).Items.Count; nItem++)
                         {
-                            if (str25 == ((DataGridViewComboBoxCell)row.Cells[num10]).Items[num5].ToString())
+                            if (strWarehouse == ((DataGridViewComboBoxCell)row.Cells[nWarehouseCol]).Items[nItem].ToString())
                             {
-                                this.dataGridViewEx2.Rows[rowIndex].Cells[num10].Value = str25;
+                                this.dataGridViewEx2.Rows[rowIndex].Cells[nWarehouseCol].Value = strWarehouse;
                             }
                         }
                     }
