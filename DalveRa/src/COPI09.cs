@@ -20,14 +20,14 @@ namespace DalveRa
 			{
 				if (dataGridViewEx2.CurrentCell != null)
 				{
-					int col1 = 4;
-					int col2 = 6;
-					int col3 = 7;
-					int goodsColIndex = 9;
+					int nQtyCol = 4;
+					int nPriceCol = 6;
+					int nAmountCol = 7;
+					int nListPriceCol = 9;
 					int rowIndex = dataGridViewEx2.CurrentCell.RowIndex;
 					// The gift mark is cleared before the price is written, so the row is repriced
 					// as an ordinary line.
-					this.dataGridViewEx2.SetIsGiftRow(rowIndex, col2, false, Color.FromArgb(234, 234, 234));
+					this.dataGridViewEx2.SetIsGiftRow(rowIndex, nPriceCol, false, Color.FromArgb(234, 234, 234));
 					string strMB = dataGridViewEx2[0,rowIndex].Value.ToString();
 					//强制更新赠品价格
 						string strZP = textBox2.Tag == null ? "100" : textBox2.Tag.ToString();
@@ -36,7 +36,7 @@ namespace DalveRa
 						// which means full price. For example, a tag of "85" and a goods price of
 						// 20 give 20 * 0.85 = "17.00".
 						double dZP = double.Parse(strZP, NumberStyles.Number) / 100;
-						string strPrice = dataGridViewEx2.Rows[rowIndex].Cells[goodsColIndex].Value == null ? "0" : dataGridViewEx2.Rows[rowIndex].Cells[goodsColIndex].Value.ToString();
+						string strPrice = dataGridViewEx2.Rows[rowIndex].Cells[nListPriceCol].Value == null ? "0" : dataGridViewEx2.Rows[rowIndex].Cells[nListPriceCol].Value.ToString();
 						if (strPrice == "") strPrice = "0";
 						string strPrice2 = string.Format("{0:f2}",(double.Parse(strPrice) * dZP));
 						double dPrice = 0;
@@ -45,16 +45,16 @@ namespace DalveRa
 						if (GetProductIsCX(strMB, ref dPrice))
 						{
 							strPrice2 = dPrice.ToString();
-							this.dataGridViewEx2.SetIsTPCXRow(rowIndex, col2, true, Color.FromArgb(234, 234, 234));
+							this.dataGridViewEx2.SetIsTPCXRow(rowIndex, nPriceCol, true, Color.FromArgb(234, 234, 234));
 						}
-						dataGridViewEx2.Rows[rowIndex].Cells[col2].Value = strPrice2;
+						dataGridViewEx2.Rows[rowIndex].Cells[nPriceCol].Value = strPrice2;
 					
-                    string strq = dataGridViewEx2.Rows[rowIndex].Cells[col1].Value.ToString();
-					if (strq == "") strq = "0";
+                    string strQty = dataGridViewEx2.Rows[rowIndex].Cells[nQtyCol].Value.ToString();
+					if (strQty == "") strQty = "0";
 					// The line total is the quantity in column 4 times the new unit price, with
 					// two decimals. For example, quantity 3 at 17.00 gives "51.00". An empty
 					// quantity counts as 0.
-					dataGridViewEx2.Rows[rowIndex].Cells[col3].Value = string.Format("{0:f2}", int.Parse(strq, NumberStyles.Number) * double.Parse(strPrice2,NumberStyles.Number));
+					dataGridViewEx2.Rows[rowIndex].Cells[nAmountCol].Value = string.Format("{0:f2}", int.Parse(strQty, NumberStyles.Number) * double.Parse(strPrice2,NumberStyles.Number));
        
                     ShowTotalInfo();
                 }
@@ -87,13 +87,13 @@ namespace DalveRa
                 }
             }
         }
-        private void AddFromPurTempl(string strPurID)
+        private void AddFromCopTempl(string strTemplID)
         {
             try
             {
                 // Single quotes are doubled so the ID stays inside the SQL literal. A null ID
                 // becomes an empty string.
-                string strSQL = string.Format("select TM001,TM002,TM003,MB002,MB003,TM004,TM005,TM006,TM007,TM008,TM009,TM010,MB005,MB006,MB007,MB008,MB013,TM025 FROM COPI17 LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001 where TM001='{0}' order by TM002 asc", (strPurID ?? "").Replace("'", "''"));
+                string strSQL = string.Format("select TM001,TM002,TM003,MB002,MB003,TM004,TM005,TM006,TM007,TM008,TM009,TM010,MB005,MB006,MB007,MB008,MB013,TM025 FROM COPI17 LEFT JOIN INVI15 ON COPI17.TM003 = INVI15.MB001 where TM001='{0}' order by TM002 asc", (strTemplID ?? "").Replace("'", "''"));
                 DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
                 if (ds == null)
                 {
@@ -136,7 +136,7 @@ namespace DalveRa
                     {
                     }
 
-                    string strSalePrice = szTM004;
+                    string strUnit = szTM004;
                     string strPrice = szTM007;
                     int nRow = dataGridViewEx2.Rows.Add();
                     dataGridViewEx2[0, nRow].Value = szTM003;
@@ -167,51 +167,49 @@ namespace DalveRa
                     else
                         dataGridViewEx2.Rows[nRow].Cells[3].Tag = "1";
 
-                    int fiood2 = 9;
+                    int nListPriceCol = 9;
                     {
 
 
-                        string tmpunit = strSalePrice;
                         int i2 = 0;
                         // The unit cell gets a value only when TM004 equals one of the offered
                         // units. With no match it stays unset.
                         for (; i2 < ((DataGridViewComboBoxCell)gridRow.Cells[3]).Items.Count; i2++)
                         {
-                            if (tmpunit == ((DataGridViewComboBoxCell)gridRow.Cells[3]).Items[i2].ToString())
+                            if (strUnit == ((DataGridViewComboBoxCell)gridRow.Cells[3]).Items[i2].ToString())
                             {
-                                dataGridViewEx2.Rows[nRow].Cells[3].Value = tmpunit;
+                                dataGridViewEx2.Rows[nRow].Cells[3].Value = strUnit;
                             }
                         }
                     }
-                    dataGridViewEx2[fiood2, nRow].Tag = szMB013;
-                    dataGridViewEx2[fiood2, nRow].Value = szMB013;
+                    dataGridViewEx2[nListPriceCol, nRow].Tag = szMB013;
+                    dataGridViewEx2[nListPriceCol, nRow].Value = szMB013;
 
                     string strPrice2, strUnit2;
                     double dPrice2;
                     int nUnit2;
                     // When the sale unit is the second unit, the price shown is MB013 divided by
                     // the MB008 count. For example, 120 / 12 gives "10.00".
-                    if (szMB007 == strSalePrice && szMB006 == "1")
+                    if (szMB007 == strUnit && szMB006 == "1")
                     {
                         strPrice2 = szMB013;
                         strUnit2 = szMB008;
                         dPrice2 = double.Parse(strPrice2, NumberStyles.Number);
                         nUnit2 = int.Parse(strUnit2, NumberStyles.Number);
-                        dataGridViewEx2[fiood2, nRow].Value = string.Format("{0:f2}", dPrice2 / nUnit2);
+                        dataGridViewEx2[nListPriceCol, nRow].Value = string.Format("{0:f2}", dPrice2 / nUnit2);
                     }
 
-                    int currencyEx23 = 8;
+                    int nWarehouseCol = 8;
                     // LoadCK fills the column 8 choices first, so TM010 can be selected only if it
                     // appears among them.
-                    LoadCK(nRow, currencyEx23);
+                    LoadCK(nRow, nWarehouseCol);
                     {
-                        string tmpunit = szTM010;
                         int i2 = 0;
-                        for (; i2 < ((DataGridViewComboBoxCell)gridRow.Cells[currencyEx23]).Items.Count; i2++)
+                        for (; i2 < ((DataGridViewComboBoxCell)gridRow.Cells[nWarehouseCol]).Items.Count; i2++)
                         {
-                            if (tmpunit == ((DataGridViewComboBoxCell)gridRow.Cells[currencyEx23]).Items[i2].ToString())
+                            if (szTM010 == ((DataGridViewComboBoxCell)gridRow.Cells[nWarehouseCol]).Items[i2].ToString())
                             {
-                                dataGridViewEx2.Rows[nRow].Cells[currencyEx23].Value = tmpunit;
+                                dataGridViewEx2.Rows[nRow].Cells[nWarehouseCol].Value = szTM010;
                             }
                         }
                     }
@@ -270,7 +268,7 @@ namespace DalveRa
 
                 // Customer and salesperson come from the template dialog before its lines are
                 // loaded. CheckIsFromCop then runs on the filled grid.
-                AddFromPurTempl(strCopID);
+                AddFromCopTempl(strCopID);
                 CheckIsFromCop();
 
                 Column13.Visible = false;

@@ -97,7 +97,7 @@ namespace DalveRa
 
         private bool UseCodingNow()
         {
-            bool flag = false;
+            bool bUsed = false;
             // The number is only consumed if the text box still shows the fetched number. If the
             // user typed another number, no call is made and false is returned.
             if (this.textBox0.Text == m_strCodingNow)
@@ -107,22 +107,22 @@ namespace DalveRa
                 {
                     if (ret.ResultOK)
                     {
-                        flag = true;
+                        bUsed = true;
                     }
                 }
             }
-            return flag;
+            return bUsed;
         }
 
         private void btnIsGiftGoods_Click(object sender, EventArgs e)
         {
             if (this.dataGridViewEx2.CurrentCell != null)
             {
-                int nColIndex1 = 7;
+                int nAmountCol = 7;
                 int iRowIndex = this.dataGridViewEx2.CurrentCell.RowIndex;
                 this.dataGridViewEx2.SetIsGiftRow(this.dataGridViewEx2.CurrentCell.RowIndex, 6, true, Color.FromArgb(234, 234, 234));
                 // A gift line always carries a zero amount in column 7.
-                this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex1].Value = "0.00"; 
+                this.dataGridViewEx2.Rows[iRowIndex].Cells[nAmountCol].Value = "0.00"; 
 
                 ShowTotalInfo();
 
@@ -133,32 +133,31 @@ namespace DalveRa
         {
             if (this.dataGridViewEx2.CurrentCell != null)
             {
-                int nColIndex3 = 4;
-                int nColIndex4 = 6;
-                int nColIndex5 = 7;
-                int nColIndex = 9;
+                int nQtyCol = 4;
+                int nPriceCol = 6;
+                int nAmountCol = 7;
+                int nListPriceCol = 9;
                 int iRowIndex = this.dataGridViewEx2.CurrentCell.RowIndex;
-                this.dataGridViewEx2.SetIsGiftRow(iRowIndex, nColIndex4, false, Color.FromArgb(234, 234, 234));
+                this.dataGridViewEx2.SetIsGiftRow(iRowIndex, nPriceCol, false, Color.FromArgb(234, 234, 234));
 
-                // A missing or empty tax tag counts as 100, giving a factor of 1.0, so the price
-                // passes through unchanged. A tag of "113" gives 1.13.
-                string strTax = textBox2.Tag==null ? "100" : textBox2.Tag.ToString();
-                if (strTax == "") strTax = "100";
-                double dTax = double.Parse(strTax, System.Globalization.NumberStyles.Number) / 100;
+                // The tag holds the customer's membership discount in percent. A missing or empty
+                // tag counts as 100, a rate of 1.0, so the price passes through unchanged.
+                string strRate = textBox2.Tag==null ? "100" : textBox2.Tag.ToString();
+                if (strRate == "") strRate = "100";
+                double dRate = double.Parse(strRate, System.Globalization.NumberStyles.Number) / 100;
 
-                string strPrice = this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex].Value == null ? "0" : this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex].Value.ToString();
+                string strPrice = this.dataGridViewEx2.Rows[iRowIndex].Cells[nListPriceCol].Value == null ? "0" : this.dataGridViewEx2.Rows[iRowIndex].Cells[nListPriceCol].Value.ToString();
                 if (strPrice == "") strPrice = "0";
-                // The price from column 9, scaled by the tax factor, is written to column 6. For
-                // example, 10 × 1.13 gives "11.30".
-                string strPrice2 = string.Format("{0:f2}",double.Parse(strPrice, System.Globalization.NumberStyles.Number) * dTax);
-                this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex4].Value = strPrice2;
+                // The price from column 9, scaled by the discount rate, is written to column 6. For
+                // example, 10 at a tag of "85" gives "8.50".
+                this.dataGridViewEx2.Rows[iRowIndex].Cells[nPriceCol].Value = string.Format("{0:f2}",double.Parse(strPrice, System.Globalization.NumberStyles.Number) * dRate);
 
-                string strQty = this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex3].Value == null ? "0" : this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex3].Value.ToString();
+                string strQty = this.dataGridViewEx2.Rows[iRowIndex].Cells[nQtyCol].Value == null ? "0" : this.dataGridViewEx2.Rows[iRowIndex].Cells[nQtyCol].Value.ToString();
                 if (strQty == "") strQty = "0";
-                // The amount is quantity × price × tax factor, for example 3 × 10.00 × 1.13 =
-                // 33.90. The quantity is parsed with int.Parse, so a value such as "2.5" throws a
+                // The amount is quantity × price × discount rate, for example 3 × 10.00 × 0.85 =
+                // 25.50. The quantity is parsed with int.Parse, so a value such as "2.5" throws a
                 // FormatException.
-                this.dataGridViewEx2.Rows[iRowIndex].Cells[nColIndex5].Value = string.Format("{0:f2}", int.Parse(strQty, System.Globalization.NumberStyles.Number) * double.Parse(strPrice, System.Globalization.NumberStyles.Number) * dTax);
+                this.dataGridViewEx2.Rows[iRowIndex].Cells[nAmountCol].Value = string.Format("{0:f2}", int.Parse(strQty, System.Globalization.NumberStyles.Number) * double.Parse(strPrice, System.Globalization.NumberStyles.Number) * dRate);
 
                 ShowTotalInfo();
 

@@ -56,7 +56,7 @@ namespace DalveRa
 
                 int nRow = ds.Tables[0].Rows.Count;
 
-                int nOutQty = 0;
+                int nPackFlag = 0;
 
                 int nInQty = 0;
 
@@ -70,7 +70,7 @@ namespace DalveRa
 
                 string strMB001 = "";
 
-                string InvValue, strMB003, strMB002, strCKBM, strQty, strSpecNum, strPrice, strMny, strMemo;
+                string strStockUnit, strMB003, strMB002, strCKBM, strQty, strSpecNum, strPrice, strMny, strWarehouse;
 
                 string strSaleID, strSaleRow, strMB022, strIsGift, strMB005, strMB006, strMB007, strMB008;
 
@@ -96,7 +96,7 @@ namespace DalveRa
 
                     strMny = ds.Tables[0].Rows[i][7].ToString();
 
-                    strMemo = ds.Tables[0].Rows[i][8].ToString();
+                    strWarehouse = ds.Tables[0].Rows[i][8].ToString();
 
                     strSaleID = ds.Tables[0].Rows[i][11].ToString();
 
@@ -114,11 +114,11 @@ namespace DalveRa
 
                     strIsGift = ds.Tables[0].Rows[i][18].ToString();
 
-                    InvValue = strCKBM;
+                    strStockUnit = strCKBM;
 
                     // The result is never used, but parsing MB006 still throws when it is not an
                     // integer, and the outer catch then turns that into a failed run.
-                    nOutQty = int.Parse(strMB006, System.Globalization.NumberStyles.Number);
+                    nPackFlag = int.Parse(strMB006, System.Globalization.NumberStyles.Number);
 
                     nInQty = int.Parse(strQty, System.Globalization.NumberStyles.Number);
 
@@ -139,7 +139,7 @@ namespace DalveRa
                         //以单位包装数量为准
                         nInQty = nInQty * nUnitNum;
 
-                        InvValue = strMB007;
+                        strStockUnit = strMB007;
                     }
                     else//以单位数量为准！
                     {
@@ -159,12 +159,12 @@ namespace DalveRa
                     if (bAdd)
                     {
                         strSQL = string.Format("update INVI99 set MC003=MC003+{0},MC004=MC004+{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'",
-                                nInQty, strMny, strDate, SqlEscape(strMB001), SqlEscape(strMemo), SqlEscape(InvValue));
+                                nInQty, strMny, strDate, SqlEscape(strMB001), SqlEscape(strWarehouse), SqlEscape(strStockUnit));
                     }
                     else
                     {
                         strSQL = string.Format("update INVI99 set MC003=MC003-{0},MC004=MC004-{1},MC006='{2}' where MC001='{3}' and MC002='{4}' and MC005='{5}'",
-                                nInQty, strMny, strDate, SqlEscape(strMB001), SqlEscape(strMemo), SqlEscape(InvValue));
+                                nInQty, strMny, strDate, SqlEscape(strMB001), SqlEscape(strWarehouse), SqlEscape(strStockUnit));
                     }
 
 
@@ -308,7 +308,7 @@ namespace DalveRa
             {
                 string str = ds.Tables[0].Rows[i][0].ToString();
 
-                string strReturn = ds.Tables[0].Rows[i][1].ToString();
+                string strPaid = ds.Tables[0].Rows[i][1].ToString();
 
                 // When a value does not parse, nQty keeps the previous line's value.
                 try
@@ -323,7 +323,7 @@ namespace DalveRa
                 if (nQty > 0)
                     return 1;
 
-                if (strReturn == "Y")
+                if (strPaid == "Y")
                     return 2;
             }
 
@@ -342,7 +342,7 @@ namespace DalveRa
             if (strID == "")
                 return false;
 
-            string strVerifyPerson = "";
+            string strPreviousStatus = "";
 
             string strV = "";
 
@@ -351,14 +351,14 @@ namespace DalveRa
             {
 
                 strV = "Y";
-                strVerifyPerson = strV;
+                strPreviousStatus = strV;
             }
             else if (type == 1)
             {
 
                 strV = "N";
 
-                strVerifyPerson = strV;
+                strPreviousStatus = strV;
             }
             else if (type == 2)
             {
@@ -367,7 +367,7 @@ namespace DalveRa
                 // still be seen whether the note had been approved.
                 strV = "V";
                 //作废以前的审核状态
-                strVerifyPerson = dataGridViewEx1[8, rowIndex].Value.ToString();
+                strPreviousStatus = dataGridViewEx1[8, rowIndex].Value.ToString();
 
             }
 
@@ -429,7 +429,7 @@ namespace DalveRa
 
             string strSQL = "UPDATE COPI09 set TG008='{0}',TG010='{1}',TG011='{2}',TG015='{3}',TG016={4} where TG001='{5}'";
 
-            strSQL = string.Format(strSQL, strV, m_context.ErpUserID, strDate, SqlEscape(strVerifyPerson), dbTotalMoney, SqlEscape(strID));
+            strSQL = string.Format(strSQL, strV, m_context.ErpUserID, strDate, SqlEscape(strPreviousStatus), dbTotalMoney, SqlEscape(strID));
 
             // With the AND short-circuit, the header is not updated when the stock pass failed,
             // and the else branch rolls back.

@@ -115,7 +115,7 @@ namespace DalveRa
 				for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
 				{
 					string tj005 = ds.Tables[0].Rows[i][0].ToString();
-					string tj006 = ds.Tables[0].Rows[i][2].ToString();
+					string tj004 = ds.Tables[0].Rows[i][2].ToString();
 					string mb005 = ds.Tables[0].Rows[i][3].ToString();
 					string mb006 = ds.Tables[0].Rows[i][4].ToString();
 					string mb007 = ds.Tables[0].Rows[i][5].ToString();
@@ -137,7 +137,7 @@ namespace DalveRa
 
 					// Same conversion rule as in IsCanShowCop; both sides must use it or the
 					// comparison mixes units.
-					if (mb006 == "1" && tj006 == mb005)
+					if (mb006 == "1" && tj004 == mb005)
 					{
 						if (mb008str == "")
 							mb008str = "0";
@@ -175,7 +175,6 @@ namespace DalveRa
 			string mb006 = "";
 			string mb007 = "";
 			string mb008 = "";
-			string iQty2 = "";
 			int mb008i = 0;
 
 			if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -213,10 +212,9 @@ namespace DalveRa
 						singeNumber = singeNumber * mb008i;
 					}
 
-					iQty2 = th002;
 					// InCop12Number runs one query per order line, and ShowData calls this per
 					// header row, so a 50-row result can issue hundreds of queries.
-					if (singeNumber > InCop12Number(strCopID, iQty2))
+					if (singeNumber > InCop12Number(strCopID, th002))
 					{
 						ds.Dispose();
 						ds = null;
