@@ -46,7 +46,7 @@ namespace PurPlugins
                 dataGridViewEx2.EnabledAutoSizeMode(false);
                 dataGridViewEx3.EnabledAutoSizeMode(false);
 
-                string val1, val2;
+                string strOrderID, strOrderLine;
 
                 for (int i = 0; i < iCount; i++ )
                 {
@@ -76,41 +76,41 @@ namespace PurPlugins
                     dataGridViewEx3[10, RowIndex].Value = ds.Tables[0].Rows[i][10].ToString();
 
                     //条码1、2
-                    val1 = ds.Tables[0].Rows[i][11].ToString();
-                    val2 = ds.Tables[0].Rows[i][12].ToString();
-                    dataGridViewEx2[11, RowIndex].Value = val1;
-                    dataGridViewEx2[12, RowIndex].Value = val2;
-                    dataGridViewEx3[11, RowIndex].Value = val1;
-                    dataGridViewEx3[12, RowIndex].Value = val2;
+                    strOrderID = ds.Tables[0].Rows[i][11].ToString();
+                    strOrderLine = ds.Tables[0].Rows[i][12].ToString();
+                    dataGridViewEx2[11, RowIndex].Value = strOrderID;
+                    dataGridViewEx2[12, RowIndex].Value = strOrderLine;
+                    dataGridViewEx3[11, RowIndex].Value = strOrderID;
+                    dataGridViewEx3[12, RowIndex].Value = strOrderLine;
 
-                    string val3, val4, val5, val6, val7;
+                    string strMainUnit, strPackFlag, strPackUnit, strPackSize, strListPrice;
                     //包装规格1、2、3、公倍数、可用包装数
-                    val3 = ds.Tables[0].Rows[i][13].ToString();
-                    val4 = ds.Tables[0].Rows[i][14].ToString();
-                    val5 = ds.Tables[0].Rows[i][15].ToString();
-                    val6 = ds.Tables[0].Rows[i][16].ToString();
-                    val7 = ds.Tables[0].Rows[i][9].ToString();
+                    strMainUnit = ds.Tables[0].Rows[i][13].ToString();
+                    strPackFlag = ds.Tables[0].Rows[i][14].ToString();
+                    strPackUnit = ds.Tables[0].Rows[i][15].ToString();
+                    strPackSize = ds.Tables[0].Rows[i][16].ToString();
+                    strListPrice = ds.Tables[0].Rows[i][9].ToString();
 
                     //包规下拉
                     DataGridViewRow Row = dataGridViewEx2.Rows[RowIndex];
                     ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Clear();
-                    ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(val3);
+                    ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(strMainUnit);
                     //中间一列
                     DataGridViewRow Row1 = dataGridViewEx3.Rows[RowIndex];
                     ((DataGridViewComboBoxCell)Row1.Cells[3]).Items.Clear();
-                    ((DataGridViewComboBoxCell)Row1.Cells[3]).Items.Add(val3);
+                    ((DataGridViewComboBoxCell)Row1.Cells[3]).Items.Add(strMainUnit);
 
                     // MB006 equal to "1" means the product has a second unit. The combo box then
                     // offers both, and the cell Tag keeps the pack size that the unit switch
                     // multiplies and divides by. Otherwise the Tag is "1", so any switch leaves
                     // values unchanged.
-                    if (val4 == "1")
+                    if (strPackFlag == "1")
                     {
-                        ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(val5);
-                        dataGridViewEx2.Rows[RowIndex].Cells[3].Tag = val6;
+                        ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(strPackUnit);
+                        dataGridViewEx2.Rows[RowIndex].Cells[3].Tag = strPackSize;
 
-                        ((DataGridViewComboBoxCell)Row1.Cells[3]).Items.Add(val5);
-                        dataGridViewEx3.Rows[RowIndex].Cells[3].Tag = val6;
+                        ((DataGridViewComboBoxCell)Row1.Cells[3]).Items.Add(strPackUnit);
+                        dataGridViewEx3.Rows[RowIndex].Cells[3].Tag = strPackSize;
                     }
                     else
                     {
@@ -120,79 +120,76 @@ namespace PurPlugins
 
                     int iDanJia = 9; //子计量
                     //包规值
-                    val1 = ds.Tables[0].Rows[i][3].ToString();
+                    string strUnit = ds.Tables[0].Rows[i][3].ToString();
                     // The stored unit is selected only if it matches one of the offered items. A
                     // combo box cell whose value is not in its items raises a grid data error.
                     for (int j = 0; j < ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Count; j++)
                     {
-                        if (val1 == ((DataGridViewComboBoxCell)Row.Cells[3]).Items[j].ToString())
+                        if (strUnit == ((DataGridViewComboBoxCell)Row.Cells[3]).Items[j].ToString())
                         {
-                            dataGridViewEx2.Rows[RowIndex].Cells[3].Value = val1;
-                            dataGridViewEx3.Rows[RowIndex].Cells[3].Value = val1;
+                            dataGridViewEx2.Rows[RowIndex].Cells[3].Value = strUnit;
+                            dataGridViewEx3.Rows[RowIndex].Cells[3].Value = strUnit;
                         }
                     }
 
                     dataGridViewEx2[4, RowIndex].Value = ds.Tables[0].Rows[i][4].ToString();
-                    dataGridViewEx2[iDanJia, RowIndex].Tag = val7;
-                    dataGridViewEx2[iDanJia, RowIndex].Value = val7;
+                    dataGridViewEx2[iDanJia, RowIndex].Tag = strListPrice;
+                    dataGridViewEx2[iDanJia, RowIndex].Value = strListPrice;
 
                     dataGridViewEx3[4, RowIndex].Value = ds.Tables[0].Rows[i][4].ToString();
-                    dataGridViewEx3[iDanJia, RowIndex].Tag = val7;
-                    dataGridViewEx3[iDanJia, RowIndex].Value = val7;
+                    dataGridViewEx3[iDanJia, RowIndex].Tag = strListPrice;
+                    dataGridViewEx3[iDanJia, RowIndex].Value = strListPrice;
 
                     //计算价
-                    string strValue, strValue1;
-                    double doubleValue;
-                    int intValue2;
+                    double dListPrice;
+                    int nPackSize;
                     // A stored unit equal to the second (base) unit, with a second unit present,
-                    // means the line was saved in base units. The package price in val7 is then
+                    // means the line was saved in base units. The package price in strListPrice is then
                     // divided by the pack size, e.g. 18.00 / 12 shows 1.50. The undivided price
                     // stays in the Tag.
-                    if (val5 == val1 && val4 == "1")
+                    if (strPackUnit == strUnit && strPackFlag == "1")
                     {
-                        strValue = val7;
-                        strValue1 = val6;
-                        doubleValue = double.Parse(strValue, System.Globalization.NumberStyles.Number);
-                        intValue2 = int.Parse(strValue1, System.Globalization.NumberStyles.Number);
-                        dataGridViewEx2[iDanJia, RowIndex].Value = string.Format("{0:f2}", doubleValue / intValue2);
-                        dataGridViewEx3[iDanJia, RowIndex].Value = string.Format("{0:f2}", doubleValue / intValue2);
+                        dListPrice = double.Parse(strListPrice, System.Globalization.NumberStyles.Number);
+                        nPackSize = int.Parse(strPackSize, System.Globalization.NumberStyles.Number);
+                        dataGridViewEx2[iDanJia, RowIndex].Value = string.Format("{0:f2}", dListPrice / nPackSize);
+                        dataGridViewEx3[iDanJia, RowIndex].Value = string.Format("{0:f2}", dListPrice / nPackSize);
                     }
 
                     //仓库信息（采购）
-                    int floCol = 8;
-                    LoadCK(RowIndex, floCol);
+                    int nWarehouseCol = 8;
+                    LoadCK(RowIndex, nWarehouseCol);
                     // The warehouse value is matched against the items LoadCK put in the cell, so
                     // an unknown warehouse code leaves the cell empty.
-                    string val = ds.Tables[0].Rows[RowIndex][floCol].ToString();
-                    for (int j = 0; j < ((DataGridViewComboBoxCell)Row.Cells[floCol]).Items.Count; j++)
+                    string strWarehouse = ds.Tables[0].Rows[RowIndex][nWarehouseCol].ToString();
+                    for (int j = 0; j < ((DataGridViewComboBoxCell)Row.Cells[nWarehouseCol]).Items.Count; j++)
                     {
-                        if (val == ((DataGridViewComboBoxCell)Row.Cells[floCol]).Items[j].ToString())
+                        if (strWarehouse == ((DataGridViewComboBoxCell)Row.Cells[nWarehouseCol]).Items[j].ToString())
                         {
-                            dataGridViewEx2.Rows[RowIndex].Cells[floCol].Value = val;
+                            dataGridViewEx2.Rows[RowIndex].Cells[nWarehouseCol].Value = strWarehouse;
                         }
                     }
-                    for (int j = 0; j < ((DataGridViewComboBoxCell)Row1.Cells[floCol]).Items.Count; j++)
+                    for (int j = 0; j < ((DataGridViewComboBoxCell)Row1.Cells[nWarehouseCol]).Items.Count; j++)
                     {
-                        if (val == ((DataGridViewComboBoxCell)Row1.Cells[floCol]).Items[j].ToString())
+                        if (strWarehouse == ((DataGridViewComboBoxCell)Row1.Cells[nWarehouseCol]).Items[j].ToString())
                         {
-                            dataGridViewEx3.Rows[RowIndex].Cells[floCol].Value = val;
+                            dataGridViewEx3.Rows[RowIndex].Cells[nWarehouseCol].Value = strWarehouse;
                         }
                     }
 
                     //限价
                     int XianJia = 6;
                     double XJ_value = 0;
-                    string val22;
+                    string strUnitPrice;
                     // Each grid's price-limit check has its own try, so an unparsable limit or
                     // unit price on one grid still lets the other grid and the next lines load.
                     try
                     {
                         XJ_value = double.Parse(dataGridViewEx2[XianJia, RowIndex].Value.ToString(), System.Globalization.NumberStyles.Number);
-                        val22 = dataGridViewEx2[iDanJia, RowIndex].Value.ToString();
+                        strUnitPrice = dataGridViewEx2[iDanJia, RowIndex].Value.ToString();
 
                         // The row is coloured red when the value in column 6 exceeds the unit
                         // price in column 9.
-                        if (XJ_value > double.Parse(val22, System.Globalization.NumberStyles.Number))
+                        if (XJ_value > double.Parse(strUnitPrice, System.Globalization.NumberStyles.Number))
                         {
                             dataGridViewEx2.SetRowsColor(i, Color.FromArgb(255, 0, 0));
                         }
@@ -204,9 +201,9 @@ namespace PurPlugins
                     try
                     {
                         XJ_value = double.Parse(dataGridViewEx3[XianJia, RowIndex].Value.ToString(), System.Globalization.NumberStyles.Number);
-                        val22 = dataGridViewEx3[iDanJia, RowIndex].Value.ToString();
+                        strUnitPrice = dataGridViewEx3[iDanJia, RowIndex].Value.ToString();
 
-                        if (XJ_value > double.Parse(val22, System.Globalization.NumberStyles.Number))
+                        if (XJ_value > double.Parse(strUnitPrice, System.Globalization.NumberStyles.Number))
                         {
                             dataGridViewEx3.SetRowsColor(i, Color.FromArgb(255, 0, 0));
                         }
@@ -313,13 +310,13 @@ namespace PurPlugins
         /// </summary>
         private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string val_a = "";
+            string strListPrice = "";
             int currentRow = -1;
-            int floCol_a1 = 9;//子计量自动计价
-            int floCol_a2 = 4;//数量
-            int floCol_a3 = 6;//含税单价
-            string val_n = "";
-            string val_p = "";
+            int nListPriceCol = 9;//子计量自动计价
+            int nQtyCol = 4;//数量
+            int nPriceCol = 6;//含税单价
+            string strQty = "";
+            string strPrice = "";
 
             bool isValueChange = false;
 
@@ -334,21 +331,21 @@ namespace PurPlugins
                 int selectIndex = comboBox.SelectedIndex;
                 
                 //数量
-                val_n = dataGridViewEx2[floCol_a2, currentRow].Value.ToString();
+                strQty = dataGridViewEx2[nQtyCol, currentRow].Value.ToString();
                 //含税单价
-                val_p = dataGridViewEx2[floCol_a3, currentRow].Value.ToString();
+                strPrice = dataGridViewEx2[nPriceCol, currentRow].Value.ToString();
                 //获取隐含值Tag
-                string str_tag = dataGridViewEx2[3, currentRow].Tag.ToString();
+                string strPackSize = dataGridViewEx2[3, currentRow].Tag.ToString();
 
                 //插入值和原始值
-                string str_putin = dataGridViewEx2[3, currentRow].Value.ToString();
+                string strOldUnit = dataGridViewEx2[3, currentRow].Value.ToString();
                 // The cell value is written before the comparison so the grid shows the new unit
                 // even if a parse below throws.
                 dataGridViewEx2[3, currentRow].Value = comboBox.Text;
 
                 // Quantity and price are rescaled only when the unit actually changed. Reselecting
                 // the same item must not multiply or divide again.
-                if (str_putin != comboBox.Text)
+                if (strOldUnit != comboBox.Text)
                 {
                     isValueChange = true;
                 }
@@ -358,42 +355,42 @@ namespace PurPlugins
                 {
                     // For the package unit, column 9 shows the stored per-package price from its
                     // Tag, without division.
-                    val_a = dataGridViewEx2[floCol_a1, currentRow].Tag.ToString();
+                    strListPrice = dataGridViewEx2[nListPriceCol, currentRow].Tag.ToString();
                     // Switching back to the package unit (item 0) divides the quantity by the pack
                     // size and multiplies the price by it. Integer division truncates, so 25 units
                     // with a pack size of 12 becomes 2 packs, and the remainder is lost when
                     // switching back. A price of 1.50 with pack size 12 becomes 18.00.
-                    val_n = string.Format("{0}", int.Parse(val_n, System.Globalization.NumberStyles.Number) / int.Parse(str_tag, System.Globalization.NumberStyles.Number));
-                    val_p = string.Format("{0:f2}", int.Parse(str_tag, System.Globalization.NumberStyles.Number) * double.Parse(val_p, System.Globalization.NumberStyles.Number));
+                    strQty = string.Format("{0}", int.Parse(strQty, System.Globalization.NumberStyles.Number) / int.Parse(strPackSize, System.Globalization.NumberStyles.Number));
+                    strPrice = string.Format("{0:f2}", int.Parse(strPackSize, System.Globalization.NumberStyles.Number) * double.Parse(strPrice, System.Globalization.NumberStyles.Number));
                 }
                 else if (selectIndex == 1)
                 {
-                    string val_22 = dataGridViewEx2[floCol_a1, currentRow].Tag.ToString();
-                    double value1 = double.Parse(val_22, System.Globalization.NumberStyles.Number);
-                    int value2 = int.Parse(str_tag, System.Globalization.NumberStyles.Number);
+                    string strPackPrice = dataGridViewEx2[nListPriceCol, currentRow].Tag.ToString();
+                    double dPackPrice = double.Parse(strPackPrice, System.Globalization.NumberStyles.Number);
+                    int nPackSize = int.Parse(strPackSize, System.Globalization.NumberStyles.Number);
                     // Switching to the base unit (item 1) takes the unit price from the Tag of
                     // column 9, which keeps the undivided price loaded with the row. Dividing by
                     // the pack size gives, for example, 18.00 / 12 = 1.50. Quantity is multiplied:
                     // 2 packs become 24 units.
-                    val_a = string.Format("{0:f2}", value1 / value2);
-                    val_n = string.Format("{0}", int.Parse(val_n, System.Globalization.NumberStyles.Number) * int.Parse(str_tag, System.Globalization.NumberStyles.Number));
-                    val_p = string.Format("{0:f2}", double.Parse(val_p, System.Globalization.NumberStyles.Number) / int.Parse(str_tag, System.Globalization.NumberStyles.Number));
+                    strListPrice = string.Format("{0:f2}", dPackPrice / nPackSize);
+                    strQty = string.Format("{0}", int.Parse(strQty, System.Globalization.NumberStyles.Number) * int.Parse(strPackSize, System.Globalization.NumberStyles.Number));
+                    strPrice = string.Format("{0:f2}", double.Parse(strPrice, System.Globalization.NumberStyles.Number) / int.Parse(strPackSize, System.Globalization.NumberStyles.Number));
                 }
             }
             catch
             {
             }
-            // Column 9 is written even when nothing parsed. In that case val_a stays empty and the
+            // Column 9 is written even when nothing parsed. In that case strListPrice stays empty and the
             // shown unit price is cleared.
             if (currentRow != -1)
             {
-                dataGridViewEx2[floCol_a1, currentRow].Value = val_a;
+                dataGridViewEx2[nListPriceCol, currentRow].Value = strListPrice;
             }
 
             if (isValueChange && currentRow != -1)
             {
-                dataGridViewEx2[floCol_a2, currentRow].Value = val_n;
-                dataGridViewEx2[floCol_a3, currentRow].Value = val_p;
+                dataGridViewEx2[nQtyCol, currentRow].Value = strQty;
+                dataGridViewEx2[nPriceCol, currentRow].Value = strPrice;
             }
         }
 
@@ -455,8 +452,8 @@ namespace PurPlugins
         /// </summary>
         public void ShowTotalInfo()
         {
-            string val_n = "";
-            string val_p = "";
+            string strQty = "";
+            string strAmount = "";
 
             //数量统计
             int intCountValue = 0;
@@ -471,21 +468,21 @@ namespace PurPlugins
                 if (dataGridViewEx2.AllowUserToAddRows) iRowCount--;
                 for (int i = 0; i < iRowCount; i++)
                 {
-                    val_n = dataGridViewEx2[4, i].EditedFormattedValue.ToString();
-                    val_p = dataGridViewEx2[7, i].Value.ToString();
+                    strQty = dataGridViewEx2[4, i].EditedFormattedValue.ToString();
+                    strAmount = dataGridViewEx2[7, i].Value.ToString();
 
                     try
                     {
                         // Each row is parsed separately, so one blank or non-numeric cell adds
                         // nothing and does not stop the totals.
-                        intCountValue += int.Parse(val_n, System.Globalization.NumberStyles.Number);
+                        intCountValue += int.Parse(strQty, System.Globalization.NumberStyles.Number);
                     }
                     catch
                     {
                     }
                     try
                     {
-                        doubleTotalValue += double.Parse(val_p, System.Globalization.NumberStyles.Number);
+                        doubleTotalValue += double.Parse(strAmount, System.Globalization.NumberStyles.Number);
                     }
                     catch
                     {
@@ -506,19 +503,18 @@ namespace PurPlugins
         /// </summary>
         public void DataGridViewNumEdit4_TextChanged(int rowIndex, string strTextValue, System.EventArgs e)
         {
-            string v1 = Convert.ToString(dataGridViewEx2[6, rowIndex].Value);
-            string v2 = strTextValue;
-            string v3 = "";
+            string strPrice = Convert.ToString(dataGridViewEx2[6, rowIndex].Value);
+            string strAmount = "";
             try
             {
                 // Amount = unit price × quantity, e.g. 1.50 × 24 = 36.00. A non-integer quantity
                 // fails int.Parse, leaving the amount empty.
-                v3 = string.Format("{0:f2}", double.Parse(v1, System.Globalization.NumberStyles.Number) * int.Parse(v2, System.Globalization.NumberStyles.Number));
+                strAmount = string.Format("{0:f2}", double.Parse(strPrice, System.Globalization.NumberStyles.Number) * int.Parse(strTextValue, System.Globalization.NumberStyles.Number));
             }
             catch
             {
             }
-            dataGridViewEx2[7, rowIndex].Value = v3;
+            dataGridViewEx2[7, rowIndex].Value = strAmount;
             //显示统计信息
             ShowTotalInfo();
         }
@@ -528,20 +524,19 @@ namespace PurPlugins
         /// </summary>
         public void DataGridViewNumEdit6_TextChanged(int rowIndex, string strTextValue, System.EventArgs e)
         {
-            string v1 = strTextValue;
-            string v2 = Convert.ToString(dataGridViewEx2[4, rowIndex].Value);
-            string v55 = Convert.ToString(dataGridViewEx2[9, rowIndex].Value);
-            string v3 = "";
+            string strQty = Convert.ToString(dataGridViewEx2[4, rowIndex].Value);
+            string strListPrice = Convert.ToString(dataGridViewEx2[9, rowIndex].Value);
+            string strAmount = "";
             
             double dPrice = 0;
 
             try
             {
-                dPrice = double.Parse(v1, System.Globalization.NumberStyles.Number);
-                v3 = string.Format("{0:f2}", dPrice * int.Parse(v2, System.Globalization.NumberStyles.Number));
+                dPrice = double.Parse(strTextValue, System.Globalization.NumberStyles.Number);
+                strAmount = string.Format("{0:f2}", dPrice * int.Parse(strQty, System.Globalization.NumberStyles.Number));
                 // Each price edit recolours the row: red above the column 9 unit price, default
                 // colour otherwise. This way a corrected price clears the flag.
-                if (dPrice > double.Parse(v55, System.Globalization.NumberStyles.Number))
+                if (dPrice > double.Parse(strListPrice, System.Globalization.NumberStyles.Number))
                 {
                     dataGridViewEx2.SetRowsColor(rowIndex, Color.FromArgb(255, 0, 0));
                 }
@@ -555,7 +550,7 @@ namespace PurPlugins
             }
             // The amount is written even when parsing failed, so a bad entry clears column 7
             // rather than leaving a stale total.
-            dataGridViewEx2[7, rowIndex].Value = v3;
+            dataGridViewEx2[7, rowIndex].Value = strAmount;
             
 
             //显示统计信息
@@ -613,30 +608,30 @@ namespace PurPlugins
                 strSQL = string.Format("select MB001,MB002,MB003,MB004,MB005,MB006,MB007,MB008,MB013,MB018,MB016 FROM INVI15 WHERE MB023=0 AND MB001='{0}'", EscapeSql(strID));
             
             DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
-            string val1 = "";
-            string val2 = "";
-            string val3 = "";
-            string val4 = "";
-            string val5 = "";
-            string val6 = "";
-            string val7 = "";
-            string val8 = "";
-            string val9 = "";
-            string val10 = "";
-            string val11 = "";
+            string strCode = "";
+            string strName = "";
+            string strSpec = "";
+            string strQuickCode = "";
+            string strMainUnit = "";
+            string strPackFlag = "";
+            string strPackUnit = "";
+            string strPackSize = "";
+            string strListPrice = "";
+            string strDefaultWarehouse = "";
+            string strPurchasePrice = "";
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
-                val1 = ds.Tables[0].Rows[0][0].ToString();
-                val2 = ds.Tables[0].Rows[0][1].ToString();
-                val3 = ds.Tables[0].Rows[0][2].ToString();
-                val4 = ds.Tables[0].Rows[0][3].ToString();
-                val5 = ds.Tables[0].Rows[0][4].ToString();
-                val6 = ds.Tables[0].Rows[0][5].ToString();
-                val7 = ds.Tables[0].Rows[0][6].ToString();
-                val8 = ds.Tables[0].Rows[0][7].ToString();
-                val9 = ds.Tables[0].Rows[0][8].ToString();
-                val10 = ds.Tables[0].Rows[0][9].ToString();
-                val11 = ds.Tables[0].Rows[0][10].ToString();
+                strCode = ds.Tables[0].Rows[0][0].ToString();
+                strName = ds.Tables[0].Rows[0][1].ToString();
+                strSpec = ds.Tables[0].Rows[0][2].ToString();
+                strQuickCode = ds.Tables[0].Rows[0][3].ToString();
+                strMainUnit = ds.Tables[0].Rows[0][4].ToString();
+                strPackFlag = ds.Tables[0].Rows[0][5].ToString();
+                strPackUnit = ds.Tables[0].Rows[0][6].ToString();
+                strPackSize = ds.Tables[0].Rows[0][7].ToString();
+                strListPrice = ds.Tables[0].Rows[0][8].ToString();
+                strDefaultWarehouse = ds.Tables[0].Rows[0][9].ToString();
+                strPurchasePrice = ds.Tables[0].Rows[0][10].ToString();
 
                 ds.Dispose();
                 ds = null;
@@ -644,73 +639,73 @@ namespace PurPlugins
 
                 dataGridViewEx2.EndEditOfNewRow(rowIndex);
                 // 替换原始编码，可能是条码
-                dataGridViewEx2[0, rowIndex].Value = val1;
+                dataGridViewEx2[0, rowIndex].Value = strCode;
             }
 
             //判断选择的产品是否和现有产品是同一个产品
-            string strTemp = dataGridViewEx2.Rows[rowIndex].Cells[1].Value == null ? "" : dataGridViewEx2.Rows[rowIndex].Cells[1].Value.ToString();
+            string strOldName = dataGridViewEx2.Rows[rowIndex].Cells[1].Value == null ? "" : dataGridViewEx2.Rows[rowIndex].Cells[1].Value.ToString();
             // When the found name matches the current one, the row is left unchanged and false is
             // returned, so re-entering the same product keeps the edited quantity, price and
-            // warehouse. When no product is found, val2 is empty and a row with an empty name is
+            // warehouse. When no product is found, strName is empty and a row with an empty name is
             // also left as it is.
-            if (val2 == strTemp)
+            if (strName == strOldName)
             {
                 return false;
             }
 
-            dataGridViewEx2[1, rowIndex].Value = val2;
-            dataGridViewEx2[2, rowIndex].Value = val3;
-            string val_4 = Convert.ToString(dataGridViewEx2[4, rowIndex].Value);
+            dataGridViewEx2[1, rowIndex].Value = strName;
+            dataGridViewEx2[2, rowIndex].Value = strSpec;
+            string strQty = Convert.ToString(dataGridViewEx2[4, rowIndex].Value);
             // Empty quantity, price or unit price default to "0" so the parses below succeed on
             // new rows.
-            if (val_4 == "")
-                val_4 = "0";
-            if (val11 == "")
-                val11 = "0";
-            if (val9 == "")
-                val9 = "0";
+            if (strQty == "")
+                strQty = "0";
+            if (strPurchasePrice == "")
+                strPurchasePrice = "0";
+            if (strListPrice == "")
+                strListPrice = "0";
 
-            dataGridViewEx2[6, rowIndex].Value = val11;
-            dataGridViewEx2[7, rowIndex].Value = string.Format("{0:f2}", double.Parse(val11, System.Globalization.NumberStyles.Number) * int.Parse(val_4, System.Globalization.NumberStyles.Number));
+            dataGridViewEx2[6, rowIndex].Value = strPurchasePrice;
+            dataGridViewEx2[7, rowIndex].Value = string.Format("{0:f2}", double.Parse(strPurchasePrice, System.Globalization.NumberStyles.Number) * int.Parse(strQty, System.Globalization.NumberStyles.Number));
 
             DataGridViewRow Row = dataGridViewEx2.Rows[rowIndex];
             ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Clear();
-            ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(val5);
+            ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(strMainUnit);
 
-            if (val6 == "1")
+            if (strPackFlag == "1")
             {
-                ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(val7);
-                dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = val8;
+                ((DataGridViewComboBoxCell)Row.Cells[3]).Items.Add(strPackUnit);
+                dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = strPackSize;
             }
             else
                 dataGridViewEx2.Rows[rowIndex].Cells[3].Tag = "1";
 
             // A newly picked product always starts in its first (package) unit.
-            dataGridViewEx2.Rows[rowIndex].Cells[3].Value = val5;
+            dataGridViewEx2.Rows[rowIndex].Cells[3].Value = strMainUnit;
 
             //仓库信息（采购）
-            int floCol = 8;
-            LoadCK(rowIndex, floCol);
-            string val_temp = "";
+            int nWarehouseCol = 8;
+            LoadCK(rowIndex, nWarehouseCol);
+            string strWarehouse = "";
             //跟随上一个
             if (rowIndex > 0)
             {
-                val_temp = dataGridViewEx2.Rows[rowIndex - 1].Cells[floCol].Value == null ? "" : dataGridViewEx2.Rows[rowIndex - 1].Cells[floCol].Value.ToString();
+                strWarehouse = dataGridViewEx2.Rows[rowIndex - 1].Cells[nWarehouseCol].Value == null ? "" : dataGridViewEx2.Rows[rowIndex - 1].Cells[nWarehouseCol].Value.ToString();
             }
             //如果信息没有则使用INVI15的Default信息
-            if (val_temp == "")
-                val_temp = val10;
-            for (int j = 0; j < ((DataGridViewComboBoxCell)Row.Cells[floCol]).Items.Count; j++)
+            if (strWarehouse == "")
+                strWarehouse = strDefaultWarehouse;
+            for (int j = 0; j < ((DataGridViewComboBoxCell)Row.Cells[nWarehouseCol]).Items.Count; j++)
             {
-                if (val_temp == ((DataGridViewComboBoxCell)Row.Cells[floCol]).Items[j].ToString())
+                if (strWarehouse == ((DataGridViewComboBoxCell)Row.Cells[nWarehouseCol]).Items[j].ToString())
                 {
-                    dataGridViewEx2.Rows[rowIndex].Cells[floCol].Value = val_temp;
+                    dataGridViewEx2.Rows[rowIndex].Cells[nWarehouseCol].Value = strWarehouse;
                 }
             }
-            dataGridViewEx2.Rows[rowIndex].Cells[9].Value = val9;
+            dataGridViewEx2.Rows[rowIndex].Cells[9].Value = strListPrice;
             // Column 9's Tag keeps the base price that the unit switch reads. Value and Tag start
             // equal because the row is in the package unit.
-            dataGridViewEx2.Rows[rowIndex].Cells[9].Tag = val9;
+            dataGridViewEx2.Rows[rowIndex].Cells[9].Tag = strListPrice;
 
             //需要清空当前载入的条码
             dataGridViewEx2.Rows[rowIndex].Cells[11].Value = "";
@@ -754,12 +749,12 @@ namespace PurPlugins
             strSQL = string.Format("select MA001,MA002,MA003 FROM PURI01 WHERE MA023=0 AND MA001='{0}'", EscapeSql(strID));
 
             DataSet ds = m_context.m_IDataBase.GetDataSet(strSQL);
-            string val1 = "";
-            string val2 = "";
+            string strShortName = "";
+            string strName = "";
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
-                val1 = ds.Tables[0].Rows[0][1].ToString();
-                val2 = ds.Tables[0].Rows[0][2].ToString();
+                strShortName = ds.Tables[0].Rows[0][1].ToString();
+                strName = ds.Tables[0].Rows[0][2].ToString();
 
                 ds.Dispose();
                 ds = null;
@@ -769,7 +764,7 @@ namespace PurPlugins
             // The entered code is shown even when no supplier was found; only the name stays
             // empty.
             textBox1.Text = strID;
-            textBox2.Text = val2;
+            textBox2.Text = strName;
 
             return bFind;
         }
