@@ -135,40 +135,40 @@ namespace ActPlugins {
             // In asset mode, root "200" means all assets and "201" is the fixed-asset group. Other
             // nodes are filtered by their visible text against MI003. Category mode uses its own
             // tags, listed below.
-            TreeNode t = treeViewEx1.SelectedNode;
-            if (t == null) return;
-            string Tag = t.Tag == null ? "" : t.Tag.ToString();
-            string Text = t.Text;
+            TreeNode node = treeViewEx1.SelectedNode;
+            if (node == null) return;
+            string strNodeTag = node.Tag == null ? "" : node.Tag.ToString();
+            string strNodeText = node.Text;
             string strWhere = "";
             //按类型查找
             if (radioButton1.Checked) {
                 // The whole-tree views always leave out MI004 types 502 to 505.
-                if (Tag == "200") {
+                if (strNodeTag == "200") {
                     strWhere = " (MI004<>'502' AND MI004<>'503' AND MI004<>'504' AND MI004<>'505') ";
                   
-                } else if (Tag == "201") {
+                } else if (strNodeTag == "201") {
                     // "201" drops cash and fixed-asset rows by account name, as well as types 502
                     // to 505.
                     strWhere = " (MI003 <>'现金' AND MI003<>'固定资产' AND MI004<>'502' AND MI004<>'503' AND MI004<>'504' AND MI004<>'505' ) ";
                 } else {
                     // Single quotes in the node text are doubled so the text stays inside the SQL
                     // literal; O'Neil becomes O''Neil.
-                    strWhere = string.Format(" MI003='{0}' ", Text.Replace("'", "''"));
+                    strWhere = string.Format(" MI003='{0}' ", strNodeText.Replace("'", "''"));
                 }
             } else if (radioButton2.Checked) {
                 // Category tags: "ALL" is the root, "1" and "2" are the income and expense groups,
                 // and the fixed codes map straight to MI004. Any other node, including rows loaded
                 // from ACTI01 whose tag is their type name, filters MI005 by its text.
-                if (Tag == "ALL") {
+                if (strNodeTag == "ALL") {
                     strWhere = " (MI004<>'502' AND MI004<>'503' AND MI004<>'504' AND MI004<>'505') ";
-                } else if (Tag == "1") {
+                } else if (strNodeTag == "1") {
                     strWhere = " (MI004='101' OR MI004='200' OR MI004='300') ";
-                } else if (Tag == "2") {
+                } else if (strNodeTag == "2") {
                     strWhere = " (MI004='100' OR MI004='201' OR MI004='301') ";
-                } else if (Tag == "200" || Tag == "201" || Tag == "100" || Tag == "101" || Tag == "400") {
-                    strWhere = string.Format(" MI004='{0}' ", Tag);
+                } else if (strNodeTag == "200" || strNodeTag == "201" || strNodeTag == "100" || strNodeTag == "101" || strNodeTag == "400") {
+                    strWhere = string.Format(" MI004='{0}' ", strNodeTag);
                 } else {
-                    strWhere = string.Format(" MI005='{0}' ", Text.Replace("'", "''"));
+                    strWhere = string.Format(" MI005='{0}' ", strNodeText.Replace("'", "''"));
                 }
             }
             // The date condition is always present, so the category part is joined with AND only

@@ -962,7 +962,7 @@ namespace AdmPlugins
                     for (int i = 0; i < iRowCount; ++i)
                     {
 
-                        string strQXNameCHS = dataGridViewEx2.Rows[i].Cells[1].Tag.ToString();//权限名
+                        string strRightID = dataGridViewEx2.Rows[i].Cells[1].Tag.ToString();//权限名
                         // Column 0 holds a bool, so ToString gives "True" or "False". Lowercasing
                         // allows a plain comparison.
                         string strChecked = dataGridViewEx2.Rows[i].Cells[0].Value.ToString().ToLower();//权限值
@@ -970,7 +970,7 @@ namespace AdmPlugins
 
                         strSQL = "INSERT INTO ADMI02(MF001,MF002,MF003,MF004,MF005) VALUES('{0}','{1}',1,'{2}',{3}) ";
 
-                        strSQL = string.Format(strSQL, SqlText(m_strUserID), SqlText(m_strMenuID), SqlText(strQXNameCHS), strChecked);
+                        strSQL = string.Format(strSQL, SqlText(m_strUserID), SqlText(m_strMenuID), SqlText(strRightID), strChecked);
 
                         if (this.m_context.m_IDataBase.ExecuteNonquery(strSQL, iTrans) <= 0)
                         {

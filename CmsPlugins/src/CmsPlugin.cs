@@ -29,9 +29,9 @@ namespace CmsPlugins
                 // brought back before being raised and focused.
                 if (Api.IsIconic(hWnd))
                 {
-                    Api.ShowWindow(hWnd, ((int)0x9));
+                    Api.ShowWindow(hWnd, Api.SW_RESTORE);
                 }
-                Api.ShowWindow(hWnd, ((int)0x5));
+                Api.ShowWindow(hWnd, Api.SW_SHOW);
                 Api.BringWindowToTop(hWnd);
                 Api.SetForegroundWindow(hWnd);
             }
@@ -108,9 +108,9 @@ namespace CmsPlugins
                         int newvalue = 0;
                         // An empty TransString2 means -1. Any other value must parse as an int, or
                         // int.Parse throws out of PerformAction.
-                        int userID = context.TransString2 == "" ? -1 : int.Parse(context.TransString2);
+                        int transID = context.TransString2 == "" ? -1 : int.Parse(context.TransString2);
                         // GetCodingNow fills newvalue, which is returned as text in ResultString2.
-                        retVal.ResultString1 = this.frmCmsi02.GetCodingNow(context.TransString1, ref newvalue , userID);
+                        retVal.ResultString1 = this.frmCmsi02.GetCodingNow(context.TransString1, ref newvalue , transID);
                         retVal.ResultString2 = newvalue.ToString();
                         retVal.ResultOK = true;
                     }
@@ -122,8 +122,8 @@ namespace CmsPlugins
                             this.frmCmsi02 = new CmsPlugins.frmCodingPrinciple(context);
                         }
                         this.frmCmsi02.m_context = context;
-                        int userID = context.TransString3 == "" ? -1 : int.Parse(context.TransString3);
-                        retVal.ResultOK = this.frmCmsi02.UseCodeing(context.TransString1, context.TransString2, userID);
+                        int transID = context.TransString3 == "" ? -1 : int.Parse(context.TransString3);
+                        retVal.ResultOK = this.frmCmsi02.UseCodeing(context.TransString1, context.TransString2, transID);
                     }
                     break;
                 case "INITCODE":

@@ -35,16 +35,16 @@ namespace CmsPlugins
         public bool UseCodeing(string CODETYPE, string codingIndex, int TransID)
         {
             string szSql = string.Format("UPDATE CMSI02 SET MJ007={0} where MJ001='{1}'", codingIndex, SqlEscape(CODETYPE));
-            bool bInTrans = false;
+            bool bUpdated = false;
             if (TransID == -1)
             {
-                bInTrans = m_context.m_IDataBase.ExecuteNonquery(szSql) > 0 ? true : false;
+                bUpdated = m_context.m_IDataBase.ExecuteNonquery(szSql) > 0 ? true : false;
             }
             else
             {
-                bInTrans = m_context.m_IDataBase.ExecuteNonquery(szSql, TransID) > 0 ? true : false;
+                bUpdated = m_context.m_IDataBase.ExecuteNonquery(szSql, TransID) > 0 ? true : false;
             }
-            return bInTrans;
+            return bUpdated;
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace CmsPlugins
             string returnString = "";
             string szUseChar2 = "";
             string szPreChar = "";
-            string postChar = "";
+            string strFormatItem = "";
             string strFormat = "";
             switch (type)
             {
@@ -168,22 +168,22 @@ namespace CmsPlugins
                 // gives "20240305-007".
                 case 0:
                     if (useChar2) szUseChar2 = szChar2;
-                    postChar = string.Format("5:D{0}", indexLen);
-                    strFormat = "{0}{1:D4}{2:D2}{3:D2}{4}{" + postChar + "}";
+                    strFormatItem = string.Format("5:D{0}", indexLen);
+                    strFormat = "{0}{1:D4}{2:D2}{3:D2}{4}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szPreChar, System.DateTime.Now.Year,
                         System.DateTime.Now.Month, System.DateTime.Now.Day, szUseChar2, index);
                     break;
                 case 1:
                     if (useChar2) szUseChar2 = szChar2;
-                    postChar = string.Format("4:D{0}", indexLen);
-                    strFormat = "{0}{1:D4}{2:D2}{3}{" + postChar + "}";
+                    strFormatItem = string.Format("4:D{0}", indexLen);
+                    strFormat = "{0}{1:D4}{2:D2}{3}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szPreChar, System.DateTime.Now.Year,
                         System.DateTime.Now.Month, szUseChar2, index);
                     break;
                 case 2:
                     if (useChar2) szUseChar2 = szChar2;
-                    postChar = string.Format("3:D{0}", indexLen);
-                    strFormat = "{0}{1:D4}{2}{" + postChar + "}";
+                    strFormatItem = string.Format("3:D{0}", indexLen);
+                    strFormat = "{0}{1:D4}{2}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szPreChar, System.DateTime.Now.Year,
                         szUseChar2, index);
                     break;
@@ -192,24 +192,24 @@ namespace CmsPlugins
                 case 3:
                     if (useChar2) szUseChar2 = szChar2;
                     szPreChar = szChar1;
-                    postChar = string.Format("5:D{0}", indexLen);
-                    strFormat = "{0}{1:D4}{2:D2}{3:D2}{4}{" + postChar + "}";
+                    strFormatItem = string.Format("5:D{0}", indexLen);
+                    strFormat = "{0}{1:D4}{2:D2}{3:D2}{4}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szPreChar, System.DateTime.Now.Year,
                         System.DateTime.Now.Month, System.DateTime.Now.Day, szUseChar2, index);
                     break;
                 case 4:
                     if (useChar2) szUseChar2 = szChar2;
                     szPreChar = szChar1;
-                    postChar = string.Format("4:D{0}", indexLen);
-                    strFormat = "{0}{1:D4}{2:D2}{3}{" + postChar + "}";
+                    strFormatItem = string.Format("4:D{0}", indexLen);
+                    strFormat = "{0}{1:D4}{2:D2}{3}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szPreChar, System.DateTime.Now.Year,
                         System.DateTime.Now.Month, szUseChar2, index);
                     break;
                 case 5:
                     if (useChar2) szUseChar2 = szChar2;
                     szPreChar = szChar1;
-                    postChar = string.Format("3:D{0}", indexLen);
-                    strFormat = "{0}{1:D4}{2}{" + postChar + "}";
+                    strFormatItem = string.Format("3:D{0}", indexLen);
+                    strFormat = "{0}{1:D4}{2}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szPreChar, System.DateTime.Now.Year,
                         szUseChar2, index);
                     break;
@@ -217,8 +217,8 @@ namespace CmsPlugins
                 case 6:
                     if (useChar2) szUseChar2 = szChar2;
                     szPreChar = szChar1;
-                    postChar = string.Format("1:D{0}", indexLen);
-                    strFormat = "{0}{" + postChar + "}";
+                    strFormatItem = string.Format("1:D{0}", indexLen);
+                    strFormat = "{0}{" + strFormatItem + "}";
                     returnString = string.Format(strFormat, szUseChar2, index);
                     break;
             }

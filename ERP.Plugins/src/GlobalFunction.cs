@@ -361,8 +361,8 @@ namespace ERP.Plugins
                     string strZHLVTYPE = get_DataSetValue(pDataSet, 0, 1);
                     string sCopPrices = get_DataSetValue(pDataSet, 0, 2);
                     string sPurPrices = get_DataSetValue(pDataSet, 0, 3);
-                    string strsPrices = get_DataSetValue(pDataSet, 0, 4);
-                    string strCopPrices = get_DataSetValue(pDataSet, 0, 5);
+                    string strMainCopPrices = get_DataSetValue(pDataSet, 0, 4);
+                    string strMainPurPrices = get_DataSetValue(pDataSet, 0, 5);
 
                     if (sCopPrices == "") sCopPrices = "0";
                     if (strZHLV == "") strZHLV = "0";
@@ -372,17 +372,17 @@ namespace ERP.Plugins
                     if (dblCopPrices == 0 && zhlv != 0)
                     {
                         if (strZHLVTYPE == "0")
-                            dblCopPrices = double.Parse(strsPrices) / zhlv;
+                            dblCopPrices = double.Parse(strMainCopPrices) / zhlv;
                         else if (strZHLVTYPE == "1")
-                            dblCopPrices = double.Parse(strsPrices) * zhlv;
+                            dblCopPrices = double.Parse(strMainCopPrices) * zhlv;
                     }
                     dblPurPrices = double.Parse(sPurPrices);
                     if (dblPurPrices == 0 && zhlv != 0)
                     {
                         if (strZHLVTYPE == "0")
-                            dblPurPrices = double.Parse(strCopPrices) / zhlv;
+                            dblPurPrices = double.Parse(strMainPurPrices) / zhlv;
                         else if (strZHLVTYPE == "1")
-                            dblPurPrices = double.Parse(strCopPrices) * zhlv;
+                            dblPurPrices = double.Parse(strMainPurPrices) * zhlv;
                     }
                     bOK = true;
                 }
@@ -397,11 +397,11 @@ namespace ERP.Plugins
                     pDataSet = m_context.m_IDataBase.GetDataSet(strSql);
                     if (pDataSet != null && pDataSet.Tables[0].Rows.Count > 0)
                     {
-                        string strsPrices = pDataSet.Tables[0].Rows[0][0].ToString();
-                        string strCopPrices = pDataSet.Tables[0].Rows[0][1].ToString();
+                        string strMainCopPrices = pDataSet.Tables[0].Rows[0][0].ToString();
+                        string strMainPurPrices = pDataSet.Tables[0].Rows[0][1].ToString();
 
-                        dblCopPrices = double.Parse(strsPrices);
-                        dblPurPrices = double.Parse(strCopPrices);
+                        dblCopPrices = double.Parse(strMainCopPrices);
+                        dblPurPrices = double.Parse(strMainPurPrices);
                         bOK = true;
                     }
                 }
@@ -438,10 +438,10 @@ namespace ERP.Plugins
                 string strsPrices = pDataSet.Tables[0].Rows[0][4].ToString();
                 string strCopPrices = pDataSet.Tables[0].Rows[0][5].ToString();
 
-                string strCustomPrices = pDataSet.Tables[0].Rows[0][6].ToString();
-                if (strCustomPrices == "")
+                string strLowestPrices = pDataSet.Tables[0].Rows[0][6].ToString();
+                if (strLowestPrices == "")
                 {
-                    strCustomPrices = "0";
+                    strLowestPrices = "0";
                 }
 
 
@@ -451,9 +451,9 @@ namespace ERP.Plugins
                 {
 
                     if (strZHLVTYPE == "0")
-                        minPrice = double.Parse(strCustomPrices) / zhlv;
+                        minPrice = double.Parse(strLowestPrices) / zhlv;
                     else if (strZHLVTYPE == "1")
-                        minPrice = double.Parse(strCustomPrices) * zhlv;
+                        minPrice = double.Parse(strLowestPrices) * zhlv;
                 }
                 bOK = true;
 
@@ -473,13 +473,13 @@ namespace ERP.Plugins
                 if (pDataSet != null && pDataSet.Tables[0].Rows.Count > 0)
                 {
                     string sCustomPrices = pDataSet.Tables[0].Rows[0][0].ToString();
-                    string strCustomPrices = pDataSet.Tables[0].Rows[0][1].ToString();
-                    if (strCustomPrices == "")
+                    string strLowestPrices = pDataSet.Tables[0].Rows[0][1].ToString();
+                    if (strLowestPrices == "")
                     {
-                        strCustomPrices = "0";
+                        strLowestPrices = "0";
                     }
 
-                    double minPrice = double.Parse(strCustomPrices);
+                    double minPrice = double.Parse(strLowestPrices);
                     bOK = true;
                     if (pDataSet != null)
                     {
@@ -530,11 +530,11 @@ namespace ERP.Plugins
 
             string strSql;
             DataSet ds = null;
-            int iToWho = 1;
+            int iMainToMinRate = 1;
             int iZHLV = 0;
             string strMainUnits = "";
-            string strMinUnits = GetMinUnits(strID, iTransID, ref strMainUnits, ref iToWho);
-            CalcUnistCHL(strID, iTransID, strMinUnits, strMainUnits, iToWho, ref ds);
+            string strMinUnits = GetMinUnits(strID, iTransID, ref strMainUnits, ref iMainToMinRate);
+            CalcUnistCHL(strID, iTransID, strMinUnits, strMainUnits, iMainToMinRate, ref ds);
 
             //采购入库
             strSql = string.Format(
@@ -656,11 +656,11 @@ namespace ERP.Plugins
         public double GetProductCB(int iTransID, string strProductID, string strMainUnitsName, int totalNumber, double totalMoneys)
         {
             DataSet ds = null;
-            int iToWho = 1;
+            int iMainToMinRate = 1;
             int iZHLV = 0;
             string strMainUnits = "";
-            string strMinUnits = m_context.m_pGlobalFuntions.GetMinUnits(strProductID, iTransID, ref strMainUnits, ref iToWho);
-            m_context.m_pGlobalFuntions.CalcUnistCHL(strProductID, iTransID, strMinUnits, strMainUnits, iToWho, ref ds);
+            string strMinUnits = m_context.m_pGlobalFuntions.GetMinUnits(strProductID, iTransID, ref strMainUnits, ref iMainToMinRate);
+            m_context.m_pGlobalFuntions.CalcUnistCHL(strProductID, iTransID, strMinUnits, strMainUnits, iMainToMinRate, ref ds);
 
             iZHLV = m_context.m_pGlobalFuntions.GetUnitsZHLV(ds, strMainUnitsName);
             if (iZHLV == 0 || totalNumber == 0)                //零不能做分母.
@@ -677,11 +677,11 @@ namespace ERP.Plugins
         public bool GetProductIsCX(string strID, string strUnitsName, ref double dblCxPrices)
         {
             string strSql;
-            string strSqlDefault = "{0:0000}-{1:00}-{2:00}";
-            string strDefault = string.Format(strSqlDefault, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            string strDateFormat = "{0:0000}-{1:00}-{2:00}";
+            string strToday = string.Format(strDateFormat, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
 
             strSql = string.Format("select TOP 1 MF002,MF003,MB013,MB005,MB006,MB007,MB008 FROM COPI03 left outer join INVI15 ON" +
-                              " INVI15.MB001 = COPI03.MF001 where MF001='{0}' AND MF002='{1}' AND MF004<='{2}' AND MF005>='{3}'", SqlText(strID), SqlText(strUnitsName), strDefault, strDefault);
+                              " INVI15.MB001 = COPI03.MF001 where MF001='{0}' AND MF002='{1}' AND MF004<='{2}' AND MF005>='{3}'", SqlText(strID), SqlText(strUnitsName), strToday, strToday);
             dblCxPrices = 0;
             DataSet pDataSet = m_context.m_IDataBase.GetDataSet(strSql);
             if (pDataSet != null && pDataSet.Tables[0].Rows.Count > 0)
@@ -724,10 +724,10 @@ namespace ERP.Plugins
             DataSet pDataSet = m_context.m_IDataBase.GetDataSet(strSql, iTransID);
             if (pDataSet != null && pDataSet.Tables[0].Rows.Count > 0)
             {
-                string strUnits = pDataSet.Tables[0].Rows[0][0].ToString();
-                if (strUnits == "")
-                    strUnits = "0";
-                return int.Parse(strUnits);
+                string strQty = pDataSet.Tables[0].Rows[0][0].ToString();
+                if (strQty == "")
+                    strQty = "0";
+                return int.Parse(strQty);
             }
             return 0;
         }

@@ -158,9 +158,9 @@ namespace ErpKernel
 
                 LoginForm frmLogin  = new LoginForm(frmMainForm, m_iSystemClass, m_iVersion);
 
-                // Only a result of 88 opens the main window. Any other result falls through to
+                // Only LOGIN_OK opens the main window. Any other result falls through to
                 // releasing the mutex and ending.
-                if (frmLogin.DoModal() == 88)
+                if (frmLogin.DoModal() == LoginForm.LOGIN_OK)
                 {
                     //设置记住登陆账号
                     frmMainForm.SetConfigString("LastLoginAccount",frmLogin.m_strUseID);

@@ -48,15 +48,14 @@ namespace ErpKernel
             Text = txt;
             if (notestylt == TreeNodeStyle.File)
             {
-                // Index 2 matches TreeImgIndex.txt and index 0 matches TreeImgIndex.ClosedFolder.
-                // Both point into the owning TreeView's ImageList, so its image order must follow
-                // that enum.
-                this.ImageIndex = 2;
-                this.SelectedImageIndex = 2;
+                // Both indexes point into the owning TreeView's ImageList, so its image order must
+                // follow TreeImgIndex.
+                this.ImageIndex = (int)TreeImgIndex.txt;
+                this.SelectedImageIndex = (int)TreeImgIndex.txt;
             }
             if(notestylt == TreeNodeStyle.Folder)
             {
-                this.ImageIndex = 0;
+                this.ImageIndex = (int)TreeImgIndex.ClosedFolder;
             }
         }
 

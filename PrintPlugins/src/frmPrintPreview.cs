@@ -167,16 +167,16 @@ namespace PrintPlugins
                     }
                 }
             }
-            string transNum="";
-            string bunit="";
-            string spec = "";
-            string sunit = "";
+            string strMainUnit="";
+            string strPackFlag="";
+            string strPackUnit = "";
+            string strRate = "";
             int rate = 1;
-            string qty = "";
-            string qty_value = "";
-            int qty_int=0;
-            int qty2_int = 0;
-            int qty3_int = 0;    
+            string strLineUnit = "";
+            string strQty = "";
+            int nQty=0;
+            int nMainQty = 0;
+            int nPackQty = 0;    
             while (dr.Read())
             {
                 Report.DetailGrid.Recordset.Append();
@@ -187,33 +187,33 @@ namespace PrintPlugins
                         pairs[i].grField.Value = dr.GetValue(pairs[i].MatchColumnIndex);
                         if (dr.GetName(pairs[i].MatchColumnIndex) == "IB007" || dr.GetName(pairs[i].MatchColumnIndex) == "IB005")
                         {
-                            transNum = dr.GetValue(0) == null ? "" : dr.GetValue(0).ToString();
-                            bunit = dr.GetValue(1) == null ? "" : dr.GetValue(1).ToString();
-                            spec = dr.GetValue(2) == null ? "" : dr.GetValue(2).ToString();
-                            sunit = dr.GetValue(3) == null ? "" : dr.GetValue(3).ToString();
-                            qty = dr.GetValue(10) == null ? "" : dr.GetValue(10).ToString();
-                            qty_value = pairs[i].grField.Value.ToString();
+                            strMainUnit = dr.GetValue(0) == null ? "" : dr.GetValue(0).ToString();
+                            strPackFlag = dr.GetValue(1) == null ? "" : dr.GetValue(1).ToString();
+                            strPackUnit = dr.GetValue(2) == null ? "" : dr.GetValue(2).ToString();
+                            strRate = dr.GetValue(3) == null ? "" : dr.GetValue(3).ToString();
+                            strLineUnit = dr.GetValue(10) == null ? "" : dr.GetValue(10).ToString();
+                            strQty = pairs[i].grField.Value.ToString();
 
-                            int.TryParse(sunit, out rate);
-                            qty_int = int.Parse(qty_value, NumberStyles.Number);
+                            int.TryParse(strRate, out rate);
+                            nQty = int.Parse(strQty, NumberStyles.Number);
 
-                            string q = "";
-                            if (bunit == "1" && transNum == qty && rate != 0)
+                            string strQtyText = "";
+                            if (strPackFlag == "1" && strMainUnit == strLineUnit && rate != 0)
                             {
 
-                                qty2_int = qty_int / rate;
-                                qty3_int = qty_int % rate;
-                                if (qty3_int == 0)
-                                    q = string.Format("{0} {1} ", qty2_int, transNum);
+                                nMainQty = nQty / rate;
+                                nPackQty = nQty % rate;
+                                if (nPackQty == 0)
+                                    strQtyText = string.Format("{0} {1} ", nMainQty, strMainUnit);
                                 else
-                                    q = string.Format("{0} {1} {2} {3} ", qty2_int, transNum, qty3_int, spec);
+                                    strQtyText = string.Format("{0} {1} {2} {3} ", nMainQty, strMainUnit, nPackQty, strPackUnit);
 
                             }
                             else
                             {
-                                q = string.Format("{0} {1}", qty_int, spec);
+                                strQtyText = string.Format("{0} {1}", nQty, strPackUnit);
                             }
-                            pairs[i].grField.Value = q;
+                            pairs[i].grField.Value = strQtyText;
                         }
                     }
                 }
