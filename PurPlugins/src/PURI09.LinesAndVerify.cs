@@ -451,9 +451,9 @@ namespace PurPlugins
 				}
 
 				int iCount=ds.Tables[0].Rows.Count;
-				int factor=0;
+				int nPackFlag=0;
 				int number=0;
-				int iDate=0;
+				int nPackSize=0;
 				double dPrice=0;
 				string strPackage="";
 				string strNowTime=string.Format("{0:0000}-{1:00}-{2:00}",DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day);//系统时间
@@ -490,18 +490,18 @@ namespace PurPlugins
 					strPackage=MC005;
 					// These parses throw on empty or non-numeric product fields, and the outer
 					// catch then returns 0 so the caller rolls back.
-					factor=int.Parse(strMB006,System.Globalization.NumberStyles.Number);
+					nPackFlag=int.Parse(strMB006,System.Globalization.NumberStyles.Number);
 					number=int.Parse(MC005_1,System.Globalization.NumberStyles.Number);
-					iDate=int.Parse(strMB008,System.Globalization.NumberStyles.Number);
+					nPackSize=int.Parse(strMB008,System.Globalization.NumberStyles.Number);
 					dPrice=double.Parse(MC007,System.Globalization.NumberStyles.Number);
 					if(strMB005==MC005&&strMB006=="1")
 					{//大包装 
-						number=number*iDate;//计算基本单位的数量
+						number=number*nPackSize;//计算基本单位的数量
 						strPackage=strMB007;//大包装单位名称
 					}
 					else
 					{//基本单位
-						dPrice=dPrice*iDate;//计算大包装的单价存入数据库
+						dPrice=dPrice*nPackSize;//计算大包装的单价存入数据库
 					}
 
 					//修改进销存报表数据表统计数据

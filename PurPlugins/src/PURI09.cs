@@ -239,9 +239,9 @@ namespace PurPlugins
                         sourceData.Dispose();
                         sourceData = null;
                     }
-                    string isCanUse = "";
-                    string isAccess = "";
-                    string isDefaultAccess = "";
+                    string strUserSetting = "";
+                    string strAction = "";
+                    string strDefaultSetting = "";
                     // The LEFT JOIN keeps every ADMI00 row even when the user has no matching
                     // ADMI02 entry. In that case MF005 comes back empty, and the default in MJ004
                     // decides the flag.
@@ -251,144 +251,144 @@ namespace PurPlugins
                     {
                         for (int i = 0; i < sourceData.Tables[0].Rows.Count; i++)
                         {
-                            isCanUse = sourceData.Tables[0].Rows[i][0].ToString();
-                            isAccess = sourceData.Tables[0].Rows[i][1].ToString();
-                            isDefaultAccess = sourceData.Tables[0].Rows[i][2].ToString();
+                            strUserSetting = sourceData.Tables[0].Rows[i][0].ToString();
+                            strAction = sourceData.Tables[0].Rows[i][1].ToString();
+                            strDefaultSetting = sourceData.Tables[0].Rows[i][2].ToString();
                             // The match is case-insensitive on the action name, so "add" and "ADD"
                             // in MJ002 both set enable_add.
-                            isAccess = isAccess.ToUpper();
-                            if (isAccess == "VIEW")
+                            strAction = strAction.ToUpper();
+                            if (strAction == "VIEW")
                             {
                                 // An empty MF005 means the user has no own setting for this
                                 // action. The ADMI00 default is then used, and only "1" grants the
                                 // right.
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_view = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_view = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
                                 // An explicit user setting overrides the default. Any value other
                                 // than "1" denies the right, including "0" or unexpected text.
-                                this.q_table.enable_view = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_view = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "ADD")
+                            if (strAction == "ADD")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_add = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_add = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_add = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_add = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "MODIFY")
+                            if (strAction == "MODIFY")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_modify = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_modify = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_modify = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_modify = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "DELETE")
+                            if (strAction == "DELETE")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_delete = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_delete = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_delete = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_delete = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "PRINT")
+                            if (strAction == "PRINT")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_print = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_print = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_print = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_print = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "VERIFY")
+                            if (strAction == "VERIFY")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_verify = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_verify = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_verify = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_verify = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "VERIFYCANCEL")
+                            if (strAction == "VERIFYCANCEL")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_verifyCancel = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_verifyCancel = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_verifyCancel = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_verifyCancel = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
-                            if (isAccess == "FREEZE")
+                            if (strAction == "FREEZE")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_freeze = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_freeze = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_freeze = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_freeze = (strUserSetting == "1") ? true : false;
                                 continue;
                             }
 
                             // From here on the branches form an else-if chain. A row matching none
                             // of the names leaves every flag as it was.
-                            if (isAccess == "PAYMENT")
+                            if (strAction == "PAYMENT")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_payment = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_payment = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_payment = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_payment = (strUserSetting == "1") ? true : false;
                             }
-                            else if (isAccess == "GIFT")
+                            else if (strAction == "GIFT")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_gift = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_gift = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_gift = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_gift = (strUserSetting == "1") ? true : false;
                             }
-                            else if (isAccess == "LOWERCOST")
+                            else if (strAction == "LOWERCOST")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_lowercost = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_lowercost = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_lowercost = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_lowercost = (strUserSetting == "1") ? true : false;
                             }
-                            else if (isAccess == "LOWPRICES")
+                            else if (strAction == "LOWPRICES")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_lowerprices = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_lowerprices = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_lowerprices = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_lowerprices = (strUserSetting == "1") ? true : false;
                             }
-                            else if (isAccess == "VIEWPRICES")
+                            else if (strAction == "VIEWPRICES")
                             {
-                                if ((isCanUse == "") || (isCanUse == null))
+                                if ((strUserSetting == "") || (strUserSetting == null))
                                 {
-                                    this.q_table.enable_viewprices = (isDefaultAccess == "1") ? true : false;
+                                    this.q_table.enable_viewprices = (strDefaultSetting == "1") ? true : false;
                                     continue;
                                 }
-                                this.q_table.enable_viewprices = (isCanUse == "1") ? true : false;
+                                this.q_table.enable_viewprices = (strUserSetting == "1") ? true : false;
                             }
                         }
                     }

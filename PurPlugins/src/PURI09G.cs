@@ -435,8 +435,8 @@ namespace PurPlugins
               
 
                 int nDHSL = 0, nSTJ005 = 0;
-                double k = 0;
-                int ll;
+                double dPrice = 0;
+                int nBuyQty;
                 int nIndex;
                 DataGridViewRow row;
                 max = dt1.Rows.Count;
@@ -470,22 +470,22 @@ namespace PurPlugins
 
                     if (nPriceType == 0)//采购价
                     {
-                        k = double.Parse(dt1.Rows[j][6].ToString());
+                        dPrice = double.Parse(dt1.Rows[j][6].ToString());
                     }
-                    else k = double.Parse(dt1.Rows[j][7].ToString());
+                    else dPrice = double.Parse(dt1.Rows[j][7].ToString());
 
-                    ll = int.Parse(dt1.Rows[j][10].ToString()) - int.Parse(dt1.Rows[j][11].ToString());//销售量-库存量
+                    nBuyQty = int.Parse(dt1.Rows[j][10].ToString()) - int.Parse(dt1.Rows[j][11].ToString());//销售量-库存量
                     if (nComputeType == 1)//包含预警量
                     {         
                             // The warning level is kept in big units, so it is scaled by the rate,
                             // e.g. level 2 at rate 12 adds 24.
-                            ll += int.Parse(dt1.Rows[j][12].ToString()) * int.Parse(strUnitRate);           
+                            nBuyQty += int.Parse(dt1.Rows[j][12].ToString()) * int.Parse(strUnitRate);           
                     }
                     else if (nComputeType ==2)
                     {
                         // numTextBox1 must hold an integer here, or the exception aborts the whole
                         // fill.
-                        ll += int.Parse(numTextBox1.Text) * int.Parse(strUnitRate); ;
+                        nBuyQty += int.Parse(numTextBox1.Text) * int.Parse(strUnitRate); ;
                    }
 
                     nSTJ005 = 0;
@@ -498,7 +498,7 @@ namespace PurPlugins
                             if (ds2.Tables[0].Rows[i][0].ToString() == dt1.Rows[j][0].ToString())
                             {
                                 nSTJ005 = int.Parse(ds2.Tables[0].Rows[i][5].ToString());
-                                ll -= nSTJ005;
+                                nBuyQty -= nSTJ005;
                                 ds2.Tables[0].Rows.RemoveAt(i);
                                 break;
                             }
@@ -528,25 +528,25 @@ namespace PurPlugins
                     dataGridViewEx1[3, nIndex].Value = TransDH(int.Parse(dt1.Rows[j][10].ToString()) - nSTJ005, strUnit1, strUnitExch, strUnit2, strUnitRate);
                     // A quantity that is a whole number of big units is shown as a count of those
                     // units at the full price. Otherwise it stays in small units at price divided
-                    // by rate. With rate 12, 24 becomes 2 at k, while 25 stays 25 at k/12.
-                    if ((ll % int.Parse(strUnitRate)) == 0)
+                    // by rate. With rate 12, 24 becomes 2 at dPrice, while 25 stays 25 at dPrice/12.
+                    if ((nBuyQty % int.Parse(strUnitRate)) == 0)
                     {
                         dataGridViewEx1[5, nIndex].Value = strUnit1;
-                        if (strUnitExch == "1") dataGridViewEx1[6, nIndex].Value = (ll / int.Parse(strUnitRate));
-                        else dataGridViewEx1[6, nIndex].Value = ll;
-                        dataGridViewEx1[7, nIndex].Value = k;
+                        if (strUnitExch == "1") dataGridViewEx1[6, nIndex].Value = (nBuyQty / int.Parse(strUnitRate));
+                        else dataGridViewEx1[6, nIndex].Value = nBuyQty;
+                        dataGridViewEx1[7, nIndex].Value = dPrice;
                     }
                     else
                     {
                         dataGridViewEx1[5, nIndex].Value = strUnit2;
-                        dataGridViewEx1[6, nIndex].Value = ll;
-                        dataGridViewEx1[7, nIndex].Value = string.Format("{0:f2}", k / int.Parse(strUnitRate));
+                        dataGridViewEx1[6, nIndex].Value = nBuyQty;
+                        dataGridViewEx1[7, nIndex].Value = string.Format("{0:f2}", dPrice / int.Parse(strUnitRate));
                     }
                     // Importance is 100 × quantity / stock, using integer division, e.g. 50 to buy
                     // with 200 in stock gives 25. Zero or negative stock gives 100.
                     if (int.Parse(dt1.Rows[j][11].ToString()) > 0)
                     {
-                        nDHSL = 100 * ll / int.Parse(dt1.Rows[j][11].ToString());
+                        nDHSL = 100 * nBuyQty / int.Parse(dt1.Rows[j][11].ToString());
                     }
                     else nDHSL = 100;
                     // The amount is computed from the cells just written, so it matches whichever
@@ -557,7 +557,7 @@ namespace PurPlugins
                     // The row is filled before the check and then removed if nothing needs buying.
                     // nIndex is always the last row, so the removal leaves the other rows in
                     // place.
-                    if (ll <= 0) dataGridViewEx1.Rows.RemoveAt(nIndex);
+                    if (nBuyQty <= 0) dataGridViewEx1.Rows.RemoveAt(nIndex);
                 }
                 dt1.Dispose();
                 dt1 = null;
@@ -594,46 +594,46 @@ namespace PurPlugins
 
                         if (nPriceType == 0)//采购价
                         {
-                            k = double.Parse(ds3.Tables[0].Rows[j][6].ToString());
+                            dPrice = double.Parse(ds3.Tables[0].Rows[j][6].ToString());
                         }
-                        else k = double.Parse(ds3.Tables[0].Rows[j][7].ToString());
+                        else dPrice = double.Parse(ds3.Tables[0].Rows[j][7].ToString());
 
                         // Column 10 of the warning query is SUM(MB019), not a sales quantity. The
                         // same formula is then applied to it.
-                        ll = int.Parse(ds3.Tables[0].Rows[j][10].ToString()) - int.Parse(ds3.Tables[0].Rows[j][11].ToString());//销售量-库存量
+                        nBuyQty = int.Parse(ds3.Tables[0].Rows[j][10].ToString()) - int.Parse(ds3.Tables[0].Rows[j][11].ToString());//销售量-库存量
                         if (nComputeType == 1)//包含预警量
                         {
-                            ll += int.Parse(ds3.Tables[0].Rows[j][12].ToString()) * int.Parse(strUnitRate);
+                            nBuyQty += int.Parse(ds3.Tables[0].Rows[j][12].ToString()) * int.Parse(strUnitRate);
                         }
                         else if (nComputeType == 2)
                         {
-                            ll += int.Parse(numTextBox1.Text) * int.Parse(strUnitRate); ;
+                            nBuyQty += int.Parse(numTextBox1.Text) * int.Parse(strUnitRate); ;
                         }
                         dataGridViewEx1[3, nIndex].Value = "/";//退货为空
 
 
-                        if ((ll % int.Parse(strUnitRate)) == 0)
+                        if ((nBuyQty % int.Parse(strUnitRate)) == 0)
                         {
                             dataGridViewEx1[5, nIndex].Value = strUnit1;
-                            if (strUnitExch == "1") dataGridViewEx1[6, nIndex].Value = (ll / int.Parse(strUnitRate));
-                            else dataGridViewEx1[6, nIndex].Value = ll;
-                            dataGridViewEx1[7, nIndex].Value = k;
+                            if (strUnitExch == "1") dataGridViewEx1[6, nIndex].Value = (nBuyQty / int.Parse(strUnitRate));
+                            else dataGridViewEx1[6, nIndex].Value = nBuyQty;
+                            dataGridViewEx1[7, nIndex].Value = dPrice;
                         }
                         else
                         {
                             dataGridViewEx1[5, nIndex].Value = strUnit2;
-                            dataGridViewEx1[6, nIndex].Value = ll;
-                            dataGridViewEx1[7, nIndex].Value = string.Format("{0:f2}", k / int.Parse(strUnitRate));
+                            dataGridViewEx1[6, nIndex].Value = nBuyQty;
+                            dataGridViewEx1[7, nIndex].Value = string.Format("{0:f2}", dPrice / int.Parse(strUnitRate));
                         }
                         if (int.Parse(ds3.Tables[0].Rows[j][11].ToString()) > 0)
                         {
-                            nDHSL = 100 * ll / int.Parse(ds3.Tables[0].Rows[j][11].ToString());
+                            nDHSL = 100 * nBuyQty / int.Parse(ds3.Tables[0].Rows[j][11].ToString());
                         }
                         else nDHSL = 100;
                         dataGridViewEx1[8, nIndex].Value = (int.Parse(dataGridViewEx1[6, nIndex].Value.ToString()) * double.Parse(dataGridViewEx1[7, nIndex].Value.ToString()));
                         dataGridViewEx1[9, nIndex].Value = nDHSL;
                         dataGridViewEx1.SetRowsTextColor(nIndex, System.Drawing.Color.Red);
-                        if (ll <= 0) dataGridViewEx1.Rows.RemoveAt(nIndex);
+                        if (nBuyQty <= 0) dataGridViewEx1.Rows.RemoveAt(nIndex);
                     }
                     ds.Dispose();
                     ds = null;
@@ -659,18 +659,18 @@ namespace PurPlugins
             // hand.
             int nTotalCount = dataGridViewEx1.Rows.Count;//总商品数 
             double dTotalPrice = 0;//总金额
-            int nTotalRow = 0;//总数量
+            int nTotalQty = 0;//总数量
 
             try
             {
                 for (int i = 0; i < nTotalCount; i++)
                 {
-                    nTotalRow += int.Parse(dataGridViewEx1[6, i].Value.ToString());
+                    nTotalQty += int.Parse(dataGridViewEx1[6, i].Value.ToString());
                     dTotalPrice += double.Parse(dataGridViewEx1[8, i].Value.ToString());
                 }
             }
             catch { }
-            this.textBoxEx2.Text = string.Format("合计  采购数量:{0}  采购金额:{1:f2}", nTotalRow, dTotalPrice);
+            this.textBoxEx2.Text = string.Format("合计  采购数量:{0}  采购金额:{1:f2}", nTotalQty, dTotalPrice);
         }
 
         //换算单位

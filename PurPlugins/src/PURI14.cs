@@ -727,7 +727,7 @@ namespace PurPlugins
             string strInvID;
             string strInvName;
             string strInvUnit;
-            string strInvQty;
+            string strPrice;
             string hintString = "";
             int ErrorCol = 0;
             try
@@ -743,7 +743,7 @@ namespace PurPlugins
                     strInvID = dataGridViewEx2[0, i].Value == null ? "" : dataGridViewEx2[0, i].Value.ToString().Trim();
                     strInvName = dataGridViewEx2[1, i].Value == null ? "" : dataGridViewEx2[1, i].Value.ToString().Trim();
                     strInvUnit = dataGridViewEx2[3, i].Value == null ? "" : dataGridViewEx2[3, i].Value.ToString().Trim();
-                    strInvQty = dataGridViewEx2[4, i].Value == null ? "" : dataGridViewEx2[4, i].Value.ToString().Trim();
+                    strPrice = dataGridViewEx2[4, i].Value == null ? "" : dataGridViewEx2[4, i].Value.ToString().Trim();
                     
                     if (strInvName == "")
                     {
@@ -755,7 +755,7 @@ namespace PurPlugins
                         ErrorCol = 3;
                         hintString = dataGridViewEx2.Columns[ErrorCol].HeaderText + "请选择正确,如果不存在可选单位,请先给商品添加单位.";
                     }
-                    else if (strInvQty == "" || double.Parse(strInvQty, System.Globalization.NumberStyles.Number) <= 0)
+                    else if (strPrice == "" || double.Parse(strPrice, System.Globalization.NumberStyles.Number) <= 0)
                     {
                         ErrorCol = 4;
                         hintString = dataGridViewEx2.Columns[ErrorCol].HeaderText + "必须大于零";
@@ -789,20 +789,20 @@ namespace PurPlugins
                 return 1;
             string strInvID;
             string strInvUnits;
-            string cost;
+            string strPrice;
             // Stops at RowCount - 1 so the trailing blank row is not saved. Without it, the blank
             // row would fail the price parse and cancel the whole save.
             for (int i = 0; i < rowCount - 1; i++)
             {
                 strInvID = dataGridViewEx2[0, i].Value == null ? "" : dataGridViewEx2[0, i].Value.ToString().Trim();
                 strInvUnits = dataGridViewEx2[3, i].Value == null ? "" : dataGridViewEx2[3, i].Value.ToString().Trim();
-                cost = dataGridViewEx2[4, i].Value == null ? "" : dataGridViewEx2[4, i].Value.ToString().Trim();
+                strPrice = dataGridViewEx2[4, i].Value == null ? "" : dataGridViewEx2[4, i].Value.ToString().Trim();
                 
                 decimal price;
                 // The price is read in the user's culture but written in invariant culture, so the
                 // SQL always uses "." as the decimal point. For example, 12,50 read in a comma
                 // culture is written as 12.50.
-                if (!decimal.TryParse(cost, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out price)) return 0;
+                if (!decimal.TryParse(strPrice, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out price)) return 0;
                 string strSql = "insert into PURI15(TB001,TB002,TB003,TB004,TB005) values('{0}','{1}','{2}',{3},{4})";
                 string strNewSql;
                 // TB005 stores the grid position. LoadPURI15 sorts by it, so lines come back in
@@ -1420,12 +1420,10 @@ namespace PurPlugins
                     // by the rate. For example, 12.00 / 6 = 2.00.
                     if (orgunit == unit2 && changecode == "1")
                     {
-                        string strCost = cost;
-                        string strxiaoshu = xiaoshu;
                         double cost1;
                         double xiaoshu1;
-                        if (double.TryParse(strCost, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.CurrentInfo, out cost1)
-                            && double.TryParse(strxiaoshu, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.CurrentInfo, out xiaoshu1))
+                        if (double.TryParse(cost, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.CurrentInfo, out cost1)
+                            && double.TryParse(xiaoshu, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.CurrentInfo, out xiaoshu1))
                         {
                             dataGridViewEx2[5, rowIndex].Value = string.Format("{0:f2}", cost1 / xiaoshu1);
                         }
