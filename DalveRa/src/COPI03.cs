@@ -105,7 +105,7 @@ namespace DalveRa
 
         public void DataGridViewEditButton_Click(int rowIndex, string strTextValue, EventArgs e)
         {
-            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", 1, strTextValue, "ONLYONE", "", "", "", "", "", "");
+            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", (int)PluginTypePara.sSelectMode, strTextValue, "ONLYONE", "", "", "", "", "", "");
             if (ret != null && ret.ResultOK && !string.IsNullOrEmpty(ret.ResultString1))
                 GetProductInfo(rowIndex, ret.ResultString1.Split(';')[0]);
         }

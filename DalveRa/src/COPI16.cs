@@ -97,7 +97,7 @@ namespace DalveRa
 
         private void SelectCustom()
         {
-            IPluginReturn rtn = this.m_context.evExcutePluginEx("CopPlugin", "SPL01", 1, this.textBox1.Text, "", "", "", "", "", "", "");
+            IPluginReturn rtn = this.m_context.evExcutePluginEx("CopPlugin", "SPL01", (int)PluginTypePara.sSelectMode, this.textBox1.Text, "", "", "", "", "", "", "");
             if ((rtn != null) && rtn.ResultOK)
             {
                 string strCus = rtn.ResultString1;
@@ -323,8 +323,8 @@ namespace DalveRa
                     string strMainUnit = dataSet.Tables[0].Rows[i][13].ToString();
                     string strPackFlag = dataSet.Tables[0].Rows[i][14].ToString();
                     string strPackUnit = dataSet.Tables[0].Rows[i][15].ToString();
-                    string strFactor = dataSet.Tables[0].Rows[i][0x10].ToString();
-                    string strMB022 = dataSet.Tables[0].Rows[i][0x11].ToString();
+                    string strFactor = dataSet.Tables[0].Rows[i][16].ToString();
+                    string strMB022 = dataSet.Tables[0].Rows[i][17].ToString();
                     strStockUnit = strUnit;
                     // MB006 and MB008 are parsed for every line. An item with no INVI15 row yields
                     // empty text, which throws; the catch below then returns 0 and the caller
@@ -759,8 +759,8 @@ namespace DalveRa
                     string strPackFlag = dataSet.Tables[0].Rows[i][13].ToString();
                     string strPackUnit = dataSet.Tables[0].Rows[i][14].ToString();
                     string strFactor = dataSet.Tables[0].Rows[i][15].ToString();
-                    string strRetailPrice = dataSet.Tables[0].Rows[i][0x10].ToString();
-                    string strGiftTag = dataSet.Tables[0].Rows[i][0x11].ToString();
+                    string strRetailPrice = dataSet.Tables[0].Rows[i][16].ToString();
+                    string strGiftTag = dataSet.Tables[0].Rows[i][17].ToString();
                     try
                     {
                         nOpenQty = int.Parse(strQty, System.Globalization.NumberStyles.Number);

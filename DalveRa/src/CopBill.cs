@@ -119,7 +119,7 @@ namespace DalveRa
         /// </summary>
         internal static void SelectProducts(IPluginContext context, UILibrary.DataGridViewEx.DataGridViewEx grid, int rowIndex, string strText, object discount)
         {
-            IPluginReturn ret = context.evExcutePluginEx("InvPlugin", "SPT01", 1, strText, "", "", "", "", "", "", "");
+            IPluginReturn ret = context.evExcutePluginEx("InvPlugin", "SPT01", (int)PluginTypePara.sSelectMode, strText, "", "", "", "", "", "", "");
             if (ret == null || !ret.ResultOK || string.IsNullOrEmpty(ret.ResultString1))
                 return;
             // Under Mono the new line reads back empty until its edit ends.
@@ -210,7 +210,7 @@ namespace DalveRa
         /// </summary>
         internal static string SelectCustom(IPluginContext context, string strText)
         {
-            IPluginReturn rtn = context.evExcutePluginEx("CopPlugin", "SPL01", 1, strText, "", "", "", "", "", "", "");
+            IPluginReturn rtn = context.evExcutePluginEx("CopPlugin", "SPL01", (int)PluginTypePara.sSelectMode, strText, "", "", "", "", "", "", "");
             return (rtn != null && rtn.ResultOK && rtn.ResultString1 != null) ? rtn.ResultString1 : "";
         }
 

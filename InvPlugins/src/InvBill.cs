@@ -209,7 +209,7 @@ namespace InvPlugins
         //选择商品
         private void vistaButton2_Click(object sender, EventArgs e)
         {
-            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", 1, "", "", "", "", "", "", "", "");
+            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", (int)PluginTypePara.sSelectMode, "", "", "", "", "", "", "", "");
             if (ret == null || ret.ResultOK == false || ret.ResultString1 == "") return;
             foreach (string strID in ret.ResultString1.Split(';'))
                 AddProductRow(strID);

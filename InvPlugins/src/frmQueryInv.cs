@@ -71,19 +71,19 @@ namespace InvPlugins
                 case 14:
                 case 15:
                 case 16:
-                case 0x12:
+                case 18:
                     this.numTextBox1.Visible = true;
                     return;
 
-                case 0x13:
+                case 19:
                 case 20:
-                case 0x15:
+                case 21:
                     this.label4.Visible = true;
                     this.dateTimePicker1.Visible = true;
                     this.dateTimePicker2.Visible = true;
                     return;
 
-                case 0x16:
+                case 22:
                     this.comboBox3.Visible = true;
                     this.comboBox3.Items.Clear();
                     this.comboBox3.Items.Add("使用 ");
@@ -108,17 +108,17 @@ namespace InvPlugins
                 case 14:
                 case 15:
                 case 16:
-                case 0x12:
+                case 18:
                     this.numTextBox2.Visible = true;
                     return;
 
-                case 0x13:
+                case 19:
                 case 20:
-                case 0x15:
+                case 21:
                     this.dateTimePicker4.Visible = true;
                     return;
 
-                case 0x16:
+                case 22:
                     this.comboBox4.Visible = true;
                     this.comboBox4.Items.Clear();
                     this.comboBox4.Items.Add("使用 ");
@@ -536,20 +536,20 @@ namespace InvPlugins
                     case 14:
                     case 15:
                     case 16:
-                    case 0x12:
+                    case 18:
                         value = this.numTextBox1.Text;
                         tempSQL = string.Format("${0} = {1}", columnName, value);
                         break;
 
-                    case 0x13:
+                    case 19:
                     case 20:
-                    case 0x15:
+                    case 21:
                         value = this.dateTimePicker1.GetShortDateString();
                         value2 = this.dateTimePicker2.GetShortDateString();
                         tempSQL = string.Format("${0} >='{1} ' and  ${2} <='{3}'", new object[] { this.comboBox2.Text, value, this.comboBox2.Text, value2 });
                         break;
 
-                    case 0x16:
+                    case 22:
                         if (this.comboBox3.SelectedIndex != -1)
                         {
                             value = this.comboBox3.SelectedIndex.ToString();
@@ -626,7 +626,7 @@ namespace InvPlugins
                     case 14:
                     case 15:
                     case 16:
-                    case 0x12:
+                    case 18:
                         if (condition == "LIKE")
                         {
                             this.m_context.MessageBoxEx("该属性不支持 '包含条件'", "", "0");
@@ -636,9 +636,9 @@ namespace InvPlugins
                         tempSQL = string.Format("${0} {1} {2}", this.comboBox5.Text, condition, this.numTextBox2.Text);
                         break;
 
-                    case 0x13:
+                    case 19:
                     case 20:
-                    case 0x15:
+                    case 21:
                         if (condition == "LIKE")
                         {
                             this.m_context.MessageBoxEx("该属性不支持 '包含条件'", "", "0");
@@ -648,7 +648,7 @@ namespace InvPlugins
                         tempSQL = string.Format("${0} {1} '{2}'", this.comboBox5.Text, condition, this.dateTimePicker4.GetShortDateString());
                         break;
 
-                    case 0x16:
+                    case 22:
                         tempSQL = string.Format("${0} = {1}", this.comboBox5.Text, this.comboBox4.SelectedIndex);
                         break;
 

@@ -73,7 +73,7 @@ namespace PurPlugins
         #region 打包商品编辑选择加载数据
         public void DataGridViewEditButton_Click(int rowIndex, string strTextValue, EventArgs e)
 		{
-			IPluginReturn ret=m_context.evExcutePluginEx("InvPlugin","SPT01",1,strTextValue,"","","","","","","");
+			IPluginReturn ret=m_context.evExcutePluginEx("InvPlugin","SPT01",(int)PluginTypePara.sSelectMode,strTextValue,"","","","","","","");
 			if(ret!=null)
 			{
 				if(ret.ResultOK)
@@ -249,7 +249,7 @@ namespace PurPlugins
 		private void SelectSupplier()
 		{
 			string strID=textBox1.Text;
-			IPluginReturn ret=m_context.evExcutePluginEx("PurPlugin","SPL01",1,strID,"","","","","","","");
+			IPluginReturn ret=m_context.evExcutePluginEx("PurPlugin","SPL01",(int)PluginTypePara.sSelectMode,strID,"","","","","","","");
 			if(ret!=null)
 			{
 				if(ret.ResultOK)

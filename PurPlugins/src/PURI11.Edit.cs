@@ -797,13 +797,13 @@ namespace PurPlugins
 
         private void button1_Click(object sender, EventArgs e)
         {
-            IPluginReturn ret = m_context.evExcutePluginEx("PurPlugin", "SPL01", 1, textBox1.Text, "", "", "", "", "", "", "");
+            IPluginReturn ret = m_context.evExcutePluginEx("PurPlugin", "SPL01", (int)PluginTypePara.sSelectMode, textBox1.Text, "", "", "", "", "", "", "");
             if (ret != null && ret.ResultOK && ret.ResultString1 != "") textBox1.Text = ret.ResultString1;
         }
 
         public void DataGridViewEditButton_Click(int rowIndex, string strTextValue, EventArgs e)
         {
-            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", 1, strTextValue, "", "", "", "", "", "", "");
+            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", (int)PluginTypePara.sSelectMode, strTextValue, "", "", "", "", "", "", "");
             if (ret == null || !ret.ResultOK || ret.ResultString1 == "") return;
             int i = 0;
             foreach (string strID in ret.ResultString1.Split(';'))

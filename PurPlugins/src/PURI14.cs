@@ -1555,7 +1555,7 @@ namespace PurPlugins
         /// </summary>
         public void DataGridViewEditButton_Click(int rowIndex, string strTextValue, System.EventArgs e)
         {
-            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", 1, strTextValue, "", "", "", "", "", "", "");//选择商品弹出框
+            IPluginReturn ret = m_context.evExcutePluginEx("InvPlugin", "SPT01", (int)PluginTypePara.sSelectMode, strTextValue, "", "", "", "", "", "", "");//选择商品弹出框
             if (ret != null)
             {
                 if (ret.ResultOK == true)
@@ -1688,7 +1688,7 @@ namespace PurPlugins
         private void SelectSupplier()
         {
             string strFilter = textBox1.Text;
-            IPluginReturn ret = m_context.evExcutePluginEx("PurPlugin", "SPL01", 1, strFilter, "", "", "", "", "", "", "");//选择供应商弹出框
+            IPluginReturn ret = m_context.evExcutePluginEx("PurPlugin", "SPL01", (int)PluginTypePara.sSelectMode, strFilter, "", "", "", "", "", "", "");//选择供应商弹出框
             if (ret != null)
             {
                 if (ret.ResultOK == true)
