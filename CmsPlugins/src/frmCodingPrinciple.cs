@@ -232,11 +232,19 @@ namespace CmsPlugins
         /// </summary>
         void ShowCoding()
         {
+            this.textBoxEx3.Text = GetCodingString(this.comboBoxEx1.SelectedIndex, this.textBoxEx1.Text,
+                this.textBoxEx2.Text, this.checkBox1.Checked, 1, GetCodeLen());
+        }
+
+        /// <summary>
+        /// The minimum serial width typed in numTextBox1; empty or non-numeric text counts as 3.
+        /// </summary>
+        int GetCodeLen()
+        {
             int indexLen;
             if (!Int32.TryParse(this.numTextBox1.Text, out indexLen))
                 indexLen = 3;
-            this.textBoxEx3.Text = GetCodingString(this.comboBoxEx1.SelectedIndex, this.textBoxEx1.Text,
-                this.textBoxEx2.Text, this.checkBox1.Checked, 1, indexLen);
+            return indexLen;
         }
 
         private void comboBoxEx1_SelectedIndexChanged(object sender, EventArgs e)
@@ -364,9 +372,7 @@ namespace CmsPlugins
             if (!m_context.evGetUserQuanXian("CMSI02", "MODIFY")) return;
             if (this.groupBox1.Tag == null) return;
 
-            int nCodeLen;
-            if (!Int32.TryParse(this.numTextBox1.Text, out nCodeLen))
-                nCodeLen = 3;
+            int nCodeLen = GetCodeLen();
 
             // Updates the existing rule first and inserts one only when no row matched, so each
             // key has one row. The insert leaves MJ007 and MJ008 to column defaults, and an
