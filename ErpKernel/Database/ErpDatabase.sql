@@ -1,7 +1,7 @@
 -- ErpDatabase.sql: the database of the program, at version 1.
 -- The SQL Server stand-in (stubs/SqlServerStub) runs this script to create a new,
 -- empty database, as restoring a blank database would.  Every table and column was
--- inferred from the SQL in the code (0*/src/**/*.cs), file:line references point at it.
+-- inferred from the SQL in the code (*/src/**/*.cs), file:line references point at it.
 -- Version 1 means: SystemInfo 'VERSION' row with S_0001=1, no INVI17, no ACTI08,
 -- INVI94 without IB008 and COPI03 with a primary key on MF001, so that
 -- frmUpdateDatabase (ErpKernel/src/frmUpdateDatabase.cs) upgrades it to 2 once.
