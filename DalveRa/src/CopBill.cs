@@ -131,7 +131,8 @@ namespace DalveRa
                 {
                     rowIndex = grid.Rows.Add();
                 }
-                grid.Rows[rowIndex].Cells[4].Value = "0";
+                if (Convert.ToString(grid.Rows[rowIndex].Cells[4].Value) == "")
+                    grid.Rows[rowIndex].Cells[4].Value = "0";
                 GetProductInfo(context, grid, rowIndex, strID, discount);
                 ii++;
             }

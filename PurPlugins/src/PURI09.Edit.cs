@@ -1008,7 +1008,7 @@ namespace PurPlugins
         private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             ComboBox comboBox = sender as ComboBox;
-            if (comboBox == null || dataGridViewEx2.CurrentCell == null) return;
+            if (comboBox == null || dataGridViewEx2.CurrentCell == null || dataGridViewEx2.CurrentCell.ColumnIndex != 3) return;
             int rowIndex = dataGridViewEx2.CurrentCell.RowIndex;
             try
             {

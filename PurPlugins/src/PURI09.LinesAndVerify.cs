@@ -92,9 +92,10 @@ namespace PurPlugins
 							{
 								rowIndex=dataGridViewEx2.Rows.Add();
 							}
-							// The quantity is set before the lookup because GetProductInfo reads
-							// cell 4 to compute the amount.
-							dataGridViewEx2.Rows[rowIndex].Cells[4].Value="0";
+							// An empty quantity is set before the lookup because GetProductInfo
+							// reads cell 4 to compute the amount.
+							if(Convert.ToString(dataGridViewEx2.Rows[rowIndex].Cells[4].Value)=="")
+								dataGridViewEx2.Rows[rowIndex].Cells[4].Value="0";
 							GetProductInfo(rowIndex,strID);
 							ii++;
 						}

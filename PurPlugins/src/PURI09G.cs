@@ -446,6 +446,7 @@ namespace PurPlugins
                     strUnitExch = dt1.Rows[j][3].ToString();//是否换成大单位
                     strUnit2 = dt1.Rows[j][4].ToString();//大单位名称
                     strUnitRate = dt1.Rows[j][5].ToString();//换算率
+                    if (strUnitRate == "0") strUnitRate = "1";// a rate of 0 counts as 1, as in TransDH
 
                     // Each unit combo gets the small unit and, for items with a big unit, the big
                     // unit as a second entry. The cell Tag keeps the rate the combo handler
@@ -574,6 +575,7 @@ namespace PurPlugins
                         strUnitExch = ds3.Tables[0].Rows[j][3].ToString();//是否换成大单位
                         strUnit2 = ds3.Tables[0].Rows[j][4].ToString();//大单位名称
                         strUnitRate = ds3.Tables[0].Rows[j][5].ToString();//换算率
+                        if (strUnitRate == "0") strUnitRate = "1";
 
                         nIndex = this.dataGridViewEx1.Rows.Add();
                         row = this.dataGridViewEx1.Rows[nIndex];

@@ -160,7 +160,8 @@ namespace PurPlugins
                 strPrice;
             //非赠品价格改变
             //非赠品金额为含税数量乘单价
-            string strTimes = dataGridViewEx2.Rows[iRowIndex].Cells[iTimesColIndex].Value.ToString();
+            string strTimes = dataGridViewEx2.Rows[iRowIndex].Cells[iTimesColIndex].Value == null ? "" :
+                dataGridViewEx2.Rows[iRowIndex].Cells[iTimesColIndex].Value.ToString();
             if (strTimes == "")
             {
                 strTimes = "0";

@@ -1573,7 +1573,8 @@ namespace PurPlugins
                             {
                                 rowIndex = dataGridViewEx2.Rows.Add();
                             }
-                            dataGridViewEx2.Rows[rowIndex].Cells[4].Value = "0";
+                            if (Convert.ToString(dataGridViewEx2.Rows[rowIndex].Cells[4].Value) == "")
+                                dataGridViewEx2.Rows[rowIndex].Cells[4].Value = "0";
                             GetProductInfo(rowIndex, word);
                             auu++;
                         }

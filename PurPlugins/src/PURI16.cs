@@ -324,6 +324,9 @@ namespace PurPlugins
             {
                 //包装单位
                 ComboBox comboBox = sender as ComboBox;
+                // The grid hands the same combo box to the warehouse column (8); only the unit
+                // column is handled here.
+                if (dataGridViewEx2.CurrentCell.ColumnIndex != 3) return;
                 
                 // The row comes from the grid's current cell, not from the sender. The editing
                 // combo box belongs to whichever cell is being edited.
@@ -583,9 +586,10 @@ namespace PurPlugins
                             {
                                 rowIndex = dataGridViewEx2.Rows.Add();
                             }
-                            // Quantity starts at "0" so GetProductInfo can compute an amount of
-                            // 0.00 and the row is counted in totals.
-                            dataGridViewEx2.Rows[rowIndex].Cells[4].Value = "0";
+                            // An empty quantity starts at "0" so GetProductInfo can compute an
+                            // amount of 0.00 and the row is counted in totals.
+                            if (Convert.ToString(dataGridViewEx2.Rows[rowIndex].Cells[4].Value) == "")
+                                dataGridViewEx2.Rows[rowIndex].Cells[4].Value = "0";
 
                             //获取主编码信息
                             GetProductInfo(rowIndex, strText);

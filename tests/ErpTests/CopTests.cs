@@ -148,6 +148,7 @@ namespace ErpTests
             Assert.Equal("3|67.50", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
             PurTests.Edit(grid, 4, 1).Text = "1";
             Assert.Equal("4|175.50", F<TextBox>(f, "textBox6").Text + "|" + F<TextBox>(f, "textBox7").Text);
+            PurTests.PickAgain(grid, 0);
             Click(f, "btnOK_Click");
             Assert.Equal("A01 3,B01 1", Value(frame, "select group_concat(TH003||' '||cast(TH005 as int)) from (select TH003,TH005 from COPI10 where TH001='XS009' order by TH002)"));
         }

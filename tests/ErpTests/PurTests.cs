@@ -140,6 +140,17 @@ namespace ErpTests
             return grid.EditingControl;
         }
 
+        /// <summary>Picks the line's product again with its "..." button, as a user does.</summary>
+        internal static void PickAgain(DataGridView grid, int row)
+        {
+            DialogDriver.On<frmSelectProduct>(f =>
+            {
+                F<DataGridView>(f, "dataGridViewEx1").Rows[0].Selected = true;
+                Click(f, "vistaButton1_Click");
+            });
+            Call(Edit(grid, 0, row), "OnButtonClick", EventArgs.Empty);
+        }
+
         // Job: a receipt with two lines typed into the new line and two picked with "..." (Tab from
         // the picked code to its quantity), saved and verified; the totals follow each quantity typed.
         [Fact]
@@ -173,6 +184,8 @@ namespace ErpTests
             grid.EditingControl.Text = "1";
             Edit(grid, 4, 3).Text = "1";
             Assert.Equal("6", F<TextBox>(form, "textBox6").Text);
+            PickAgain(grid, 0);
+            Assert.Equal("2", grid[4, 0].Value);
             Assert.Equal(new List<string>(), DialogDriver.Answer(DialogResult.Yes, () => Click(form, "btnOK_Click")));
             Assert.Equal("A01,A02,A01,A02", Value(frame, "select group_concat(TH003) from (select TH003 from PURI10 where TH001='JH010' order by TH002)"));
             Click(form, "btnCancel_Click");
@@ -432,6 +445,7 @@ namespace ErpTests
                     f.DataGridViewEditButton_TextChanged(row, strID, EventArgs.Empty);
                     SetQty(f, row, "2", "DataGridViewNumEdit4_TextChanged");
                 }
+                PickAgain(grid, 0);
                 DialogDriver.Type((TextBox)Edit(grid, 6, 1), "14.5");
                 Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(f, "btnOK_Click")));
                 Assert.Equal("14.5", Value(frame, "select TM007 from PURI17 where TM001='MB2' AND TM003='B02'"));
@@ -460,6 +474,12 @@ namespace ErpTests
             DialogDriver.Answer(DialogResult.No, () => Click(NewReceipt(frame, "JH007", "2"), "btnVerify_Click"));
             frame.ExecutePlugin("PurPlugin", "PURI11");
             PURI11 form = Cached<PURI11>(frame, "frmPuri11");
+            // 设为非赠品 on the new line of a new return.
+            Click(form, "btnAdd_Click");
+            DataGridView grid = F<DataGridView>(form, "dataGridViewEx2");
+            grid.CurrentCell = grid[2, grid.NewRowIndex];
+            Click(form, "btnIsNotGiftGoods_Click");
+            Click(form, "btnCancel_Click");
             DialogDriver.On<frmSelectVerifyPurIn>(f => Click(f, "vistaButton2_Click"));
             Click(form, "btnAddFromPur_Click");
             F<TextBox>(form, "textBox0").Text = "TH001";
@@ -494,6 +514,7 @@ namespace ErpTests
             int row = grid.Rows.Add();
             form.DataGridViewEditButton_TextChanged(row, "A01", EventArgs.Empty);
             grid[4, row].Value = "23.5";
+            PickAgain(grid, row);
             Assert.Empty(DialogDriver.Answer(DialogResult.No, () => Click(form, "btnOK_Click")));
             Click(form, "btnCancel_Click");
             Assert.Equal("23.5", Value(frame, "select TB004 from PURI15 where TB001='BJ001' AND TB002='A01'"));
@@ -508,16 +529,21 @@ namespace ErpTests
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             Sql(frame, "insert into COPI09(TG001,TG004,TG008) values('XS1','" + today + "','Y')",
                 "insert into COPI10(TH001,TH002,TH003,TH004,TH005) values('XS1',1,'A01','箱',2)",
-                "update INVI99 set MC003=5");
+                "update INVI99 set MC003=5",
+                "insert into INVI15(MB001,MB002,MB005,MB006,MB008,MB016) values('C03','垫片','包',0,0,1)",
+                "insert into INVI99(MC001,MC002,MC003,MC004,MC005) values('C03','主仓',3,0,'包')",
+                "insert into COPI10(TH001,TH002,TH003,TH004,TH005) values('XS1',2,'C03','包',7)");
             frame.ExecutePlugin("PurPlugin", "PURI09G");
             PURI09G form = Cached<PURI09G>(frame, "frmPuri09G");
             F<RadioButton>(form, "radioButton1").Checked = true;
             Click(form, "vistaButton3_Click");
             DataGridView grid = F<DataGridView>(form, "dataGridViewEx1");
-            Assert.Equal(1, grid.RowCount);
+            Assert.Equal(2, grid.RowCount);
             Assert.Equal("A01", grid[0, 0].Value.ToString());
             Assert.Equal("2 箱 ", grid[3, 0].Value.ToString());
             Assert.Equal("19", grid[6, 0].Value.ToString());
+            // An item with a conversion rate of 0 is counted as TransDH counts it, at 1.
+            Assert.Equal("C03 4", grid[0, 1].Value + " " + grid[6, 1].Value);
         }
     }
 }
